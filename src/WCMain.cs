@@ -17,6 +17,7 @@ namespace WorldClock
         public static WCSettings wcSettings;
         public static WCDatabase wcDatabase;
         public static WCWeatherHandler wcWeatherHandler;
+        public static WCBitmapHandler wcBitmapHandler;
 
         public static float DesignFontSize = 11f;
         public static string ProgramFileLocation = typeof(WCMain).Assembly.Location;
@@ -29,7 +30,7 @@ namespace WorldClock
         private NotifyIcon niTray;
         private ContextMenuStrip cmsMain;
         private ContextMenuStrip cmsTray;
-        private Bitmap mapBitmap;
+        private Timer tmrRepaint;
 
         #endregion
 
@@ -46,6 +47,7 @@ namespace WorldClock
 
             wcDatabase = new WCDatabase();
             wcWeatherHandler = new WCWeatherHandler(wcSettings.WeatherAPI);
+            wcBitmapHandler = new WCBitmapHandler();
 
             InitializeComponent();
             SetStartupBounds();
@@ -67,7 +69,11 @@ namespace WorldClock
             this.niTray.DoubleClick += (s, e) => RestoreFromTray();
             this.niTray.Visible = true;
 
-            this.mapBitmap = Properties.Resources.WorldMap;
+            // The night, the markers and the times move on: repaint every minute
+            this.tmrRepaint = new Timer();
+            this.tmrRepaint.Interval = 60000;
+            this.tmrRepaint.Tick += (s, e) => Invalidate();
+            this.tmrRepaint.Start();
 
             this.BackColor = Color.Black;
             this.ContextMenuStrip = this.cmsMain;
@@ -126,8 +132,9 @@ namespace WorldClock
 
             if (wcSettings.StartupMode == WCSettings.WCStartupMode.FullScreen)
             {
+                // The map spans one monitor, or all of them
                 this.FormBorderStyle = FormBorderStyle.None;
-                this.Bounds = screen.Bounds;
+                this.Bounds = wcSettings.MapOneMonitor ? screen.Bounds : SystemInformation.VirtualScreen;
             }
             else
             {
@@ -179,7 +186,7 @@ namespace WorldClock
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            e.Graphics.DrawImage(mapBitmap, this.ClientRectangle);
+            WCDrawMap.DrawMap(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
         }
 
         #endregion

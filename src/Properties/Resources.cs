@@ -19,23 +19,20 @@ namespace WorldClock.Properties
         internal static Bitmap Reset_icon { get { return Blank(16, 16); } }
 
         /// <summary>
-        /// The world map: a plain ocean-blue placeholder, made once.
+        /// The world map and the night lights: plain-coloured placeholders, made once.
         /// </summary>
-        internal static Bitmap WorldMap
+        internal static Bitmap WorldMap { get { return worldMap ?? (worldMap = Plain(Color.FromArgb(28, 58, 96))); } }
+        internal static Bitmap NightLights { get { return nightLights ?? (nightLights = Plain(Color.FromArgb(6, 10, 24))); } }
+        private static Bitmap worldMap, nightLights;
+
+        private static Bitmap Plain(Color color)
         {
-            get
+            Bitmap bmp = Blank(2048, 1024);
+            using (Graphics g = Graphics.FromImage(bmp))
             {
-                if (worldMap == null)
-                {
-                    worldMap = Blank(2048, 1024);
-                    using (Graphics g = Graphics.FromImage(worldMap))
-                    {
-                        g.Clear(Color.FromArgb(28, 58, 96));
-                    }
-                }
-                return worldMap;
+                g.Clear(color);
             }
+            return bmp;
         }
-        private static Bitmap worldMap;
     }
 }
