@@ -69,10 +69,14 @@ namespace WorldClock
             this.niTray.DoubleClick += (s, e) => RestoreFromTray();
             this.niTray.Visible = true;
 
-            // The night, the markers and the times move on: repaint every minute
+            // The night, the markers and the times move on: repaint at the start of every minute
             this.tmrRepaint = new Timer();
-            this.tmrRepaint.Interval = 60000;
-            this.tmrRepaint.Tick += (s, e) => Invalidate();
+            this.tmrRepaint.Interval = 60000 - DateTime.Now.Second * 1000 - DateTime.Now.Millisecond;
+            this.tmrRepaint.Tick += (s, e) =>
+            {
+                tmrRepaint.Interval = 60000 - DateTime.Now.Second * 1000 - DateTime.Now.Millisecond;
+                Invalidate();
+            };
             this.tmrRepaint.Start();
 
             this.BackColor = Color.Black;
@@ -187,6 +191,7 @@ namespace WorldClock
         protected override void OnPaint(PaintEventArgs e)
         {
             WCDrawMap.DrawMap(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
+            WCDrawLocations.DrawLocations(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
         }
 
         #endregion
