@@ -530,8 +530,7 @@ namespace WorldClock
       }
     }
     /// <summary>
-    /// A single month always shows index 1, the current month. It is sized by monthW[0] and
-    /// monthH[0], the previous month's measurements, which can differ in height.
+    /// A single month always shows index 1, the current month, sized by its own measurements.
     /// </summary>
     private static void Set1MonthPositions()
     {
@@ -544,16 +543,16 @@ namespace WorldClock
         case 1:
           // Positions 1 and 3 and the default case align to the right edge or bottom edge of the
           // screen, keeping a margin of WH.SPACING.
-          monthX[1] = sWidth - monthW[0] - WH.SPACING;
+          monthX[1] = sWidth - monthW[1] - WH.SPACING;
           monthY[1] = WH.SPACING;
           break;
         case 2:
           monthX[1] = WH.SPACING;
-          monthY[1] = sHeight - monthH[0] - WH.SPACING;
+          monthY[1] = sHeight - monthH[1] - WH.SPACING;
           break;
         default:
-          monthX[1] = sWidth - monthW[0] - WH.SPACING;
-          monthY[1] = sHeight - monthH[0] - WH.SPACING;
+          monthX[1] = sWidth - monthW[1] - WH.SPACING;
+          monthY[1] = sHeight - monthH[1] - WH.SPACING;
           break;
       }
     }
