@@ -83,6 +83,7 @@ namespace WorldClock
             this.Text = "WorldClock.Net";
             this.FormClosed += (s, e) => niTray.Dispose();
             this.Resize += WCMain_Resize;
+            InitializeCalendar();
         }
 
         #endregion
@@ -187,6 +188,7 @@ namespace WorldClock
         protected override void OnPaint(PaintEventArgs e)
         {
             WCDrawMap.DrawMap(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
+            DrawCalendarPanel(e);
         }
 
         #endregion
