@@ -87,6 +87,7 @@ namespace WorldClock
             this.Text = "WorldClock.Net";
             this.FormClosed += (s, e) => niTray.Dispose();
             this.Resize += WCMain_Resize;
+            InitializeCalendar();
         }
 
         #endregion
@@ -191,6 +192,7 @@ namespace WorldClock
         protected override void OnPaint(PaintEventArgs e)
         {
             WCDrawMap.DrawMap(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
+            DrawCalendarPanel(e);
             WCDrawLocations.DrawLocations(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
         }
 
