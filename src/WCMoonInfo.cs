@@ -216,8 +216,9 @@ namespace WorldClock
         private void Sub760(double Dat)
         {
             int Y, M, D;
-            // Adds the zone offset Z0 so the calendar day is taken in the zone being used.
-            DateTime day = DateTime.FromOADate(Dat + Z0);
+            // Dat is already the calendar day in the zone being used; adding Z0 would give the day
+            // before for a zone east of UTC.
+            DateTime day = DateTime.FromOADate(Dat);
             Y = day.Year;
             M = day.Month;
             D = day.Day;

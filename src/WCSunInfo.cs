@@ -124,7 +124,9 @@ namespace WorldClock
         private void Sub1170(double Dat)
         {
             int Y, M, D;
-            DateTime day = DateTime.FromOADate(Dat + Z0);
+            // Dat is already the calendar day in the zone being used; adding Z0 would give the day
+            // before for a zone east of UTC.
+            DateTime day = DateTime.FromOADate(Dat);
             Y = day.Year;
             M = day.Month;
             D = day.Day;
