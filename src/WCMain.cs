@@ -50,6 +50,7 @@ namespace WorldClock
             wcBitmapHandler = new WCBitmapHandler();
 
             InitializeComponent();
+            StartClockTimer();
             SetStartupBounds();
         }
 
@@ -187,6 +188,7 @@ namespace WorldClock
         protected override void OnPaint(PaintEventArgs e)
         {
             WCDrawMap.DrawMap(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
+            PaintClockPanels(e.Graphics);
         }
 
         #endregion
