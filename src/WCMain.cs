@@ -30,7 +30,6 @@ namespace WorldClock
         private NotifyIcon niTray;
         private ContextMenuStrip cmsMain;
         private ContextMenuStrip cmsTray;
-        private Timer tmrRepaint;
 
         #endregion
 
@@ -50,6 +49,7 @@ namespace WorldClock
             wcBitmapHandler = new WCBitmapHandler();
 
             InitializeComponent();
+            StartClockTimer();
             SetStartupBounds();
         }
 
@@ -69,15 +69,6 @@ namespace WorldClock
             this.niTray.DoubleClick += (s, e) => RestoreFromTray();
             this.niTray.Visible = true;
 
-            // The night, the markers and the times move on: repaint at the start of every minute
-            this.tmrRepaint = new Timer();
-            this.tmrRepaint.Interval = 60000 - DateTime.Now.Second * 1000 - DateTime.Now.Millisecond;
-            this.tmrRepaint.Tick += (s, e) =>
-            {
-                tmrRepaint.Interval = 60000 - DateTime.Now.Second * 1000 - DateTime.Now.Millisecond;
-                Invalidate();
-            };
-            this.tmrRepaint.Start();
 
             this.BackColor = Color.Black;
             this.ContextMenuStrip = this.cmsMain;
@@ -193,6 +184,7 @@ namespace WorldClock
         {
             WCDrawMap.DrawMap(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
             DrawCalendarPanel(e);
+            PaintClockPanels(e.Graphics);
             WCDrawLocations.DrawLocations(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
         }
 
