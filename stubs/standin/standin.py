@@ -202,7 +202,7 @@ def day_weather(lat, lon, day):
     key = "%.2f,%.2f,%s" % (lat, lon, day.isoformat())
     alat = abs(lat)
     season = math.cos(2 * math.pi * (day.timetuple().tm_yday - 197) / 365.25) * (1 if lat >= 0 else -1)
-    tmean = 27 - 0.42 * alat + (2 + 0.32 * alat) * season + (rnd(key, "t") - 0.5) * 8
+    tmean = 27 - 0.55 * max(0.0, alat - 15) + (1 + 0.2 * alat) * season + (rnd(key, "t") - 0.5) * 8
     spread = 6 + 6 * rnd(key, "s")
     tmax, tmin = tmean + spread / 2, tmean - spread / 2
     pop = int(rnd(key, "p") ** 1.6 * 10) * 10
