@@ -46,7 +46,7 @@ namespace WorldClock
             CopyShippedDataFiles();
 
             wcDatabase = new WCDatabase();
-            wcWeatherHandler = new WCWeatherHandler(wcSettings.WeatherAPI);
+            wcWeatherHandler = CreateWeatherHandler(wcSettings.WeatherAPI);
             wcBitmapHandler = new WCBitmapHandler();
 
             InitializeComponent();
@@ -74,6 +74,8 @@ namespace WorldClock
             this.tmrRepaint.Interval = 60000;
             this.tmrRepaint.Tick += (s, e) => Invalidate();
             this.tmrRepaint.Start();
+
+            InitializeWeather();
 
             this.BackColor = Color.Black;
             this.ContextMenuStrip = this.cmsMain;
@@ -187,6 +189,7 @@ namespace WorldClock
         protected override void OnPaint(PaintEventArgs e)
         {
             WCDrawMap.DrawMap(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
+            PaintWeather(e.Graphics);
         }
 
         #endregion

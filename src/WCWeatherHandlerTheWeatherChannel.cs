@@ -465,7 +465,7 @@ namespace WorldClock
                     SetCCConditions(ccJ.wxPhraseLong);
                     SetCCIcon(ccJ.iconCode.ToString());
                     SetCCWindHeadingC(ccJ.windDirectionCardinal);
-                    SetCCWindHeadingD(ccJ.windDirection.ToString());
+                    SetCCWindHeadingD(ccJ.windDirection.ToString(), false);
                     SetCCPressure(ccJ.pressureAltimeter.ToString());
                     SetCCPressureState(ccJ.pressureTendencyTrend);
                     SetCCDewpoint(ccJ.temperatureDewPoint.ToString());

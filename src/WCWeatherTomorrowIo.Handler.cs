@@ -511,8 +511,8 @@ namespace WorldClock
             string fcUri = "https://api.tomorrow.io/v4/timelines?location=";
             if (string.IsNullOrEmpty(worldclockId))
             {
-                ccUri += string.Format("{0},{1}&timezone={2}", WCMain.wcSettings.WeatherCityLatitude, WCMain.wcSettings.WeatherCityLongitude, WCMain.wcSettings.Timezone);
-                fcUri += string.Format("{0},{1}&timezone={2}", WCMain.wcSettings.WeatherCityLatitude, WCMain.wcSettings.WeatherCityLongitude, WCMain.wcSettings.Timezone);
+                ccUri += string.Format("{0},{1}&timezone={2}", WCMain.wcSettings.WeatherCityLatitude, WCMain.wcSettings.WeatherCityLongitude, WCMain.wcSettings.WeatherCityTimezone);
+                fcUri += string.Format("{0},{1}&timezone={2}", WCMain.wcSettings.WeatherCityLatitude, WCMain.wcSettings.WeatherCityLongitude, WCMain.wcSettings.WeatherCityTimezone);
             }
             else
             {
