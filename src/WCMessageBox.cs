@@ -126,6 +126,7 @@ namespace WorldClock
             this.pbIcon.Image = SystemIcons.Warning.ToBitmap();
             this.llUri.Visible = !String.IsNullOrEmpty(Uri);
             this.StartPosition = startPosition;
+            this.ActiveControl = this.btnClose;
             LayoutControls();
 
             if (SoundBeep)

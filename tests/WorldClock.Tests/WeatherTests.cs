@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace WorldClock.Tests
@@ -100,12 +102,27 @@ namespace WorldClock.Tests
         }
 
         [Fact]
-        public void AlertTextInFrenchComesBackInEnglish()
+        public void AccuWeatherAlertIsFlaggedLinkedAndShownOnceWithItsFrenchAreaInEnglish()
         {
-            string fr = "Avertissement de pluie";
-            string en = WCTranslatorClass.GoogleTranslate2(fr);
-            Assert.False(String.IsNullOrWhiteSpace(en));
-            Assert.NotEqual(fr, en);
+            WCWeatherHandler h = UseProvider(WCSettings.WCWeatherAPI.AccuWeather);
+            WH.DeleteFiles(Path.Combine(WH.GetCommonAppDataPath(), "Cache"), "WeatherCache.A.AL.*");
+
+            // Québec always has an alert at the stand-in, with a French area
+            h.FlushWeatherCache = true;
+            h.DownloadWeather("46395", null, 10, true);
+            Assert.True(h.WeatherAlert);
+            Assert.StartsWith("https://www.accuweather.com/", h.WeatherAlertLink);
+
+            WCMessageBox box = Application.OpenForms.OfType<WCMessageBox>().Single();
+            string text = box.Controls.OfType<TextBox>().Single().Text;
+            box.Close();
+            Assert.Contains("in effect for Québec.", text);
+            Assert.DoesNotContain("en vigueur pour", text);
+
+            // Shown once: the next download finds the alert's marker file
+            h.DownloadWeather("46395", null, 10, true);
+            Assert.True(h.WeatherAlert);
+            Assert.Empty(Application.OpenForms.OfType<WCMessageBox>());
         }
     }
 }
