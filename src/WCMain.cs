@@ -45,7 +45,7 @@ namespace WorldClock
             CopyShippedDataFiles();
 
             wcDatabase = new WCDatabase();
-            wcWeatherHandler = new WCWeatherHandler(wcSettings.WeatherAPI);
+            wcWeatherHandler = CreateWeatherHandler(wcSettings.WeatherAPI);
             wcBitmapHandler = new WCBitmapHandler();
 
             InitializeComponent();
@@ -69,6 +69,8 @@ namespace WorldClock
             this.niTray.DoubleClick += (s, e) => RestoreFromTray();
             this.niTray.Visible = true;
 
+
+            InitializeWeather();
 
             this.BackColor = Color.Black;
             this.ContextMenuStrip = this.cmsMain;
@@ -184,6 +186,7 @@ namespace WorldClock
         {
             WCDrawMap.DrawMap(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
             DrawCalendarPanel(e);
+            PaintWeather(e.Graphics);
             PaintClockPanels(e.Graphics);
             WCDrawLocations.DrawLocations(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
         }

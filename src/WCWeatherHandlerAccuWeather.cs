@@ -31,7 +31,7 @@ namespace WorldClock
         /// </summary>
         private bool callingFromCityInfo = false;
         private JsonSerializerSettings jsonSerializerSettings;
-        public WCWeatherHandlerAccuWeather () : base(WCSettings.WCWeatherAPI.AccuWeather)
+        public WCWeatherHandlerAccuWeather () : base(WCMain.wcSettings.WeatherAPI)
         {
             // Ignore missing members and nulls so that fields the feeds add or omit do not make
             // deserialization fail.
