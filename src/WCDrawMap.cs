@@ -16,6 +16,9 @@ namespace WorldClock
     {
         private const double Obliquity = 23.4393;
 
+        private static Bitmap centred, centredFrom;
+        private static int centredX;
+
         /// <summary>
         /// East longitude of the point under a body with this Greenwich hour angle.
         /// </summary>
@@ -71,19 +74,26 @@ namespace WorldClock
             }
 
             // The picture is turned to the map's centre at its own size, where longitude -180
-            // lands at x and the rest wraps round, then scaled once, so no seam shows.
+            // lands at x and the rest wraps round, then scaled once, so no seam shows. The turned
+            // picture is kept until the picture or the centre changes.
             int x = (int)Math.Round(MapPoint(0, -180, picture.Width, picture.Height).X);
-            using (Bitmap centred = new Bitmap(picture.Width, picture.Height))
+            if (centred == null || centredFrom != picture || centredX != x)
             {
+                if (centred != null)
+                    centred.Dispose();
+                centred = new Bitmap(picture.Width, picture.Height);
+                centredFrom = picture;
+                centredX = x;
+
                 using (Graphics gc = Graphics.FromImage(centred))
                 {
                     gc.DrawImage(picture, new Rectangle(x, 0, picture.Width, picture.Height));
                     gc.DrawImage(picture, new Rectangle(x - picture.Width, 0, picture.Width, picture.Height));
                 }
-
-                g.InterpolationMode = InterpolationMode.Bilinear;
-                g.DrawImage(centred, 0, 0, width, height);
             }
+
+            g.InterpolationMode = InterpolationMode.Bilinear;
+            g.DrawImage(centred, 0, 0, width, height);
 
             g.SmoothingMode = SmoothingMode.AntiAlias;
             using (Pen pen = new Pen(s.WorldLinesColor, WH.DPIF(1)))

@@ -54,13 +54,13 @@ namespace WorldClock
             }
         }
 
-        private void PaintClockPanels(Graphics g)
+        private void PaintClockPanels(System.Windows.Forms.PaintEventArgs e)
         {
-            if (wcSettings.DrawSunMoonInfo)
-                WCDrawSunMoon.DrawSunMoon(g, this.ClientSize.Width, this.ClientSize.Height);
+            if (wcSettings.DrawSunMoonInfo && PaintTouches(e, WCDrawSunMoon.SunMoonPanelRect))
+                WCDrawSunMoon.DrawSunMoon(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
 
             if (wcSettings.DrawClock)
-                WCDrawClock.DrawClock(g, this.ClientSize.Width, this.ClientSize.Height, DateTime.Now);
+                WCDrawClock.DrawClock(e.Graphics, this.ClientSize.Width, this.ClientSize.Height, DateTime.Now);
         }
 
         #endregion

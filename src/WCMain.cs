@@ -186,9 +186,20 @@ namespace WorldClock
         {
             WCDrawMap.DrawMap(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
             DrawCalendarPanel(e);
-            PaintWeather(e.Graphics);
-            PaintClockPanels(e.Graphics);
+            if (PaintTouches(e, WCDrawWeather.WeatherPanelRect))
+                PaintWeather(e.Graphics);
+            PaintClockPanels(e);
             WCDrawLocations.DrawLocations(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
+        }
+
+        /// <summary>
+        /// A repaint of a part of the window (the clock's seconds, a dragged panel) leaves out a
+        /// panel that it does not touch: the weather panel reads its cache and the sun/moon panel
+        /// works out the day's times on each paint.
+        /// </summary>
+        private bool PaintTouches(PaintEventArgs e, Rectangle panel)
+        {
+            return e.ClipRectangle.Contains(this.ClientRectangle) || panel.IntersectsWith(e.ClipRectangle);
         }
 
         #endregion
