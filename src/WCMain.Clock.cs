@@ -79,6 +79,9 @@ namespace WorldClock
             List<string> sounds = new List<string>();
             TimeSpan t = time.TimeOfDay;
 
+            if (!PlayHourlySounds)
+                return sounds;
+
             if (s.QuietTimeEnabled)
             {
                 // A start after the end is a quiet time across midnight.

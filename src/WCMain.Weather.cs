@@ -17,8 +17,7 @@ namespace WorldClock
         /// <summary>
         /// The handler of a weather provider; a provider without a handler here gets the base
         /// class, which finds and downloads nothing. Made at start, and made anew by the
-        /// Preferences when they change WeatherAPI (the provider choice in WCPrefs, not yet in
-        /// the build).
+        /// Preferences when they change WeatherAPI.
         /// </summary>
         public static WCWeatherHandler CreateWeatherHandler(WCSettings.WCWeatherAPI api)
         {

@@ -23,6 +23,9 @@ namespace WorldClock
         public static string ProgramFileLocation = typeof(WCMain).Assembly.Location;
         public static bool ForceGeneratetDayNightBitmap;
 
+        // The Preferences' temporary mute of the chimes; not saved, so each start plays them.
+        public static bool PlayHourlySounds = true;
+
         #endregion
 
         #region Private Member Variables
@@ -56,6 +59,7 @@ namespace WorldClock
         private void InitializeComponent()
         {
             this.cmsMain = new ContextMenuStrip();
+            this.cmsMain.Items.Add("Preferences...", null, (s, e) => ShowPreferences());
             this.cmsMain.Items.Add("Exit", null, (s, e) => Close());
 
             this.cmsTray = new ContextMenuStrip();
@@ -143,6 +147,31 @@ namespace WorldClock
                 if (wcSettings.StartupMode == WCSettings.WCStartupMode.Maximized)
                     this.WindowState = FormWindowState.Maximized;
             }
+        }
+
+        #endregion
+
+        #region Preferences
+
+        private void ShowPreferences()
+        {
+            using (WCPrefs prefs = new WCPrefs())
+            {
+                prefs.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Shows the settings that the Preferences have just saved: a new weather provider gets
+        /// its handler, the weather timer its interval, and the window is drawn anew.
+        /// </summary>
+        internal void ApplyPreferences(bool weatherProviderChanged)
+        {
+            if (weatherProviderChanged)
+                wcWeatherHandler = CreateWeatherHandler(wcSettings.WeatherAPI);
+
+            tmrWeather.Interval = wcSettings.WeatherUpdateIntervalFC * 60000;
+            Invalidate();
         }
 
         #endregion

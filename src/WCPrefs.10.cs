@@ -6,9 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using NodaTime;
-using static WorldClock.WorldClock;
-using static WorldClock.WC;
-using static WorldClock.WCGoogleCal;
 
 namespace WorldClock
 {

@@ -4,8 +4,6 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using WorldClock.Settings;
-using WorldClock.Utilities;
 
 namespace WorldClock
 {

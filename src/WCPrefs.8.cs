@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using HtmlAgilityPack;
 using Microsoft.Identity.Client;
 using Newtonsoft.Json.Linq;
-using WorldClock.Language;
 using WorldClock.Properties;
 
 namespace WorldClock

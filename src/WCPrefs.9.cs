@@ -4,16 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using NodaTime;
-using WashingtonTimeZone;
-using TimeZonedAlertWindowNS; 
-using SunMoonClasses;
 using Microsoft.Identity.Client;
-using PririTo.Auth;
-using TCSymbols;
 using Microsoft.Win32;
-using PririTo.Utilities;
-using CalendarTableNS;
-using AuthenticationNuget;
 
 
 namespace WorldClock
