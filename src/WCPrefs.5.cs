@@ -120,9 +120,6 @@ namespace WorldClock
 		{
 			if (!WCMain.wcSettings.InternetAvailable) {
 				MessageBox.Show("Sorry, but the GeoCode feature is only available if you have an active internet connection.", "WorldClock.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				// This unchecks the weather box, not a geocode control, when no connection is
-				// available.
-				cbShowWeather.Checked=false;
 				return;
 			}
 
@@ -344,11 +341,11 @@ namespace WorldClock
 				        }
 			        }
 				}
-
-				gbWPSettings.Enabled = cbShowWeather.Checked;
-				cbWPOverride.Enabled = cbShowWeather.Checked;
-				cbWPOverride_CheckedChanged(sender, e);
 			}
+
+			gbWPSettings.Enabled = cbShowWeather.Checked;
+			cbWPOverride.Enabled = cbShowWeather.Checked;
+			cbWPOverride_CheckedChanged(sender, e);
 		}
 
 		private void tbWeatherAPIKey_TextChanged(object sender, EventArgs e) {
@@ -487,9 +484,9 @@ namespace WorldClock
 
 			if (_holidayApi is ICountyProvider) {
 				var source = new Dictionary<string, string>();
-				// "All" with an empty value is always entry 0, and the SelectedIndex = 0 below
-				// relies on that. A county key of "All" would make Add throw.
-				source.Add("All", string.Empty);
+				// "All" (the empty county code) is always entry 0, and the SelectedIndex = 0 below
+				// relies on that.
+				source.Add(string.Empty, "All");
 
 				foreach (var county in (_holidayApi as ICountyProvider).GetCounties()) {
 					source.Add(county.Key, county.Value);
