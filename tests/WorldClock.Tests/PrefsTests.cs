@@ -1,0 +1,219 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace WorldClock.Tests
+{
+    public class PrefsTests
+    {
+        // One setting of each tab that OK saves: the control, and the setting read back
+        private static readonly Tuple<string, Func<WCSettings, object>>[] OneOfEachTab =
+        {
+            Tuple.Create<string, Func<WCSettings, object>>("cb24Hour", s => s.Use24HourTime),
+            Tuple.Create<string, Func<WCSettings, object>>("cbDrawEquator", s => s.DrawEquator),
+            Tuple.Create<string, Func<WCSettings, object>>("cbLocationPanelUseFlagAsBackground", s => s.LocationUseFlagAsBackground),
+            Tuple.Create<string, Func<WCSettings, object>>("cbShowSeconds", s => s.ClockShowSeconds),
+            Tuple.Create<string, Func<WCSettings, object>>("cbWeatherNotifyOnUpdate", s => s.WeatherPopupUpdateAlert),
+            Tuple.Create<string, Func<WCSettings, object>>("cbWPOverride", s => s.WeatherDisplayOverride),
+            Tuple.Create<string, Func<WCSettings, object>>("cbCalendarPanelShowWeekNos", s => s.CalendarShowWeekNumbers),
+            Tuple.Create<string, Func<WCSettings, object>>("cbCPOverride", s => s.CalendarDisplayOverride),
+            Tuple.Create<string, Func<WCSettings, object>>("nudMaxSchedule", s => s.ScheduleMaxDisplayed),
+            Tuple.Create<string, Func<WCSettings, object>>("cbInvertMoon", s => s.InvertMoon),
+            Tuple.Create<string, Func<WCSettings, object>>("tbSMTPServer", s => s.SMTPServer),
+            Tuple.Create<string, Func<WCSettings, object>>("cbTaskbarBold", s => s.TaskbarBold),
+        };
+
+        private static T Get<T>(WCPrefs prefs, string name)
+        {
+            return (T)typeof(WCPrefs).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(prefs);
+        }
+
+        /// <summary>
+        /// Raises a control's Click, which the designer wired, whether or not its tab shows.
+        /// </summary>
+        private static void Click(Control c)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        private static WCPrefs Open()
+        {
+            WCPrefs prefs = new WCPrefs();
+            prefs.Show();
+            Application.DoEvents();
+            return prefs;
+        }
+
+        private static void Change(Control c)
+        {
+            if (c is CheckBox)
+                ((CheckBox)c).Checked = !((CheckBox)c).Checked;
+            else if (c is NumericUpDown)
+                ((NumericUpDown)c).Value = ((NumericUpDown)c).Value + 1;
+            else
+                c.Text = "smtp.example.org";
+        }
+
+        /// <summary>
+        /// Closes the next message box as soon as it shows and tells whether one showed.
+        /// </summary>
+        private static Func<bool> CloseNextMessageBox()
+        {
+            bool shown = false;
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
+                if (box != null)
+                {
+                    shown = true;
+                    t.Stop();
+                    box.Close();
+                }
+            };
+            t.Start();
+            return () => shown;
+        }
+
+        [Fact]
+        public void OkSavesAChangedSettingOfEachTabAndCancelSavesNone()
+        {
+            using (WCMain main = new WCMain())
+            {
+                WCSettings saved = new WCSettings();
+                object[] before = OneOfEachTab.Select(x => x.Item2(saved)).ToArray();
+                try
+                {
+                    foreach (string button in new[] { "btnCancel", "btnOk" })
+                    {
+                        using (WCPrefs prefs = Open())
+                        {
+                            foreach (var x in OneOfEachTab)
+                                Change(Get<Control>(prefs, x.Item1));
+                            Assert.True(Get<Button>(prefs, "btnApply").Enabled);
+                            Get<Button>(prefs, button).PerformClick();
+                            Application.DoEvents();
+                            Assert.False(prefs.Visible);
+                        }
+
+                        WCSettings read = new WCSettings();
+                        for (int i = 0; i < OneOfEachTab.Length; i++)
+                        {
+                            if (button == "btnCancel")
+                                Assert.Equal(before[i], OneOfEachTab[i].Item2(read));
+                            else
+                                Assert.NotEqual(before[i], OneOfEachTab[i].Item2(read));
+                        }
+                    }
+                }
+                finally
+                {
+                    saved.SaveRegistrySettingsAll();
+                }
+            }
+        }
+
+        [Fact]
+        public void ApplySavesAndGreysOutUntilTheNextChange()
+        {
+            using (WCMain main = new WCMain())
+            using (WCPrefs prefs = Open())
+            {
+                WCSettings saved = new WCSettings();
+                try
+                {
+                    Button apply = Get<Button>(prefs, "btnApply");
+                    Assert.False(apply.Enabled);
+
+                    Get<CheckBox>(prefs, "cbDrawTropics").Checked = !saved.DrawTropics;
+                    Assert.True(apply.Enabled);
+                    apply.PerformClick();
+
+                    Assert.False(apply.Enabled);
+                    Assert.True(prefs.Visible);
+                    Assert.Equal(!saved.DrawTropics, new WCSettings().DrawTropics);
+                }
+                finally
+                {
+                    saved.SaveRegistrySettingsAll();
+                }
+            }
+        }
+
+        [Fact]
+        public void SliderMovesItsValueLabelAndItsResetButtonPutsBothBack()
+        {
+            using (WCMain main = new WCMain())
+            using (WCPrefs prefs = Open())
+            {
+                TrackBar scale = Get<TrackBar>(prefs, "tbWeatherPanelScale");
+                Label scaleLabel = Get<Label>(prefs, "labWeatherPanelScaling");
+                TrackBar opacity = Get<TrackBar>(prefs, "tbMasterOpacity");
+
+                scale.Value = 50;
+                Assert.Equal("+100%", scaleLabel.Text);
+                scale.Value = -50;
+                Assert.Equal("-50%", scaleLabel.Text);
+
+                Click(Get<Button>(prefs, "btnWeatherPanelSizeReset"));
+                Assert.Equal(0, scale.Value);
+                Assert.Equal("0%", scaleLabel.Text);
+
+                opacity.Value = 73;
+                Assert.Equal("73%", Get<Label>(prefs, "labMasterOpacityValue").Text);
+            }
+        }
+
+        [Fact]
+        public void UntickingShowWeatherGreysItsSettings()
+        {
+            using (WCMain main = new WCMain())
+            using (WCPrefs prefs = new WCPrefs())
+            {
+                CheckBox show = Get<CheckBox>(prefs, "cbShowWeather");
+                show.Checked = true;
+                Assert.True(Get<GroupBox>(prefs, "gbWPSettings").Enabled);
+
+                show.Checked = false;
+                Assert.False(Get<GroupBox>(prefs, "gbWPSettings").Enabled);
+                Assert.False(Get<CheckBox>(prefs, "cbWPOverride").Enabled);
+            }
+        }
+
+        [Fact]
+        public void GeocodeWithoutInternetStopsAndLeavesTheWeatherBoxAlone()
+        {
+            using (WCMain main = new WCMain())
+            using (WCPrefs prefs = new WCPrefs())
+            {
+                WCMain.wcSettings.InternetAvailable = false;
+                CheckBox show = Get<CheckBox>(prefs, "cbShowWeather");
+                show.Checked = true;
+
+                Func<bool> box = CloseNextMessageBox();
+                Click(Get<Button>(prefs, "btnGeocode"));
+
+                Assert.True(box());
+                Assert.True(show.Checked);
+                Assert.Equal("", Get<TextBox>(prefs, "tbLatitude").Text);
+            }
+        }
+
+        [Fact]
+        public void CountyListStartsWithAllStoredAsTheEmptyCode()
+        {
+            using (WCMain main = new WCMain())
+            using (WCPrefs prefs = Open())
+            {
+                Get<ComboBox>(prefs, "cbHolidayCountries").SelectedValue = "DE";
+                ComboBox counties = Get<ComboBox>(prefs, "cbHolidayCounties");
+
+                Assert.Equal(0, counties.SelectedIndex);
+                Assert.Equal("All", counties.Text);
+                Assert.Equal("", counties.SelectedValue);
+            }
+        }
+    }
+}
