@@ -34,7 +34,7 @@ import time
 import unicodedata
 import zoneinfo
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
-from urllib.parse import parse_qs, urlsplit
+from urllib.parse import parse_qs, unquote, urlsplit
 from xml.sax.saxutils import escape as xesc, quoteattr
 
 HERE = os.path.dirname(os.path.abspath(__file__))
@@ -910,6 +910,54 @@ def svc_translate(req):
 
 # endregion
 
+# region Geocoding (Mapbox places, Google geocode)
+
+
+def geocode_places(query):
+    """Places for a free-form address: the whole text as a place search, else the first of its
+    comma-separated parts that names a place."""
+    found = search_places(query)
+    for part in (query or "").split(","):
+        found = found or search_places(part)
+    return found
+
+
+def place_label(p):
+    return ", ".join(x for x in (p["name"], p["admin"], p["country"]) if x)
+
+
+def svc_mapbox(req):
+    prefix, path = "/geocoding/v5/mapbox.places/", req["path"]
+    if not (path.startswith(prefix) and path.endswith(".json")):
+        raise Reply(404, jdump({"message": "Not Found"}))
+    if not arg(req, "access_token"):
+        raise Reply(401, jdump({"message": "Not Authorized - No Token"}))
+    query = unquote(path[len(prefix):-len(".json")])
+    found = geocode_places(query)[:int(arg(req, "limit", "5") or 5)]
+    return jdump({"type": "FeatureCollection", "query": fold(query).replace(",", " ").split(), "features": [
+        {"id": "place.%d" % p["geoid"], "type": "Feature", "place_type": ["place"], "relevance": 1, "text": p["name"],
+         "place_name": place_label(p), "center": [p["lon"], p["lat"]], "geometry": {"type": "Point", "coordinates": [p["lon"], p["lat"]]}}
+        for p in found], "attribution": "WorldClock stand-in"})
+
+
+def svc_google_maps(req):
+    if req["path"] != "/maps/api/geocode/json":
+        raise Reply(404, "Not Found", "text/plain")
+    if not arg(req, "key"):
+        return jdump({"results": [], "status": "REQUEST_DENIED",
+                      "error_message": "You must use an API key to authenticate each request to Google Maps Platform APIs."})
+    found = geocode_places(arg(req, "address"))
+    return jdump({"status": "OK" if found else "ZERO_RESULTS", "results": [
+        {"address_components": [{"long_name": p["name"], "short_name": p["name"], "types": ["locality", "political"]},
+                                {"long_name": p["admin"], "short_name": p["admin_code"], "types": ["administrative_area_level_1", "political"]},
+                                {"long_name": p["country"], "short_name": p["cc"], "types": ["country", "political"]}],
+         "formatted_address": place_label(p), "partial_match": False, "place_id": "standin-%d" % p["geoid"], "types": ["locality", "political"],
+         "geometry": {"location": {"lat": p["lat"], "lng": p["lon"]}, "location_type": "APPROXIMATE",
+                      "viewport": {"northeast": {"lat": round(p["lat"] + 0.1, 5), "lng": round(p["lon"] + 0.1, 5)},
+                                   "southwest": {"lat": round(p["lat"] - 0.1, 5), "lng": round(p["lon"] - 0.1, 5)}}}} for p in found]})
+
+# endregion
+
 # region Proxy
 
 HOSTS = {
@@ -926,6 +974,8 @@ HOSTS = {
     "api.weatherbit.io": svc_weatherbit,
     "nodatime.org": svc_nodatime,
     "translate.googleapis.com": svc_translate,
+    "api.mapbox.com": svc_mapbox,
+    "maps.googleapis.com": svc_google_maps,
 }
 SELF = "worldclock-standin"
 
@@ -1003,7 +1053,7 @@ class Handler(BaseHTTPRequestHandler):
             host, target = u.hostname or "", u.path + ("?" + u.query if u.query else "")
         else:
             host, target = (self.headers.get("Host") or "").split(":")[0].lower(), self.path
-        u = urlsplit(target)
+        u = urlsplit("/" + target.lstrip("/"))      # "//maps/..." is a path, not a host
         length = int(self.headers.get("Content-Length") or 0)
         req = {"host": host, "method": self.command, "path": u.path or "/", "query": parse_qs(u.query, keep_blank_values=True),
                "headers": self.headers, "body": self.rfile.read(length) if length else b"", "client": self.client_address[0]}
