@@ -6,7 +6,9 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Net.Mail;
 
 
 using Microsoft.Win32;
@@ -770,6 +772,150 @@ namespace WorldClock
 			// The background-colour handler runs again so the preview follows the new checkbox
 			// state.
 			cbClockBGColor2_SelectedIndexChanged(sender, e);
+		}
+		#endregion
+
+		#region INTERNET JOBS
+		private void btnDBUpdate_Click(object sender, EventArgs e)
+		{
+			// The location database is the one in the data folder; a missing one is put back from
+			// the copy the program ships before it is read again.
+			double oldVersion = WCMain.wcDatabase.DatabaseVersion;
+			int oldCount = WCMain.wcDatabase.LocationCount;
+
+			WCMain.CopyShippedDataFiles();
+			WCMain.wcDatabase.LoadDatabaseFromDB(Path.Combine(WH.GetCommonAppDataPath(), "WorldClock.db"));
+
+			foreach (TreeNode n in tvLocations.Nodes) {
+				n.Nodes.Clear();
+			}
+			updateLocationList();
+			upateSelectedLocationsList();
+
+			if (WCMain.wcDatabase.DatabaseVersion == oldVersion && WCMain.wcDatabase.LocationCount == oldCount) {
+				MessageBox.Show("You already have the latest location database (version " + WCMain.wcDatabase.DatabaseVersion + ", " + WCMain.wcDatabase.LocationCount + " locations).", "WorldClock.Net", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			} else {
+				MessageBox.Show("The location database was updated to version " + WCMain.wcDatabase.DatabaseVersion + " (" + WCMain.wcDatabase.LocationCount + " locations).", "WorldClock.Net", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			}
+		}
+
+		private void btnTZUpdate_Click(object sender, EventArgs e)
+		{
+			// SetupTZDBProvider tells the user what it found and keeps the old data on a failure.
+			Cursor = Cursors.WaitCursor;
+			WCMain.wcDatabase.SetupTZDBProvider(true);
+			Cursor = Cursors.Default;
+			WCMain.wcMain.Invalidate();
+		}
+
+		private void btnEmail_Click(object sender, EventArgs e)
+		{
+			// A test message through the SMTP settings as they stand on the Internet tab, sent to
+			// the reply address.
+			string reply = tbSMTPReplyAddress.Text.Trim();
+			int port;
+
+			if (string.IsNullOrWhiteSpace(tbSMTPServer.Text) || reply.Length == 0) {
+				MessageBox.Show("Please enter your SMTP server and your reply e-mail address on the Internet/Location tab first.", "WorldClock.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
+			if (!int.TryParse(tbSMTPPort.Text, out port)) {
+				port = 25;
+			}
+
+			Cursor = Cursors.WaitCursor;
+			try {
+				using (SmtpClient smtp = new SmtpClient(tbSMTPServer.Text.Trim(), port))
+				using (MailMessage msg = new MailMessage(reply, reply, Text + ": test message", "This test message was sent by " + Text + " " + labVersion.Text + " with the e-mail settings of its preferences.")) {
+					if (cbSMTPSecure.Checked) {
+						smtp.Credentials = new NetworkCredential(tbSMTPUsername.Text, tbSMTPPassword.Text);
+						smtp.EnableSsl = cbSMTPEnableSSL.Checked;
+					}
+					smtp.Send(msg);
+				}
+				Cursor = Cursors.Default;
+				MessageBox.Show("A test message was sent to " + reply + ".", "WorldClock.Net", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			} catch (Exception ex) {
+				Cursor = Cursors.Default;
+				MessageBox.Show("The test message could not be sent: " + (ex.InnerException ?? ex).Message, "WorldClock.Net", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+		}
+
+		private void labWebsite_Click(object sender, EventArgs e)
+		{
+			Process.Start(labWebsite.Text);
+		}
+
+		private void labRegister_Click(object sender, EventArgs e)
+		{
+			// The licence is bought on the vendor's site.
+			Process.Start(labWebsite.Text);
+		}
+
+		private void pbTomorrow_Click(object sender, EventArgs e)
+		{
+			// The Tomorrow.io logo stands in for the provider link.
+			linkLabel2_LinkClicked(sender, null);
+		}
+
+		private void panBottom_MouseDoubleClick(object sender, MouseEventArgs e)
+		{
+			// The hidden provider switch: the provider list, its key and the button that applies
+			// them.
+			if (cbWeatherProvider.Items.Count == 0) {
+				cbWeatherProvider.DropDownStyle = ComboBoxStyle.DropDownList;
+				cbWeatherProvider.Items.AddRange(Enum.GetNames(typeof(WCSettings.WCWeatherAPI)));
+			}
+			cbWeatherProvider.SelectedIndex = (int)WCMain.wcSettings.WeatherAPI;
+			tbWKey.Text = WCMain.wcSettings.WeatherAPIKey;
+
+			cbWeatherProvider.Visible = !cbWeatherProvider.Visible;
+			tbWKey.Visible = cbWeatherProvider.Visible;
+			btnRefreshWeatherProvider.Visible = cbWeatherProvider.Visible;
+		}
+
+		private void cbWProv_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			// A key belongs to its provider: the stored one is offered only for the current one.
+			if (cbWeatherProvider.SelectedIndex >= 0) {
+				tbWKey.Text = (cbWeatherProvider.SelectedIndex == (int)WCMain.wcSettings.WeatherAPI) ? WCMain.wcSettings.WeatherAPIKey : string.Empty;
+			}
+		}
+
+		private void btnRefreshWeatherProvider_Click(object sender, EventArgs e)
+		{
+			if (cbWeatherProvider.SelectedIndex < 0) {
+				return;
+			}
+
+			WCSettings.WCWeatherAPI api = (WCSettings.WCWeatherAPI)cbWeatherProvider.SelectedIndex;
+
+			WCMain.wcSettings.WeatherAPI = api;
+			WCMain.wcSettings.WeatherAPIKey = tbWKey.Text.Trim();
+			// The Weather tab's key box is saved at OK, so it takes the new key too.
+			tbWeatherAPIKey.Text = WCMain.wcSettings.WeatherAPIKey;
+			WCMain.wcSettings.SaveRegistrySettingsSection(WCMain.wcSettings.cRegBaseKeyPW);
+
+			WCMain.wcWeatherHandler = WCMain.CreateWeatherHandler(api);
+			WCMain.wcWeatherHandler.FlushWeatherCache = true;
+			WCMain.wcMain.Invalidate();
+		}
+
+		private void cbSMTPSignIn_CheckedChanged(object sender, EventArgs e)
+		{
+			gbSMTPSignIn.Enabled = cbSMTPSecure.Checked;
+		}
+
+		private void btnHelpSMTPAuth_Click(object sender, EventArgs e)
+		{
+			MessageBox.Show("Tick \"SMTP Requires Authentication\" when your mail server asks you to sign in before it sends mail, and enter the user name and password of your mail account.", "WorldClock.Net", MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		private void btnHelpWeatherAPI_Click(object sender, EventArgs e)
+		{
+			if (WH.AskUserToGetWeatherAPIKey()) {
+				tbWeatherAPIKey.Focus();
+			}
 		}
 		#endregion
 
