@@ -5,11 +5,10 @@ A plain SMTP server on 127.0.0.1 that takes every message (HELO/EHLO, AUTH PLAIN
 user, MAIL, RCPT, DATA) and keeps it as a file in its folder: <time>-<n>.eml, the envelope in
 X-Envelope-From/X-Envelope-To lines before the message as received. No STARTTLS, no relaying.
 
-Usage: smtpstandin.py [--port N] [--dir FOLDER] [--lock FILE]
-stubs/standin/run starts it on WC_SMTP_PORT (its own port + 1000 unless set), folder WC_SMTP_DIR
-(default stubs/smtp/mail), and it stops with the HTTPS stand-in once no run uses it.
+Usage: smtpstandin.py [LOCK_FILE]    on port WC_SMTP_PORT (default 2525), folder WC_SMTP_DIR
+(default stubs/smtp/mail). stubs/standin/run starts it beside the HTTPS stand-in (WC_SMTP_PORT is
+then the stand-in's port + 1000 unless set) and it stops with it, once no run holds the lock file.
 """
-import argparse
 import itertools
 import os
 import socketserver
@@ -94,20 +93,17 @@ class Server(socketserver.ThreadingTCPServer):
 
 
 def main():
-    ap = argparse.ArgumentParser(description="WorldClock's SMTP stand-in")
-    ap.add_argument("--port", type=int, default=int(os.environ.get("WC_SMTP_PORT", "2525")))
-    ap.add_argument("--dir", default=os.environ.get("WC_SMTP_DIR", os.path.join(HERE, "mail")))
-    ap.add_argument("--lock", help="stop once no process holds a shared lock on this file (stubs/standin/run holds one)")
-    a = ap.parse_args()
-    os.makedirs(a.dir, exist_ok=True)
-    server = Server(("127.0.0.1", a.port), SMTPHandler)
-    server.folder = a.dir
-    sys.stderr.write("WorldClock SMTP stand-in listening on 127.0.0.1:%d, keeping mail in %s\n" % (a.port, a.dir))
+    port = int(os.environ.get("WC_SMTP_PORT") or 2525)
+    folder = os.environ.get("WC_SMTP_DIR") or os.path.join(HERE, "mail")
+    os.makedirs(folder, exist_ok=True)
+    server = Server(("127.0.0.1", port), SMTPHandler)
+    server.folder = folder
+    sys.stderr.write("WorldClock SMTP stand-in listening on 127.0.0.1:%d, keeping mail in %s\n" % (port, folder))
     sys.stderr.flush()
-    if a.lock:
+    if len(sys.argv) > 1:               # stop once no run holds a shared lock on this file
         sys.path.insert(0, os.path.join(HERE, "..", "standin"))
         from standin import stop_when_unused
-        threading.Thread(target=stop_when_unused, args=(server, a.lock), daemon=True).start()
+        threading.Thread(target=stop_when_unused, args=(server, sys.argv[1]), daemon=True).start()
     server.serve_forever()
 
 
