@@ -44,6 +44,7 @@ namespace WorldClock
             WCSettings.WCWeatherAPI weatherAPI = WCMain.wcSettings.WeatherAPI;
 
             saveAllSettings();
+            WH.ApplyProxySettings();
             WCMain.PlayHourlySounds = cbPlayHourlySounds.Checked;
 
             if (WCMain.wcMain != null)

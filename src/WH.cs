@@ -62,6 +62,15 @@ namespace WorldClock
         }
 
         /// <summary>
+        /// Puts the proxy settings into effect now (OK and Apply of the Preferences) rather than at
+        /// the next request, so that WebRequest.DefaultWebProxy follows them at once.
+        /// </summary>
+        public static void ApplyProxySettings()
+        {
+            httpClient = HTTPClient;
+        }
+
+        /// <summary>
         /// Synchronous GET. The response is never null: a network error gives a 503 response whose
         /// ReasonPhrase holds the error message, and the returned body is then null.
         /// </summary>

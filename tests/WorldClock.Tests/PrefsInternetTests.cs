@@ -121,6 +121,34 @@ namespace WorldClock.Tests
         }
 
         [Fact]
+        public void ProxySetAtOkCarriesTheRequestsOfHttpClientAndWebRequest()
+        {
+            WCSettings saved = new WCSettings();
+            string port = Environment.GetEnvironmentVariable("WC_STANDIN_PORT") ?? "8899";
+            try
+            {
+                using (WCPrefs prefs = OpenPrefs())
+                {
+                    Control<CheckBox>(prefs, "cbUseProxy").Checked = true;
+                    Control<TextBox>(prefs, "tbProxyName").Text = "localhost";
+                    Control<TextBox>(prefs, "tbProxyPort").Text = port;
+                    Handler(prefs, "btnOk_Click");
+                }
+
+                Assert.Equal(new Uri("http://localhost:" + port + "/"), System.Net.WebRequest.DefaultWebProxy.GetProxy(new Uri("https://api.mapbox.com/")));
+                System.Net.Http.HttpResponseMessage hr;
+                WH.GetHTTP("https://api.geonames.org/timezoneJSON?lat=45.5&lng=-73.5&username=u", out hr);
+                Assert.True(hr.IsSuccessStatusCode, hr.ReasonPhrase);
+            }
+            finally
+            {
+                saved.SaveRegistrySettingsAll();
+                WCMain.wcSettings = saved;
+                WH.ApplyProxySettings();
+            }
+        }
+
+        [Fact]
         public void TestEmailReachesTheSmtpStandIn()
         {
             string folder = Environment.GetEnvironmentVariable("WC_SMTP_DIR");
