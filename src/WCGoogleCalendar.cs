@@ -28,7 +28,7 @@ namespace WorldClock
         {
             string googleOAuth2Data = WCMain.wcSettings.GoogleOAuth2Data;
             if (string.IsNullOrEmpty(googleOAuth2Data)) googleOAuth2Data = WH.DecryptString("");
-            GoogleOAuthData = JsonConvert.DeserializeObject<GoogleCalendarOAuth2Data>(googleOAuth2Data);
+            GoogleOAuthData = JsonConvert.DeserializeObject<GoogleCalendarOAuth2Data>(googleOAuth2Data) ?? new GoogleCalendarOAuth2Data();
         }
 
         public void SaveOAuthData()
