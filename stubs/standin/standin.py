@@ -12,6 +12,9 @@ Every answer is computed from the request: places come from a small gazetteer se
 text, the weather from the place, the date and the units asked for (the same input gives the same
 weather). Nothing is recalled from the real services; shapes follow what the program reads.
 
+Google: the sign-in (consent page, code and refresh token exchanges) and the Calendar API, with
+calendars and events kept in memory per account and created only through the API.
+
 Alerts: Quebec City (with a French area), Juneau and Auckland always have one, typed after the day's
 weather; no other place has alerts.
 
@@ -19,6 +22,7 @@ Usage: standin.py [--port N] [--dir CA_FOLDER]     (stubs/standin/run starts it 
 The stand-in also answers http://worldclock-standin/ca.pem (its CA) and / (the hosts it knows).
 """
 import argparse
+import base64
 import datetime as dt
 import fcntl
 import hashlib
@@ -34,7 +38,7 @@ import time
 import unicodedata
 import zoneinfo
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
-from urllib.parse import parse_qs, urlsplit
+from urllib.parse import parse_qs, unquote, urlencode, urlsplit
 from xml.sax.saxutils import escape as xesc, quoteattr
 
 HERE = os.path.dirname(os.path.abspath(__file__))
@@ -331,9 +335,9 @@ def alert_for(place, tz):
 class Reply(Exception):
     """An answer other than 200, raised from a service."""
 
-    def __init__(self, status, body, ctype="application/json"):
+    def __init__(self, status, body, ctype="application/json", headers=None):
         Exception.__init__(self, status)
-        self.status, self.body, self.ctype = status, body, ctype
+        self.status, self.body, self.ctype, self.headers = status, body, ctype, headers or {}
 
 
 def jdump(obj):
@@ -910,6 +914,204 @@ def svc_translate(req):
 
 # endregion
 
+# region Google (sign-in and Calendar API)
+
+# Accounts, calendars and events live in memory while the stand-in runs. An account is the
+# sign-in's login_hint; it starts with one empty calendar of its own (id = the account), and holds
+# what is created through the API. Tokens are issued here and checked on every call.
+G_ACCOUNTS = {}     # account -> {calendar id -> calendar, with its "events" by id}
+G_CODES = {}        # code -> (client_id, redirect_uri, code_challenge, account)
+G_REFRESH = {}      # refresh token -> (client_id, client_secret, account)
+G_ACCESS = {}       # access token -> (account, expiry)
+G_LIFETIME = 3599
+
+
+def g_error(status, message, reason="invalid"):
+    raise Reply(status, jdump({"error": {"code": status, "message": message, "errors": [{"reason": reason, "message": message}]}}))
+
+
+def g_account(name):
+    if name not in G_ACCOUNTS:
+        G_ACCOUNTS[name] = {name: {"id": name, "summary": name, "timeZone": "UTC", "description": "", "primary": True, "events": {}}}
+    return G_ACCOUNTS[name]
+
+
+def g_zone(name):
+    return zone(name) or UTC
+
+
+def b64url(data):
+    return base64.urlsafe_b64encode(data).decode().rstrip("=")
+
+
+def svc_google_accounts(req):
+    """The consent page: signed in at once as login_hint, it sends the browser back to the
+    program's loopback address with a code bound to the PKCE challenge."""
+    if req["path"] != "/o/oauth2/v2/auth":
+        raise Reply(404, "Not found", "text/plain")
+    redirect, client = arg(req, "redirect_uri"), arg(req, "client_id")
+    if not client or arg(req, "response_type") != "code" or not arg(req, "code_challenge") or arg(req, "code_challenge_method") != "S256":
+        raise Reply(400, "Error 400: invalid_request", "text/plain")
+    if urlsplit(redirect).hostname not in ("localhost", "127.0.0.1"):
+        raise Reply(400, "Error 400: redirect_uri_mismatch", "text/plain")
+    code = "4/" + b64url(os.urandom(24))
+    G_CODES[code] = (client, redirect, arg(req, "code_challenge"), arg(req, "login_hint") or "user@example.com")
+    query = urlencode({"state": arg(req, "state"), "code": code, "scope": arg(req, "scope")})
+    raise Reply(302, "", "text/plain", {"Location": redirect + ("&" if "?" in redirect else "?") + query})
+
+
+def svc_google_token(req):
+    """Both token endpoints: a code for tokens (the verifier must match the challenge), or a
+    refresh token for a new access token."""
+    if req["method"] != "POST" or req["path"] not in ("/token", "/oauth2/v4/token"):
+        raise Reply(404, "Not found", "text/plain")
+    form = {k: v[0] for k, v in parse_qs(req["body"].decode("utf-8", "replace"), keep_blank_values=True).items()}
+    grant, client, secret = form.get("grant_type"), form.get("client_id", ""), form.get("client_secret", "")
+    out = {"token_type": "Bearer", "expires_in": G_LIFETIME, "scope": "https://www.googleapis.com/auth/calendar"}
+    if grant == "authorization_code":
+        got = G_CODES.pop(form.get("code", ""), None)
+        verifier = form.get("code_verifier", "")
+        if not got or got[0] != client or got[1] != form.get("redirect_uri") or not secret \
+                or b64url(hashlib.sha256(verifier.encode()).digest()) != got[2]:
+            raise Reply(400, jdump({"error": "invalid_grant", "error_description": "Bad Request"}))
+        account = got[3]
+        out["refresh_token"] = "1//" + b64url(os.urandom(24))
+        G_REFRESH[out["refresh_token"]] = (client, secret, account)
+    elif grant == "refresh_token":
+        got = G_REFRESH.get(form.get("refresh_token", ""))
+        if not got or got[:2] != (client, secret):
+            raise Reply(400, jdump({"error": "invalid_grant", "error_description": "Token has been expired or revoked."}))
+        account = got[2]
+    else:
+        raise Reply(400, jdump({"error": "unsupported_grant_type"}))
+    out["access_token"] = "ya29." + b64url(os.urandom(24))
+    G_ACCESS[out["access_token"]] = (account, time.time() + G_LIFETIME)
+    return jdump(out)
+
+
+def g_time(cal, part, name):
+    """The aware start or end of an event part: a whole day in the calendar's zone, or a time."""
+    if not isinstance(part, dict) or not (part.get("date") or part.get("dateTime")):
+        g_error(400, "Missing %s time." % name, "required")
+    try:
+        if part.get("date"):
+            return dt.datetime.combine(dt.date.fromisoformat(part["date"]), dt.time(), g_zone(cal["timeZone"]))
+        t = dt.datetime.fromisoformat(part["dateTime"])
+    except (ValueError, TypeError):
+        g_error(400, "Invalid %s time." % name)
+    if t.tzinfo is None:
+        if not part.get("timeZone"):
+            g_error(400, "Missing time zone definition for %s time." % name, "timeRangeEmpty")
+        t = t.replace(tzinfo=g_zone(part["timeZone"]))
+    return t
+
+
+def g_put_event(cal, ev, body):
+    """Applies the fields sent (insert or patch) to the stored event, then checks its times."""
+    for key in ("summary", "description", "location", "colorId", "start", "end"):
+        if key in body:
+            ev[key] = body[key]
+    start, end = g_time(cal, ev.get("start"), "start"), g_time(cal, ev.get("end"), "end")
+    if end < start:
+        g_error(400, "The specified time range is empty.", "timeRangeEmpty")
+    for key, t in (("start", start), ("end", end)):
+        if "dateTime" in ev[key]:
+            ev[key] = {"dateTime": iso(t.astimezone(g_zone(cal["timeZone"]))), "timeZone": ev[key].get("timeZone") or cal["timeZone"]}
+        else:
+            ev[key] = {"date": ev[key]["date"]}
+    ev["_start"], ev["_end"] = start, end
+    ev["updated"] = iso_z(dt.datetime.now(UTC))
+    ev["sequence"] = ev.get("sequence", -1) + 1
+
+
+def g_public(ev):
+    return {k: v for k, v in ev.items() if not k.startswith("_")}
+
+
+def g_list_events(req, cal):
+    def bound(name):
+        try:
+            return dt.datetime.fromisoformat(arg(req, name)) if arg(req, name) else None
+        except ValueError:
+            g_error(400, "Bad Request")
+    t_min, t_max, u_min = bound("timeMin"), bound("timeMax"), bound("updatedMin")
+    items = [e for e in cal["events"].values() if e["status"] != "cancelled" or arg(req, "showDeleted") == "true"]
+    items = [e for e in items if (not t_min or e["_end"] > t_min) and (not t_max or e["_start"] < t_max)
+             and (not u_min or dt.datetime.fromisoformat(e["updated"]) >= u_min)]
+    order = req["query"].get("orderBy", [])
+    if "startTime" in order:
+        if arg(req, "singleEvents") != "true":
+            g_error(400, "The requested ordering is not available for the particular query.")
+        items.sort(key=lambda e: (e["_start"], e["created"]))
+    else:
+        items.sort(key=lambda e: e["updated" if "updated" in order else "created"])
+    items = items[:min(int(arg(req, "maxResults", "250") or 250), 2500)]
+    return jdump({"kind": "calendar#events", "summary": cal["summary"], "timeZone": cal["timeZone"], "accessRole": "owner",
+                  "updated": iso_z(dt.datetime.now(UTC)), "items": [g_public(e) for e in items]})
+
+
+G_COLORS = {"calendar": {"1": "#ac725e", "7": "#42d692", "14": "#9fe1e7"}, "event": {"1": "#a4bdfc", "5": "#fbd75b", "11": "#dc2127"}}
+
+
+def svc_google_api(req):
+    """Calendar API v3 under /calendar/v3: calendar list, calendars, colours and events."""
+    if req["path"] in ("/oauth2/v4/token",):
+        return svc_google_token(req)
+    parts = [unquote(p) for p in req["path"].split("/")[1:]]
+    if parts[:2] != ["calendar", "v3"]:
+        raise Reply(404, "Not found", "text/plain")
+    auth = req["headers"].get("Authorization") or ""
+    got = G_ACCESS.get(auth[7:] if auth.startswith("Bearer ") else "")
+    if not got or got[1] < time.time():
+        g_error(401, "Request had invalid authentication credentials.", "authError")
+    cals, parts, method = g_account(got[0]), parts[2:], req["method"]
+    body = json.loads(req["body"] or b"{}") if method in ("POST", "PATCH", "PUT") else {}
+    if parts == ["users", "me", "calendarList"] and method == "GET":
+        return jdump({"kind": "calendar#calendarList", "items": [dict({k: v for k, v in c.items() if k != "events"},
+                      kind="calendar#calendarListEntry", accessRole="owner", backgroundColor="#9fe1e7", foregroundColor="#000000")
+                      for c in cals.values()]})
+    if parts == ["colors"] and method == "GET":
+        return jdump({"kind": "calendar#colors", "updated": "2012-02-14T00:00:00.000Z",
+                      **{k: {i: {"background": c, "foreground": "#1d1d1d"} for i, c in v.items()} for k, v in G_COLORS.items()}})
+    if parts == ["calendars"] and method == "POST":
+        if not body.get("summary"):
+            g_error(400, "Missing title.", "required")
+        cid = b64url(os.urandom(12)).lower() + "@group.calendar.google.com"
+        cals[cid] = {"id": cid, "summary": body["summary"], "timeZone": body.get("timeZone") or "UTC",
+                     "description": body.get("description") or "", "events": {}}
+        return jdump(dict({k: v for k, v in cals[cid].items() if k != "events"}, kind="calendar#calendar"))
+    if len(parts) < 2 or parts[0] != "calendars" or parts[1] not in cals:
+        g_error(404, "Not Found", "notFound")
+    cal, rest = cals[parts[1]], parts[2:]
+    if rest == ["events"] and method == "GET":
+        return g_list_events(req, cal)
+    if rest in (["events"], ["events", "quickAdd"]) and method == "POST":
+        if rest[-1] == "quickAdd":
+            # The text is the title; the event takes the next full hour
+            t = dt.datetime.now(g_zone(cal["timeZone"])).replace(minute=0, second=0, microsecond=0) + dt.timedelta(hours=1)
+            body = {"summary": arg(req, "text"), "start": {"dateTime": iso(t)}, "end": {"dateTime": iso(t + dt.timedelta(hours=1))}}
+        eid = b64url(os.urandom(12)).lower().replace("-", "").replace("_", "")
+        ev = {"kind": "calendar#event", "id": eid, "status": "confirmed", "created": iso_z(dt.datetime.now(UTC)),
+              "iCalUID": eid + "@google.com", "organizer": {"email": cal["id"], "self": True}}
+        g_put_event(cal, ev, body)
+        cal["events"][eid] = ev
+        return jdump(g_public(ev))
+    if len(rest) != 2 or rest[0] != "events" or rest[1] not in cal["events"] or \
+            (cal["events"][rest[1]]["status"] == "cancelled" and method != "GET"):
+        g_error(404, "Not Found", "notFound")
+    ev = cal["events"][rest[1]]
+    if method == "GET":
+        return jdump(g_public(ev))
+    if method in ("PATCH", "PUT"):
+        g_put_event(cal, ev, body)
+        return jdump(g_public(ev))
+    if method == "DELETE":
+        ev["status"] = "cancelled"
+        raise Reply(204, "")
+    g_error(405, "Method Not Allowed")
+
+# endregion
+
 # region Proxy
 
 HOSTS = {
@@ -926,6 +1128,10 @@ HOSTS = {
     "api.weatherbit.io": svc_weatherbit,
     "nodatime.org": svc_nodatime,
     "translate.googleapis.com": svc_translate,
+    # Google (sign-in and Calendar API)
+    "accounts.google.com": svc_google_accounts,
+    "oauth2.googleapis.com": svc_google_token,
+    "www.googleapis.com": svc_google_api,
 }
 SELF = "worldclock-standin"
 
@@ -1020,14 +1226,16 @@ class Handler(BaseHTTPRequestHandler):
             body, ctype = out if isinstance(out, tuple) else (out, "application/json; charset=utf-8")
             self.answer(200, ctype, body)
         except Reply as r:
-            self.answer(r.status, r.ctype, r.body)
+            self.answer(r.status, r.ctype, r.body, r.headers)
         except Exception as e:          # a fault in the stand-in itself
             self.log_message("error in %s%s: %r", host, req["path"], e)
             self.answer(500, "text/plain", "stand-in error: %r\n" % e)
 
-    def answer(self, status, ctype, body):
+    def answer(self, status, ctype, body, headers={}):
         data = body if isinstance(body, bytes) else body.encode("utf-8")
         self.send_response(status)
+        for name, value in headers.items():
+            self.send_header(name, value)
         self.send_header("Content-Type", ctype)
         self.send_header("Content-Length", str(len(data)))
         self.end_headers()
