@@ -81,6 +81,7 @@ namespace WorldClock
             this.FormClosed += (s, e) => niTray.Dispose();
             this.Resize += WCMain_Resize;
             InitializeCalendar();
+            InitializeSchedule();
         }
 
         #endregion
@@ -186,6 +187,7 @@ namespace WorldClock
         {
             WCDrawMap.DrawMap(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
             DrawCalendarPanel(e);
+            PaintSchedule(e);
             if (PaintTouches(e, WCDrawWeather.WeatherPanelRect))
                 PaintWeather(e.Graphics);
             PaintClockPanels(e);
