@@ -4,18 +4,6 @@ using System.Windows.Forms;
 
 namespace WorldClock
 {
-    // branch google
-    public static class WCGoogleEvents
-    {
-        public class Calendar { public OAuthData GoogleOAuthData = new OAuthData(); }
-        public class OAuthData { public string AccessToken = ""; }
-        public static Calendar GCalendar = new Calendar();
-    }
-
-    public class WCGoogleAuth2 : Form
-    {
-    }
-
     // branch taskbar
     public class WCTaskbar
     {
