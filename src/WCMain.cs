@@ -18,6 +18,7 @@ namespace WorldClock
         public static WCDatabase wcDatabase;
         public static WCWeatherHandler wcWeatherHandler;
         public static WCBitmapHandler wcBitmapHandler;
+        public static WCTaskbar wcTaskbar;
 
         public static float DesignFontSize = 11f;
         public static string ProgramFileLocation = typeof(WCMain).Assembly.Location;
@@ -50,6 +51,12 @@ namespace WorldClock
 
             InitializeComponent();
             StartClockTimer();
+
+            // The taskbar clock is handed to the taskbar at start when it is on, and back at exit
+            wcTaskbar = new WCTaskbar();
+            if (wcSettings.TaskbarNoClock == 0)
+                wcTaskbar.LoadTaskbarHook();
+            this.FormClosed += (s, e) => wcTaskbar.UnloadTaskbarHook();
             SetStartupBounds();
         }
 

@@ -364,8 +364,9 @@ namespace WorldClock
         public int TaskbarLineHeight { get; set; } = 4;
         public int TaskbarHour12 { get; set; } = 0;
         public int TaskbarHourZero { get; set; } = 1;
-        public string TaskbarDateTimeFormat { get; set; } = "HH:mm";
-        public string TaskbarTooltipDateTimeFormat { get; set; } = "dddd, MMMM d, yyyy";
+        // The taskbar formats' own language (WCTaskbarClock.ClockText); defaults as in the Preferences' designer.
+        public string TaskbarDateTimeFormat { get; set; } = "_h:nn tt\\nyyyy-mm-dd";
+        public string TaskbarTooltipDateTimeFormat { get; set; } = "\"WorldClock\" LDATE";
         public int TaskbarTooltipDispTime { get; set; } = 5;
         // 0 = normal, 1 = balloon.
         public int TaskbarTooltipStyle { get; set; } = 0;
