@@ -4,20 +4,6 @@ using System.Windows.Forms;
 
 namespace WorldClock
 {
-    // branch taskbar
-    public class WCTaskbar
-    {
-        public bool HookEnabled;
-        public void LoadTaskbarHook() { }
-        public void UnloadTaskbarHook() { }
-        public void SendRefresh() { }
-    }
-
-    public partial class WCMain
-    {
-        public static WCTaskbar wcTaskbar;
-    }
-
     // branch outlook
     public class WCOutlookOAuth2 : Form
     {
