@@ -171,7 +171,8 @@ namespace WorldClock
 
         /// <summary>
         /// Shows the settings that the Preferences have just saved: a new weather provider gets
-        /// its handler, the weather timer its interval, and the window is drawn anew.
+        /// its handler, the weather timer its interval, the schedule loads its events at once,
+        /// and the window is drawn anew.
         /// </summary>
         internal void ApplyPreferences(bool weatherProviderChanged)
         {
@@ -179,6 +180,9 @@ namespace WorldClock
                 wcWeatherHandler = CreateWeatherHandler(wcSettings.WeatherAPI);
 
             tmrWeather.Interval = wcSettings.WeatherUpdateIntervalFC * 60000;
+            tmrSchedule.Stop();
+            tmrSchedule.Interval = 1;
+            tmrSchedule.Start();
             Invalidate();
         }
 
