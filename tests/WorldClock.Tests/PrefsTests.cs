@@ -53,7 +53,7 @@ namespace WorldClock.Tests
             else if (c is NumericUpDown)
                 ((NumericUpDown)c).Value = ((NumericUpDown)c).Value + 1;
             else
-                c.Text = "smtp.example.org";
+                c.Text = c.Text + "smtp.example.org";
         }
 
         /// <summary>
