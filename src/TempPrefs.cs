@@ -1,0 +1,6 @@
+using System.Windows.Forms;
+
+namespace WorldClock
+{
+    public partial class WCPrefs : Form { }
+}
