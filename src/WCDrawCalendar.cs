@@ -459,10 +459,10 @@ namespace WorldClock
 
                 if (outlookCalendar.WCCalendarShow)
                 {
-                  // An event covers the days from its start date up to, but not including, its end
-                  // date. An all-day event ending at midnight therefore marks only its own days,
-                  // and an event that starts and ends on the same date marks none.
-                  IEnumerable<WCOutlookCalendarJsonClass.Event> events = cal.EventList.value.Where(e => eventDate >= e.start.dateTime.Date && eventDate < e.end.dateTime.Date);
+                  // An event marks every day it touches: its start day and each later day that it
+                  // still runs into after midnight. An all-day event ending at midnight therefore
+                  // marks only its own days.
+                  IEnumerable<WCOutlookCalendarJsonClass.Event> events = cal.EventList.value.Where(e => eventDate >= e.start.dateTime.Date && (eventDate == e.start.dateTime.Date || e.end.dateTime > eventDate));
 
                   if (events.Count() > 0)
                   {

@@ -53,10 +53,18 @@ namespace WorldClock
                 oAuthData = WH.DecryptString(WCSettings.OutlookOAuth2DataDefault);
             }
 
-            OutlookOAuth2Data = JsonConvert.DeserializeObject<OutlookCalendarOAuth2Data>(oAuthData);
+            // Nothing stored (and no hidden default): start signed out, with no client id
+            OutlookOAuth2Data = JsonConvert.DeserializeObject<OutlookCalendarOAuth2Data>(oAuthData) ?? new OutlookCalendarOAuth2Data();
 
+            if (!string.IsNullOrEmpty(OutlookOAuth2Data.ClientId))
+                BuildClient(OutlookOAuth2Data.ClientId);
+        }
+
+        // MSAL needs a client id, so the client is built once one is known
+        private void BuildClient(string ClientId)
+        {
             PCA = PublicClientApplicationBuilder
-                .Create(OutlookOAuth2Data.ClientId)
+                .Create(ClientId)
                 .WithAuthority(AzureCloudInstance.AzurePublic, "common", true)
                 .WithDefaultRedirectUri()
                 .Build();
@@ -141,6 +149,10 @@ namespace WorldClock
         {
             try
             {
+                // A client id entered or changed in the setup signs in with a client of its own
+                if (PCA == null || ClientId != OutlookOAuth2Data.ClientId)
+                    BuildClient(ClientId);
+
                 var accounts = await PCA.GetAccountsAsync();
 
                 AuthenticationResult authResult = await PCA.AcquireTokenInteractive(CalendarScopes)

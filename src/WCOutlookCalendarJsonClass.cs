@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Newtonsoft.Json;
 
 namespace WorldClock
 {
@@ -43,6 +44,8 @@ namespace WorldClock
         public class EventList
         {
             public List<Event> value { get; set; }
+            [JsonProperty("@odata.nextLink")]
+            public string odataNextLink { get; set; }
             public string WCCalendarId { get; set; }
         }
 

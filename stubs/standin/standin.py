@@ -19,6 +19,7 @@ Usage: standin.py [--port N] [--dir CA_FOLDER]     (stubs/standin/run starts it 
 The stand-in also answers http://worldclock-standin/ca.pem (its CA) and / (the hosts it knows).
 """
 import argparse
+import base64
 import datetime as dt
 import fcntl
 import hashlib
@@ -32,9 +33,10 @@ import sys
 import threading
 import time
 import unicodedata
+import uuid
 import zoneinfo
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
-from urllib.parse import parse_qs, urlsplit
+from urllib.parse import parse_qs, urlencode, urlsplit
 from xml.sax.saxutils import escape as xesc, quoteattr
 
 HERE = os.path.dirname(os.path.abspath(__file__))
@@ -331,9 +333,9 @@ def alert_for(place, tz):
 class Reply(Exception):
     """An answer other than 200, raised from a service."""
 
-    def __init__(self, status, body, ctype="application/json"):
+    def __init__(self, status, body, ctype="application/json", headers=None):
         Exception.__init__(self, status)
-        self.status, self.body, self.ctype = status, body, ctype
+        self.status, self.body, self.ctype, self.headers = status, body, ctype, headers or {}
 
 
 def jdump(obj):
@@ -910,6 +912,262 @@ def svc_translate(req):
 
 # endregion
 
+# region Microsoft sign-in and Graph
+
+# What MSAL asks of login.microsoftonline.com (instance discovery, OpenID configuration, the
+# authorisation page that sends a code back to the redirect address, the device code flow and the
+# token endpoint) and the Graph calendar calls. Tokens are issued here and checked on every Graph
+# call; calendars and events live in memory per signed-in user, made through the API (a fresh user
+# has one empty calendar "Calendar" in the group "My Calendars").
+MS_LOCK = threading.Lock()
+MS_CODES, MS_DEVICE, MS_TOKENS, MS_REFRESH, MS_USERS = {}, {}, {}, {}, {}
+MS_TENANT = str(uuid.uuid5(uuid.NAMESPACE_URL, "standin-tenant"))
+MS_OIDC = ("openid", "profile", "offline_access")
+
+
+def b64url(data):
+    return base64.urlsafe_b64encode(data).rstrip(b"=").decode("ascii")
+
+
+def ms_error(status, error, text):
+    raise Reply(status, jdump({"error": error, "error_description": text, "error_codes": [0], "timestamp": iso_z(dt.datetime.now(UTC))}))
+
+
+def ms_form(req):
+    return {k: v[0] for k, v in parse_qs(req["body"].decode("utf-8", "replace"), keep_blank_values=True).items()}
+
+
+def ms_user(name):
+    name = (name or "").strip() or "user@standin.example"
+    return {"name": name.split("@")[0].replace(".", " ").title(), "username": name,
+            "oid": str(uuid.uuid5(uuid.NAMESPACE_URL, "standin-user:" + name.lower()))}
+
+
+def ms_grant(client_id, scope, user):
+    """The token answer: an access token for the asked scopes (less the OpenID ones), a refresh
+    token, an unsigned id_token and client_info naming the user and the tenant."""
+    now = int(time.time())
+    scopes = " ".join(x for x in scope.split() if x not in MS_OIDC)
+    access, refresh = b64url(os.urandom(24)), b64url(os.urandom(24))
+    claims = {"aud": client_id, "iss": "https://login.microsoftonline.com/%s/v2.0" % MS_TENANT, "iat": now, "nbf": now,
+              "exp": now + 3600, "name": user["name"], "oid": user["oid"], "preferred_username": user["username"],
+              "sub": b64url(hashlib.sha256(user["oid"].encode()).digest()), "tid": MS_TENANT, "ver": "2.0"}
+    with MS_LOCK:
+        MS_TOKENS[access] = {"user": user, "exp": now + 3600}
+        MS_REFRESH[refresh] = {"user": user, "client_id": client_id, "scope": scope}
+    return jdump({"token_type": "Bearer", "scope": scopes, "expires_in": 3599, "ext_expires_in": 3599, "access_token": access,
+                  "refresh_token": refresh,
+                  "id_token": b64url(b'{"alg":"none","typ":"JWT"}') + "." + b64url(jdump(claims).encode()) + ".",
+                  "client_info": b64url(jdump({"uid": user["oid"], "utid": MS_TENANT}).encode())})
+
+
+def ms_token(req):
+    f = ms_form(req)
+    grant, client_id = f.get("grant_type", ""), f.get("client_id", "")
+    with MS_LOCK:
+        if grant == "authorization_code":
+            c = MS_CODES.pop(f.get("code", ""), None)
+            if not c or c["client_id"] != client_id or c["redirect_uri"] != f.get("redirect_uri"):
+                ms_error(400, "invalid_grant", "AADSTS70000: The provided authorization code is invalid or has expired.")
+            if c["challenge"] and b64url(hashlib.sha256(f.get("code_verifier", "").encode()).digest()) != c["challenge"]:
+                ms_error(400, "invalid_grant", "AADSTS501481: The Code_Verifier does not match the code_challenge.")
+            user, scope = c["user"], c["scope"]
+        elif grant in ("device_code", "urn:ietf:params:oauth:grant-type:device_code"):
+            d = MS_DEVICE.get(f.get("device_code", ""))
+            if not d or d["client_id"] != client_id:
+                ms_error(400, "expired_token", "AADSTS70019: Verification code expired.")
+            if not d["user"]:
+                ms_error(400, "authorization_pending", "AADSTS70016: The user has not yet signed in.")
+            MS_DEVICE.pop(f["device_code"])
+            user, scope = d["user"], d["scope"]
+        elif grant == "refresh_token":
+            r = MS_REFRESH.get(f.get("refresh_token", ""))
+            if not r or r["client_id"] != client_id:
+                ms_error(400, "invalid_grant", "AADSTS700082: The refresh token is invalid or has expired.")
+            user, scope = r["user"], f.get("scope") or r["scope"]
+        else:
+            ms_error(400, "unsupported_grant_type", "AADSTS70003: The grant type is not supported.")
+    return ms_grant(client_id, scope, user)
+
+
+def svc_microsoft_login(req):
+    path, base = req["path"].lower(), "https://login.microsoftonline.com"
+    parts = path.strip("/").split("/")
+    tenant = parts[0] if parts else "common"
+    if path.endswith("/discovery/instance"):
+        return jdump({"tenant_discovery_endpoint": base + "/%s/v2.0/.well-known/openid-configuration" % tenant, "api-version": "1.1",
+                      "metadata": [{"preferred_network": "login.microsoftonline.com", "preferred_cache": "login.windows.net",
+                                    "aliases": ["login.microsoftonline.com", "login.windows.net", "login.microsoft.com", "sts.windows.net"]}]})
+    if path.endswith("/.well-known/openid-configuration"):
+        return jdump({"issuer": base + "/{tenantid}/v2.0", "authorization_endpoint": base + "/%s/oauth2/v2.0/authorize" % tenant,
+                      "token_endpoint": base + "/%s/oauth2/v2.0/token" % tenant,
+                      "device_authorization_endpoint": base + "/%s/oauth2/v2.0/devicecode" % tenant,
+                      "jwks_uri": base + "/%s/discovery/v2.0/keys" % tenant, "response_types_supported": ["code", "id_token", "code id_token"],
+                      "scopes_supported": ["openid", "profile", "email", "offline_access"], "tenant_region_scope": None})
+    if path.endswith("/oauth2/v2.0/authorize"):
+        # No sign-in page: the user is the login_hint (or the stand-in's user), who agrees at once
+        redirect, state = arg(req, "redirect_uri"), arg(req, "state")
+        if not arg(req, "client_id") or not redirect or arg(req, "response_type") != "code":
+            ms_error(400, "invalid_request", "AADSTS900144: The request body must contain client_id, redirect_uri and response_type=code.")
+        code = b64url(os.urandom(24))
+        with MS_LOCK:
+            MS_CODES[code] = {"client_id": arg(req, "client_id"), "redirect_uri": redirect, "challenge": arg(req, "code_challenge"),
+                              "scope": arg(req, "scope"), "user": ms_user(arg(req, "login_hint"))}
+        target = redirect + ("&" if "?" in redirect else "?") + urlencode({"code": code, "state": state, "session_state": b64url(os.urandom(8))})
+        raise Reply(302, "", "text/html", {"Location": target})
+    if path.endswith("/oauth2/nativeclient"):
+        return "<html><body>Signed in.</body></html>", "text/html"
+    if path.endswith("/oauth2/v2.0/devicecode"):
+        f = ms_form(req)
+        if not f.get("client_id"):
+            ms_error(400, "invalid_request", "AADSTS900144: The request body must contain client_id.")
+        device, user_code = b64url(os.urandom(24)), os.urandom(4).hex().upper()
+        with MS_LOCK:
+            MS_DEVICE[device] = {"user_code": user_code, "client_id": f["client_id"], "scope": f.get("scope", ""), "user": None}
+        uri = base + "/common/oauth2/deviceauth"
+        return jdump({"user_code": user_code, "device_code": device, "verification_uri": uri, "expires_in": 900, "interval": 1,
+                      "message": "To sign in, open %s and enter the code %s." % (uri, user_code)})
+    if path.endswith("/oauth2/deviceauth"):
+        # The page where the user enters the code (otc) and signs in (login_hint)
+        with MS_LOCK:
+            d = next((d for d in MS_DEVICE.values() if d["user_code"] == arg(req, "otc").upper()), None)
+            if d:
+                d["user"] = ms_user(arg(req, "login_hint"))
+        if not d:
+            raise Reply(400, "<html><body>Unknown code.</body></html>", "text/html")
+        return "<html><body>You have signed in.</body></html>", "text/html"
+    if path.endswith("/oauth2/v2.0/token"):
+        return ms_token(req)
+    raise Reply(404, "Not found", "text/plain")
+
+
+def graph_error(status, code, message):
+    raise Reply(status, jdump({"error": {"code": code, "message": message, "innerError": {"date": iso_z(dt.datetime.now(UTC))}}}))
+
+
+def graph_store(user):
+    """The user's calendars, made with one empty calendar at the first call."""
+    s = MS_USERS.get(user["oid"])
+    if not s:
+        s = MS_USERS[user["oid"]] = {"groups": [{"id": "AAMkG" + os.urandom(8).hex(), "name": "My Calendars"}], "calendars": []}
+        graph_new_calendar(user, s, "Calendar", True)
+    return s
+
+
+def graph_new_calendar(user, s, name, default=False):
+    cal = {"id": "AAMkC" + os.urandom(12).hex(), "name": name, "color": "auto", "hexColor": "", "isDefaultCalendar": default,
+           "changeKey": b64url(os.urandom(9)), "canShare": True, "canViewPrivateItems": True, "canEdit": True,
+           "owner": {"name": user["name"], "address": user["username"]}, "group": s["groups"][0]["id"], "events": []}
+    s["calendars"].append(cal)
+    return cal
+
+
+def graph_calendar(s, cid):
+    cal = next((c for c in s["calendars"] if c["id"] == cid), None) if cid else next(c for c in s["calendars"] if c["isDefaultCalendar"])
+    if not cal:
+        graph_error(404, "ErrorItemNotFound", "The specified object was not found in the store.")
+    return cal
+
+
+def graph_page(req, items, top_default):
+    """A page of items by $top and $skip, with @odata.nextLink to the next one."""
+    top, skip = int(arg(req, "$top", str(top_default)) or top_default), int(arg(req, "$skip", "0") or 0)
+    out = {"@odata.context": "https://graph.microsoft.com/v1.0/$metadata", "value": items[skip:skip + top]}
+    if skip + top < len(items):
+        q = {k: v[0] for k, v in req["query"].items()}
+        q["$skip"] = str(skip + top)
+        out["@odata.nextLink"] = "https://graph.microsoft.com" + req["path"] + "?" + urlencode(q, safe="$/:,")
+    return jdump(out)
+
+
+def graph_tz(name):
+    return zone(name) if name and zone(name) else None
+
+
+def graph_when(value, tzname):
+    """A Graph dateTimeTimeZone ({dateTime, timeZone}) as an aware datetime."""
+    tz = graph_tz(tzname) if tzname not in ("UTC", "", None) else UTC
+    if not tz:
+        graph_error(400, "TimeZoneNotSupportedException", "A valid TimeZone value must be specified. %s is not supported." % tzname)
+    t = dt.datetime.fromisoformat(value.rstrip("Z")[:26])
+    return t.replace(tzinfo=tz) if t.tzinfo is None else t
+
+
+def graph_event_out(ev, tz, tzname):
+    f = lambda t: {"dateTime": t.astimezone(tz).strftime("%Y-%m-%dT%H:%M:%S.0000000"), "timeZone": tzname}
+    return {"id": ev["id"], "createdDateTime": iso_z(ev["created"]), "subject": ev["subject"], "isAllDay": ev["isAllDay"],
+            "start": f(ev["start"]), "end": f(ev["end"]), "organizer": {"emailAddress": ev["organizer"]}, "attendees": []}
+
+
+def svc_graph(req):
+    auth = req["headers"].get("Authorization") or ""
+    with MS_LOCK:
+        t = MS_TOKENS.get(auth[7:]) if auth.startswith("Bearer ") else None
+    if not t:
+        graph_error(401, "InvalidAuthenticationToken", "Access token validation failure. Invalid audience." if auth else "Access token is empty.")
+    if t["exp"] < time.time():
+        graph_error(401, "InvalidAuthenticationToken", "Lifetime validation failed, the token is expired.")
+    user, p, method = t["user"], req["path"].rstrip("/").split("/"), req["method"]
+    low = [x.lower() for x in p]
+    prefer = (req["headers"].get("Prefer") or "").split('outlook.timezone="')
+    tzname = prefer[1].split('"')[0] if len(prefer) > 1 and graph_tz(prefer[1].split('"')[0]) else "UTC"
+    tz = graph_tz(tzname) or UTC
+    with MS_LOCK:
+        s = graph_store(user)
+        if low[:3] != ["", "v1.0", "me"]:
+            graph_error(400, "BadRequest", "Resource not found for the segment '%s'." % "/".join(p[2:3]))
+        rest = low[3:]
+        shown = lambda c: {k: v for k, v in c.items() if k not in ("events", "group")}
+        if rest == ["calendars"] and method == "POST":
+            body = json.loads(req["body"] or b"{}")
+            if not body.get("name"):
+                graph_error(400, "ErrorInvalidRequest", "The calendar name is missing.")
+            raise Reply(201, jdump(shown(graph_new_calendar(user, s, body["name"]))))
+        if rest == ["calendars"]:
+            return graph_page(req, [shown(c) for c in s["calendars"]], 10)
+        if rest == ["calendargroups"]:
+            return graph_page(req, [dict(g, classId=str(uuid.uuid5(uuid.NAMESPACE_URL, g["id"])), changeKey="") for g in s["groups"]], 10)
+        if len(rest) == 3 and rest[0] == "calendargroups" and rest[2] == "calendars":
+            if not any(g["id"] == p[4] for g in s["groups"]):
+                graph_error(404, "ErrorItemNotFound", "The specified object was not found in the store.")
+            return graph_page(req, [shown(c) for c in s["calendars"] if c["group"] == p[4]], 10)
+        if rest[:1] == ["calendar"]:
+            cal, rest = graph_calendar(s, None), rest[1:]
+        elif rest[:1] == ["calendars"] and len(rest) >= 2:
+            cal, rest = graph_calendar(s, p[4]), rest[2:]
+        elif rest == ["events"]:
+            cal, rest = graph_calendar(s, None), rest
+        else:
+            graph_error(400, "BadRequest", "Resource not found for the segment '%s'." % "/".join(p[3:]))
+        if rest == [] and method == "GET":
+            return jdump(shown(cal))
+        if rest == ["events"] and method == "POST":
+            b = json.loads(req["body"] or b"{}")
+            if not b.get("start") or not b.get("end"):
+                graph_error(400, "ErrorInvalidRequest", "The event needs a start and an end.")
+            start = graph_when(b["start"].get("dateTime", ""), b["start"].get("timeZone"))
+            end = graph_when(b["end"].get("dateTime", ""), b["end"].get("timeZone"))
+            if end < start:
+                graph_error(400, "ErrorInvalidRequest", "The end of the event is before its start.")
+            ev = {"id": "AAMkE" + os.urandom(12).hex(), "subject": b.get("subject", ""), "isAllDay": bool(b.get("isAllDay")),
+                  "start": start.astimezone(UTC), "end": end.astimezone(UTC), "created": dt.datetime.now(UTC),
+                  "organizer": {"name": user["name"], "address": user["username"]}}
+            cal["events"].append(ev)
+            raise Reply(201, jdump(graph_event_out(ev, tz, tzname)))
+        if rest == ["calendarview"] and method == "GET":
+            try:
+                lo = dt.datetime.fromisoformat(arg(req, "startDateTime").replace(" ", "+"))
+                hi = dt.datetime.fromisoformat(arg(req, "endDateTime").replace(" ", "+"))
+            except ValueError:
+                graph_error(400, "ErrorInvalidParameter", "This request requires a time window specified by the query string parameters StartDateTime and EndDateTime.")
+            lo, hi = [x if x.tzinfo else x.replace(tzinfo=UTC) for x in (lo, hi)]
+            found = sorted((e for e in cal["events"] if e["start"] < hi and (e["end"] > lo or e["start"] == e["end"] >= lo)),
+                           key=lambda e: e["start"])
+            return graph_page(req, [graph_event_out(e, tz, tzname) for e in found], 10)
+    graph_error(405, "ErrorInvalidRequest", "The OData request is not supported.")
+
+# endregion
+
 # region Proxy
 
 HOSTS = {
@@ -926,6 +1184,8 @@ HOSTS = {
     "api.weatherbit.io": svc_weatherbit,
     "nodatime.org": svc_nodatime,
     "translate.googleapis.com": svc_translate,
+    "login.microsoftonline.com": svc_microsoft_login,
+    "graph.microsoft.com": svc_graph,
 }
 SELF = "worldclock-standin"
 
@@ -1020,14 +1280,16 @@ class Handler(BaseHTTPRequestHandler):
             body, ctype = out if isinstance(out, tuple) else (out, "application/json; charset=utf-8")
             self.answer(200, ctype, body)
         except Reply as r:
-            self.answer(r.status, r.ctype, r.body)
+            self.answer(r.status, r.ctype, r.body, r.headers)
         except Exception as e:          # a fault in the stand-in itself
             self.log_message("error in %s%s: %r", host, req["path"], e)
             self.answer(500, "text/plain", "stand-in error: %r\n" % e)
 
-    def answer(self, status, ctype, body):
+    def answer(self, status, ctype, body, headers=None):
         data = body if isinstance(body, bytes) else body.encode("utf-8")
         self.send_response(status)
+        for name, value in (headers or {}).items():
+            self.send_header(name, value)
         self.send_header("Content-Type", ctype)
         self.send_header("Content-Length", str(len(data)))
         self.end_headers()
