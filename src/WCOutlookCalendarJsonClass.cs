@@ -52,6 +52,7 @@ namespace WorldClock
         public class Event
         {
             public string subject { get; set; }
+            public bool isAllDay { get; set; }
             public EventDateTime start { get; set; }
             public EventDateTime end { get; set; }
         }
