@@ -18,7 +18,7 @@ namespace WorldClock.Tests
             new DateTime(2033, 4, 17), new DateTime(2034, 4, 9), new DateTime(2035, 3, 25)
         }.ToDictionary(d => d.Year);
 
-        private static void UseSettings(string country, string county, int months, int position, int style, bool monday)
+        internal static void UseSettings(string country, string county, int months, int position, int style, bool monday)
         {
             WCMain.wcSettings = new WCSettings
             {
@@ -32,7 +32,7 @@ namespace WorldClock.Tests
             };
         }
 
-        private static Bitmap Draw()
+        internal static Bitmap Draw()
         {
             Bitmap bmp = new Bitmap(1600, 900);
             using (Graphics g = Graphics.FromImage(bmp))
@@ -47,7 +47,7 @@ namespace WorldClock.Tests
         /// The tooltip name of the box in the day's cell (Sunday-first grid of the "Last, This,
         /// Next" layout), after checking that a red box is drawn there; null when none.
         /// </summary>
-        private static string BoxedName(Bitmap bmp, DateTime day)
+        internal static string BoxedName(Bitmap bmp, DateTime day)
         {
             DateTime now = DateTime.Now;
             RectangleF month = WCDrawCalendar.CalendarMonthRects[(day.Year - now.Year) * 12 + day.Month - now.Month + 1];
