@@ -60,7 +60,7 @@ namespace WorldClock
             {
                 foreach (WCOutlookEvents.WCOutlookCalendarEventList cal in WCOutlookEvents.OEventListList.Where(c => c.EventList != null && c.EventList.value != null))
                     foreach (WCOutlookCalendarJsonClass.Event ev in cal.EventList.value)
-                        events.Add(new ScheduleEvent { Start = ev.start.dateTime, End = ev.end.dateTime, Title = ev.subject ?? "" });
+                        events.Add(new ScheduleEvent { AllDay = ev.isAllDay, Start = ev.start.dateTime, End = ev.end.dateTime, Title = ev.subject ?? "" });
             }
 
             return events.Where(e => e.End > now && e.Start < now.AddMonths(s.ScheduleLookahead))

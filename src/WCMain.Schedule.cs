@@ -42,6 +42,8 @@ namespace WorldClock
             DateTime now = DateTime.Now;
             if (wcSettings.ScheduleCalendarType == WCSettings.WCCalendarType.Google)
                 await WCGoogleEvents.GetEventsAsync(now, now.AddMonths(wcSettings.ScheduleLookahead));
+            else if (wcSettings.ScheduleCalendarType == WCSettings.WCCalendarType.Outlook365)
+                await WCOutlookEvents.GetEventsAsync(now, now.AddMonths(wcSettings.ScheduleLookahead));
         }
 
         private void PaintSchedule(PaintEventArgs e)
