@@ -18,10 +18,14 @@ namespace WorldClock
         public static WCDatabase wcDatabase;
         public static WCWeatherHandler wcWeatherHandler;
         public static WCBitmapHandler wcBitmapHandler;
+        public static WCTaskbar wcTaskbar;
 
         public static float DesignFontSize = 11f;
         public static string ProgramFileLocation = typeof(WCMain).Assembly.Location;
         public static bool ForceGeneratetDayNightBitmap;
+
+        // The Preferences' temporary mute of the chimes; not saved, so each start plays them.
+        public static bool PlayHourlySounds = true;
 
         #endregion
 
@@ -50,12 +54,19 @@ namespace WorldClock
 
             InitializeComponent();
             StartClockTimer();
+
+            // The taskbar clock is handed to the taskbar at start when it is on, and back at exit
+            wcTaskbar = new WCTaskbar();
+            if (wcSettings.TaskbarNoClock == 0)
+                wcTaskbar.LoadTaskbarHook();
+            this.FormClosed += (s, e) => wcTaskbar.UnloadTaskbarHook();
             SetStartupBounds();
         }
 
         private void InitializeComponent()
         {
             this.cmsMain = new ContextMenuStrip();
+            this.cmsMain.Items.Add("Preferences...", null, (s, e) => ShowPreferences());
             this.cmsMain.Items.Add("Exit", null, (s, e) => Close());
 
             this.cmsTray = new ContextMenuStrip();
@@ -81,6 +92,7 @@ namespace WorldClock
             this.FormClosed += (s, e) => niTray.Dispose();
             this.Resize += WCMain_Resize;
             InitializeCalendar();
+            InitializeSchedule();
         }
 
         #endregion
@@ -147,6 +159,35 @@ namespace WorldClock
 
         #endregion
 
+        #region Preferences
+
+        private void ShowPreferences()
+        {
+            using (WCPrefs prefs = new WCPrefs())
+            {
+                prefs.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Shows the settings that the Preferences have just saved: a new weather provider gets
+        /// its handler, the weather timer its interval, the schedule loads its events at once,
+        /// and the window is drawn anew.
+        /// </summary>
+        internal void ApplyPreferences(bool weatherProviderChanged)
+        {
+            if (weatherProviderChanged)
+                wcWeatherHandler = CreateWeatherHandler(wcSettings.WeatherAPI);
+
+            tmrWeather.Interval = wcSettings.WeatherUpdateIntervalFC * 60000;
+            tmrSchedule.Stop();
+            tmrSchedule.Interval = 1;
+            tmrSchedule.Start();
+            Invalidate();
+        }
+
+        #endregion
+
         #region Tray
 
         private FormWindowState lastWindowState = FormWindowState.Normal;
@@ -186,6 +227,7 @@ namespace WorldClock
         {
             WCDrawMap.DrawMap(e.Graphics, this.ClientSize.Width, this.ClientSize.Height);
             DrawCalendarPanel(e);
+            PaintSchedule(e);
             if (PaintTouches(e, WCDrawWeather.WeatherPanelRect))
                 PaintWeather(e.Graphics);
             PaintClockPanels(e);

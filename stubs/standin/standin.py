@@ -12,6 +12,13 @@ Every answer is computed from the request: places come from a small gazetteer se
 text, the weather from the place, the date and the units asked for (the same input gives the same
 weather). Nothing is recalled from the real services; shapes follow what the program reads.
 
+Google: the sign-in (consent page, code and refresh token exchanges) and the Calendar API, with
+calendars and events kept in memory per account and created only through the API.
+Microsoft: what MSAL asks of the sign-in (instance discovery, OpenID configuration, the authorisation
+page, the device code flow, tokens with id_token and client_info) and the Graph calendar calls
+(calendars, calendar groups, calendar view with paging, creating calendars and events), kept in
+memory per user and created only through the API.
+
 Alerts: Quebec City (with a French area), Juneau and Auckland always have one, typed after the day's
 weather; no other place has alerts.
 
@@ -19,6 +26,7 @@ Usage: standin.py [--port N] [--dir CA_FOLDER]     (stubs/standin/run starts it 
 The stand-in also answers http://worldclock-standin/ca.pem (its CA) and / (the hosts it knows).
 """
 import argparse
+import base64
 import datetime as dt
 import fcntl
 import hashlib
@@ -32,9 +40,10 @@ import sys
 import threading
 import time
 import unicodedata
+import uuid
 import zoneinfo
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
-from urllib.parse import parse_qs, urlsplit
+from urllib.parse import parse_qs, unquote, urlencode, urlsplit
 from xml.sax.saxutils import escape as xesc, quoteattr
 
 HERE = os.path.dirname(os.path.abspath(__file__))
@@ -331,9 +340,9 @@ def alert_for(place, tz):
 class Reply(Exception):
     """An answer other than 200, raised from a service."""
 
-    def __init__(self, status, body, ctype="application/json"):
+    def __init__(self, status, body, ctype="application/json", headers=None):
         Exception.__init__(self, status)
-        self.status, self.body, self.ctype = status, body, ctype
+        self.status, self.body, self.ctype, self.headers = status, body, ctype, headers or {}
 
 
 def jdump(obj):
@@ -910,6 +919,504 @@ def svc_translate(req):
 
 # endregion
 
+# region Geocoding (Mapbox places, Google geocode)
+
+
+def geocode_places(query):
+    """Places for a free-form address: the whole text as a place search, else the first of its
+    comma-separated parts that names a place."""
+    found = search_places(query)
+    for part in (query or "").split(","):
+        found = found or search_places(part)
+    return found
+
+
+def place_label(p):
+    return ", ".join(x for x in (p["name"], p["admin"], p["country"]) if x)
+
+
+def svc_mapbox(req):
+    prefix, path = "/geocoding/v5/mapbox.places/", req["path"]
+    if not (path.startswith(prefix) and path.endswith(".json")):
+        raise Reply(404, jdump({"message": "Not Found"}))
+    if not arg(req, "access_token"):
+        raise Reply(401, jdump({"message": "Not Authorized - No Token"}))
+    query = unquote(path[len(prefix):-len(".json")])
+    found = geocode_places(query)[:int(arg(req, "limit", "5") or 5)]
+    return jdump({"type": "FeatureCollection", "query": fold(query).replace(",", " ").split(), "features": [
+        {"id": "place.%d" % p["geoid"], "type": "Feature", "place_type": ["place"], "relevance": 1, "text": p["name"],
+         "place_name": place_label(p), "center": [p["lon"], p["lat"]], "geometry": {"type": "Point", "coordinates": [p["lon"], p["lat"]]}}
+        for p in found], "attribution": "WorldClock stand-in"})
+
+
+def svc_google_maps(req):
+    if req["path"] != "/maps/api/geocode/json":
+        raise Reply(404, "Not Found", "text/plain")
+    if not arg(req, "key"):
+        return jdump({"results": [], "status": "REQUEST_DENIED",
+                      "error_message": "You must use an API key to authenticate each request to Google Maps Platform APIs."})
+    found = geocode_places(arg(req, "address"))
+    return jdump({"status": "OK" if found else "ZERO_RESULTS", "results": [
+        {"address_components": [{"long_name": p["name"], "short_name": p["name"], "types": ["locality", "political"]},
+                                {"long_name": p["admin"], "short_name": p["admin_code"], "types": ["administrative_area_level_1", "political"]},
+                                {"long_name": p["country"], "short_name": p["cc"], "types": ["country", "political"]}],
+         "formatted_address": place_label(p), "partial_match": False, "place_id": "standin-%d" % p["geoid"], "types": ["locality", "political"],
+         "geometry": {"location": {"lat": p["lat"], "lng": p["lon"]}, "location_type": "APPROXIMATE",
+                      "viewport": {"northeast": {"lat": round(p["lat"] + 0.1, 5), "lng": round(p["lon"] + 0.1, 5)},
+                                   "southwest": {"lat": round(p["lat"] - 0.1, 5), "lng": round(p["lon"] - 0.1, 5)}}}} for p in found]})
+
+# endregion
+
+# region Microsoft sign-in and Graph
+
+# What MSAL asks of login.microsoftonline.com (instance discovery, OpenID configuration, the
+# authorisation page that sends a code back to the redirect address, the device code flow and the
+# token endpoint) and the Graph calendar calls. Tokens are issued here and checked on every Graph
+# call; calendars and events live in memory per signed-in user, made through the API (a fresh user
+# has one empty calendar "Calendar" in the group "My Calendars").
+MS_LOCK = threading.Lock()
+MS_CODES, MS_DEVICE, MS_TOKENS, MS_REFRESH, MS_USERS = {}, {}, {}, {}, {}
+MS_TENANT = str(uuid.uuid5(uuid.NAMESPACE_URL, "standin-tenant"))
+MS_OIDC = ("openid", "profile", "offline_access")
+
+
+def ms_error(status, error, text):
+    raise Reply(status, jdump({"error": error, "error_description": text, "error_codes": [0], "timestamp": iso_z(dt.datetime.now(UTC))}))
+
+
+def ms_form(req):
+    return {k: v[0] for k, v in parse_qs(req["body"].decode("utf-8", "replace"), keep_blank_values=True).items()}
+
+
+def ms_user(name):
+    name = (name or "").strip() or "user@standin.example"
+    return {"name": name.split("@")[0].replace(".", " ").title(), "username": name,
+            "oid": str(uuid.uuid5(uuid.NAMESPACE_URL, "standin-user:" + name.lower()))}
+
+
+def ms_grant(client_id, scope, user):
+    """The token answer: an access token for the asked scopes (less the OpenID ones), a refresh
+    token, an unsigned id_token and client_info naming the user and the tenant."""
+    now = int(time.time())
+    scopes = " ".join(x for x in scope.split() if x not in MS_OIDC)
+    access, refresh = b64url(os.urandom(24)), b64url(os.urandom(24))
+    claims = {"aud": client_id, "iss": "https://login.microsoftonline.com/%s/v2.0" % MS_TENANT, "iat": now, "nbf": now,
+              "exp": now + 3600, "name": user["name"], "oid": user["oid"], "preferred_username": user["username"],
+              "sub": b64url(hashlib.sha256(user["oid"].encode()).digest()), "tid": MS_TENANT, "ver": "2.0"}
+    with MS_LOCK:
+        MS_TOKENS[access] = {"user": user, "exp": now + 3600}
+        MS_REFRESH[refresh] = {"user": user, "client_id": client_id, "scope": scope}
+    return jdump({"token_type": "Bearer", "scope": scopes, "expires_in": 3599, "ext_expires_in": 3599, "access_token": access,
+                  "refresh_token": refresh,
+                  "id_token": b64url(b'{"alg":"none","typ":"JWT"}') + "." + b64url(jdump(claims).encode()) + ".",
+                  "client_info": b64url(jdump({"uid": user["oid"], "utid": MS_TENANT}).encode())})
+
+
+def ms_token(req):
+    f = ms_form(req)
+    grant, client_id = f.get("grant_type", ""), f.get("client_id", "")
+    with MS_LOCK:
+        if grant == "authorization_code":
+            c = MS_CODES.pop(f.get("code", ""), None)
+            if not c or c["client_id"] != client_id or c["redirect_uri"] != f.get("redirect_uri"):
+                ms_error(400, "invalid_grant", "AADSTS70000: The provided authorization code is invalid or has expired.")
+            if c["challenge"] and b64url(hashlib.sha256(f.get("code_verifier", "").encode()).digest()) != c["challenge"]:
+                ms_error(400, "invalid_grant", "AADSTS501481: The Code_Verifier does not match the code_challenge.")
+            user, scope = c["user"], c["scope"]
+        elif grant in ("device_code", "urn:ietf:params:oauth:grant-type:device_code"):
+            d = MS_DEVICE.get(f.get("device_code", ""))
+            if not d or d["client_id"] != client_id:
+                ms_error(400, "expired_token", "AADSTS70019: Verification code expired.")
+            if not d["user"]:
+                ms_error(400, "authorization_pending", "AADSTS70016: The user has not yet signed in.")
+            MS_DEVICE.pop(f["device_code"])
+            user, scope = d["user"], d["scope"]
+        elif grant == "refresh_token":
+            r = MS_REFRESH.get(f.get("refresh_token", ""))
+            if not r or r["client_id"] != client_id:
+                ms_error(400, "invalid_grant", "AADSTS700082: The refresh token is invalid or has expired.")
+            user, scope = r["user"], f.get("scope") or r["scope"]
+        else:
+            ms_error(400, "unsupported_grant_type", "AADSTS70003: The grant type is not supported.")
+    return ms_grant(client_id, scope, user)
+
+
+def svc_microsoft_login(req):
+    path, base = req["path"].lower(), "https://login.microsoftonline.com"
+    parts = path.strip("/").split("/")
+    tenant = parts[0] if parts else "common"
+    if path.endswith("/discovery/instance"):
+        return jdump({"tenant_discovery_endpoint": base + "/%s/v2.0/.well-known/openid-configuration" % tenant, "api-version": "1.1",
+                      "metadata": [{"preferred_network": "login.microsoftonline.com", "preferred_cache": "login.windows.net",
+                                    "aliases": ["login.microsoftonline.com", "login.windows.net", "login.microsoft.com", "sts.windows.net"]}]})
+    if path.endswith("/.well-known/openid-configuration"):
+        return jdump({"issuer": base + "/{tenantid}/v2.0", "authorization_endpoint": base + "/%s/oauth2/v2.0/authorize" % tenant,
+                      "token_endpoint": base + "/%s/oauth2/v2.0/token" % tenant,
+                      "device_authorization_endpoint": base + "/%s/oauth2/v2.0/devicecode" % tenant,
+                      "jwks_uri": base + "/%s/discovery/v2.0/keys" % tenant, "response_types_supported": ["code", "id_token", "code id_token"],
+                      "scopes_supported": ["openid", "profile", "email", "offline_access"], "tenant_region_scope": None})
+    if path.endswith("/oauth2/v2.0/authorize"):
+        # No sign-in page: the user is the login_hint (or the stand-in's user), who agrees at once
+        redirect, state = arg(req, "redirect_uri"), arg(req, "state")
+        if not arg(req, "client_id") or not redirect or arg(req, "response_type") != "code":
+            ms_error(400, "invalid_request", "AADSTS900144: The request body must contain client_id, redirect_uri and response_type=code.")
+        code = b64url(os.urandom(24))
+        with MS_LOCK:
+            MS_CODES[code] = {"client_id": arg(req, "client_id"), "redirect_uri": redirect, "challenge": arg(req, "code_challenge"),
+                              "scope": arg(req, "scope"), "user": ms_user(arg(req, "login_hint"))}
+        target = redirect + ("&" if "?" in redirect else "?") + urlencode({"code": code, "state": state, "session_state": b64url(os.urandom(8))})
+        raise Reply(302, "", "text/html", {"Location": target})
+    if path.endswith("/oauth2/nativeclient"):
+        return "<html><body>Signed in.</body></html>", "text/html"
+    if path.endswith("/oauth2/v2.0/devicecode"):
+        f = ms_form(req)
+        if not f.get("client_id"):
+            ms_error(400, "invalid_request", "AADSTS900144: The request body must contain client_id.")
+        device, user_code = b64url(os.urandom(24)), os.urandom(4).hex().upper()
+        with MS_LOCK:
+            MS_DEVICE[device] = {"user_code": user_code, "client_id": f["client_id"], "scope": f.get("scope", ""), "user": None}
+        uri = base + "/common/oauth2/deviceauth"
+        return jdump({"user_code": user_code, "device_code": device, "verification_uri": uri, "expires_in": 900, "interval": 1,
+                      "message": "To sign in, open %s and enter the code %s." % (uri, user_code)})
+    if path.endswith("/oauth2/deviceauth"):
+        # The page where the user enters the code (otc) and signs in (login_hint)
+        with MS_LOCK:
+            d = next((d for d in MS_DEVICE.values() if d["user_code"] == arg(req, "otc").upper()), None)
+            if d:
+                d["user"] = ms_user(arg(req, "login_hint"))
+        if not d:
+            raise Reply(400, "<html><body>Unknown code.</body></html>", "text/html")
+        return "<html><body>You have signed in.</body></html>", "text/html"
+    if path.endswith("/oauth2/v2.0/token"):
+        return ms_token(req)
+    raise Reply(404, "Not found", "text/plain")
+
+
+def graph_error(status, code, message):
+    raise Reply(status, jdump({"error": {"code": code, "message": message, "innerError": {"date": iso_z(dt.datetime.now(UTC))}}}))
+
+
+def graph_store(user):
+    """The user's calendars, made with one empty calendar at the first call."""
+    s = MS_USERS.get(user["oid"])
+    if not s:
+        s = MS_USERS[user["oid"]] = {"groups": [{"id": "AAMkG" + os.urandom(8).hex(), "name": "My Calendars"}], "calendars": []}
+        graph_new_calendar(user, s, "Calendar", True)
+    return s
+
+
+def graph_new_calendar(user, s, name, default=False):
+    cal = {"id": "AAMkC" + os.urandom(12).hex(), "name": name, "color": "auto", "hexColor": "", "isDefaultCalendar": default,
+           "changeKey": b64url(os.urandom(9)), "canShare": True, "canViewPrivateItems": True, "canEdit": True,
+           "owner": {"name": user["name"], "address": user["username"]}, "group": s["groups"][0]["id"], "events": []}
+    s["calendars"].append(cal)
+    return cal
+
+
+def graph_calendar(s, cid):
+    cal = next((c for c in s["calendars"] if c["id"] == cid), None) if cid else next(c for c in s["calendars"] if c["isDefaultCalendar"])
+    if not cal:
+        graph_error(404, "ErrorItemNotFound", "The specified object was not found in the store.")
+    return cal
+
+
+def graph_page(req, items, top_default):
+    """A page of items by $top and $skip, with @odata.nextLink to the next one."""
+    top, skip = int(arg(req, "$top", str(top_default)) or top_default), int(arg(req, "$skip", "0") or 0)
+    out = {"@odata.context": "https://graph.microsoft.com/v1.0/$metadata", "value": items[skip:skip + top]}
+    if skip + top < len(items):
+        q = {k: v[0] for k, v in req["query"].items()}
+        q["$skip"] = str(skip + top)
+        out["@odata.nextLink"] = "https://graph.microsoft.com" + req["path"] + "?" + urlencode(q, safe="$/:,")
+    return jdump(out)
+
+
+def graph_tz(name):
+    return zone(name) if name and zone(name) else None
+
+
+def graph_when(value, tzname):
+    """A Graph dateTimeTimeZone ({dateTime, timeZone}) as an aware datetime."""
+    tz = graph_tz(tzname) if tzname not in ("UTC", "", None) else UTC
+    if not tz:
+        graph_error(400, "TimeZoneNotSupportedException", "A valid TimeZone value must be specified. %s is not supported." % tzname)
+    t = dt.datetime.fromisoformat(value.rstrip("Z")[:26])
+    return t.replace(tzinfo=tz) if t.tzinfo is None else t
+
+
+def graph_event_out(ev, tz, tzname):
+    f = lambda t: {"dateTime": t.astimezone(tz).strftime("%Y-%m-%dT%H:%M:%S.0000000"), "timeZone": tzname}
+    return {"id": ev["id"], "createdDateTime": iso_z(ev["created"]), "subject": ev["subject"], "isAllDay": ev["isAllDay"],
+            "start": f(ev["start"]), "end": f(ev["end"]), "organizer": {"emailAddress": ev["organizer"]}, "attendees": []}
+
+
+def svc_graph(req):
+    auth = req["headers"].get("Authorization") or ""
+    with MS_LOCK:
+        t = MS_TOKENS.get(auth[7:]) if auth.startswith("Bearer ") else None
+    if not t:
+        graph_error(401, "InvalidAuthenticationToken", "Access token validation failure. Invalid audience." if auth else "Access token is empty.")
+    if t["exp"] < time.time():
+        graph_error(401, "InvalidAuthenticationToken", "Lifetime validation failed, the token is expired.")
+    user, p, method = t["user"], req["path"].rstrip("/").split("/"), req["method"]
+    low = [x.lower() for x in p]
+    prefer = (req["headers"].get("Prefer") or "").split('outlook.timezone="')
+    tzname = prefer[1].split('"')[0] if len(prefer) > 1 and graph_tz(prefer[1].split('"')[0]) else "UTC"
+    tz = graph_tz(tzname) or UTC
+    with MS_LOCK:
+        s = graph_store(user)
+        if low[:3] != ["", "v1.0", "me"]:
+            graph_error(400, "BadRequest", "Resource not found for the segment '%s'." % "/".join(p[2:3]))
+        rest = low[3:]
+        shown = lambda c: {k: v for k, v in c.items() if k not in ("events", "group")}
+        if rest == ["calendars"] and method == "POST":
+            body = json.loads(req["body"] or b"{}")
+            if not body.get("name"):
+                graph_error(400, "ErrorInvalidRequest", "The calendar name is missing.")
+            raise Reply(201, jdump(shown(graph_new_calendar(user, s, body["name"]))))
+        if rest == ["calendars"]:
+            return graph_page(req, [shown(c) for c in s["calendars"]], 10)
+        if rest == ["calendargroups"]:
+            return graph_page(req, [dict(g, classId=str(uuid.uuid5(uuid.NAMESPACE_URL, g["id"])), changeKey="") for g in s["groups"]], 10)
+        if len(rest) == 3 and rest[0] == "calendargroups" and rest[2] == "calendars":
+            if not any(g["id"] == p[4] for g in s["groups"]):
+                graph_error(404, "ErrorItemNotFound", "The specified object was not found in the store.")
+            return graph_page(req, [shown(c) for c in s["calendars"] if c["group"] == p[4]], 10)
+        if rest[:1] == ["calendar"]:
+            cal, rest = graph_calendar(s, None), rest[1:]
+        elif rest[:1] == ["calendars"] and len(rest) >= 2:
+            cal, rest = graph_calendar(s, p[4]), rest[2:]
+        elif rest == ["events"]:
+            cal, rest = graph_calendar(s, None), rest
+        else:
+            graph_error(400, "BadRequest", "Resource not found for the segment '%s'." % "/".join(p[3:]))
+        if rest == [] and method == "GET":
+            return jdump(shown(cal))
+        if rest == ["events"] and method == "POST":
+            b = json.loads(req["body"] or b"{}")
+            if not b.get("start") or not b.get("end"):
+                graph_error(400, "ErrorInvalidRequest", "The event needs a start and an end.")
+            start = graph_when(b["start"].get("dateTime", ""), b["start"].get("timeZone"))
+            end = graph_when(b["end"].get("dateTime", ""), b["end"].get("timeZone"))
+            if end < start:
+                graph_error(400, "ErrorInvalidRequest", "The end of the event is before its start.")
+            ev = {"id": "AAMkE" + os.urandom(12).hex(), "subject": b.get("subject", ""), "isAllDay": bool(b.get("isAllDay")),
+                  "start": start.astimezone(UTC), "end": end.astimezone(UTC), "created": dt.datetime.now(UTC),
+                  "organizer": {"name": user["name"], "address": user["username"]}}
+            cal["events"].append(ev)
+            raise Reply(201, jdump(graph_event_out(ev, tz, tzname)))
+        if rest == ["calendarview"] and method == "GET":
+            try:
+                lo = dt.datetime.fromisoformat(arg(req, "startDateTime").replace(" ", "+"))
+                hi = dt.datetime.fromisoformat(arg(req, "endDateTime").replace(" ", "+"))
+            except ValueError:
+                graph_error(400, "ErrorInvalidParameter", "This request requires a time window specified by the query string parameters StartDateTime and EndDateTime.")
+            lo, hi = [x if x.tzinfo else x.replace(tzinfo=UTC) for x in (lo, hi)]
+            found = sorted((e for e in cal["events"] if e["start"] < hi and (e["end"] > lo or e["start"] == e["end"] >= lo)),
+                           key=lambda e: e["start"])
+            return graph_page(req, [graph_event_out(e, tz, tzname) for e in found], 10)
+    graph_error(405, "ErrorInvalidRequest", "The OData request is not supported.")
+
+# endregion
+
+# region Google (sign-in and Calendar API)
+
+# Accounts, calendars and events live in memory while the stand-in runs. An account is the
+# sign-in's login_hint; it starts with one empty calendar of its own (id = the account), and holds
+# what is created through the API. Tokens are issued here and checked on every call.
+G_ACCOUNTS = {}     # account -> {calendar id -> calendar, with its "events" by id}
+G_CODES = {}        # code -> (client_id, redirect_uri, code_challenge, account)
+G_REFRESH = {}      # refresh token -> (client_id, client_secret, account)
+G_ACCESS = {}       # access token -> (account, expiry)
+G_LIFETIME = 3599
+
+
+def g_error(status, message, reason="invalid"):
+    raise Reply(status, jdump({"error": {"code": status, "message": message, "errors": [{"reason": reason, "message": message}]}}))
+
+
+def g_account(name):
+    if name not in G_ACCOUNTS:
+        G_ACCOUNTS[name] = {name: {"id": name, "summary": name, "timeZone": "UTC", "description": "", "primary": True, "events": {}}}
+    return G_ACCOUNTS[name]
+
+
+def g_zone(name):
+    return zone(name) or UTC
+
+
+def b64url(data):
+    return base64.urlsafe_b64encode(data).decode().rstrip("=")
+
+
+def svc_google_accounts(req):
+    """The consent page: signed in at once as login_hint, it sends the browser back to the
+    program's loopback address with a code bound to the PKCE challenge."""
+    if req["path"] != "/o/oauth2/v2/auth":
+        raise Reply(404, "Not found", "text/plain")
+    redirect, client = arg(req, "redirect_uri"), arg(req, "client_id")
+    if not client or arg(req, "response_type") != "code" or not arg(req, "code_challenge") or arg(req, "code_challenge_method") != "S256":
+        raise Reply(400, "Error 400: invalid_request", "text/plain")
+    if urlsplit(redirect).hostname not in ("localhost", "127.0.0.1"):
+        raise Reply(400, "Error 400: redirect_uri_mismatch", "text/plain")
+    code = "4/" + b64url(os.urandom(24))
+    G_CODES[code] = (client, redirect, arg(req, "code_challenge"), arg(req, "login_hint") or "user@example.com")
+    query = urlencode({"state": arg(req, "state"), "code": code, "scope": arg(req, "scope")})
+    raise Reply(302, "", "text/plain", {"Location": redirect + ("&" if "?" in redirect else "?") + query})
+
+
+def svc_google_token(req):
+    """Both token endpoints: a code for tokens (the verifier must match the challenge), or a
+    refresh token for a new access token."""
+    if req["method"] != "POST" or req["path"] not in ("/token", "/oauth2/v4/token"):
+        raise Reply(404, "Not found", "text/plain")
+    form = {k: v[0] for k, v in parse_qs(req["body"].decode("utf-8", "replace"), keep_blank_values=True).items()}
+    grant, client, secret = form.get("grant_type"), form.get("client_id", ""), form.get("client_secret", "")
+    out = {"token_type": "Bearer", "expires_in": G_LIFETIME, "scope": "https://www.googleapis.com/auth/calendar"}
+    if grant == "authorization_code":
+        got = G_CODES.pop(form.get("code", ""), None)
+        verifier = form.get("code_verifier", "")
+        if not got or got[0] != client or got[1] != form.get("redirect_uri") or not secret \
+                or b64url(hashlib.sha256(verifier.encode()).digest()) != got[2]:
+            raise Reply(400, jdump({"error": "invalid_grant", "error_description": "Bad Request"}))
+        account = got[3]
+        out["refresh_token"] = "1//" + b64url(os.urandom(24))
+        G_REFRESH[out["refresh_token"]] = (client, secret, account)
+    elif grant == "refresh_token":
+        got = G_REFRESH.get(form.get("refresh_token", ""))
+        if not got or got[:2] != (client, secret):
+            raise Reply(400, jdump({"error": "invalid_grant", "error_description": "Token has been expired or revoked."}))
+        account = got[2]
+    else:
+        raise Reply(400, jdump({"error": "unsupported_grant_type"}))
+    out["access_token"] = "ya29." + b64url(os.urandom(24))
+    G_ACCESS[out["access_token"]] = (account, time.time() + G_LIFETIME)
+    return jdump(out)
+
+
+def g_time(cal, part, name):
+    """The aware start or end of an event part: a whole day in the calendar's zone, or a time."""
+    if not isinstance(part, dict) or not (part.get("date") or part.get("dateTime")):
+        g_error(400, "Missing %s time." % name, "required")
+    try:
+        if part.get("date"):
+            return dt.datetime.combine(dt.date.fromisoformat(part["date"]), dt.time(), g_zone(cal["timeZone"]))
+        t = dt.datetime.fromisoformat(part["dateTime"])
+    except (ValueError, TypeError):
+        g_error(400, "Invalid %s time." % name)
+    if t.tzinfo is None:
+        if not part.get("timeZone"):
+            g_error(400, "Missing time zone definition for %s time." % name, "timeRangeEmpty")
+        t = t.replace(tzinfo=g_zone(part["timeZone"]))
+    return t
+
+
+def g_put_event(cal, ev, body):
+    """Applies the fields sent (insert or patch) to the stored event, then checks its times."""
+    for key in ("summary", "description", "location", "colorId", "start", "end"):
+        if key in body:
+            ev[key] = body[key]
+    start, end = g_time(cal, ev.get("start"), "start"), g_time(cal, ev.get("end"), "end")
+    if end < start:
+        g_error(400, "The specified time range is empty.", "timeRangeEmpty")
+    for key, t in (("start", start), ("end", end)):
+        if "dateTime" in ev[key]:
+            ev[key] = {"dateTime": iso(t.astimezone(g_zone(cal["timeZone"]))), "timeZone": ev[key].get("timeZone") or cal["timeZone"]}
+        else:
+            ev[key] = {"date": ev[key]["date"]}
+    ev["_start"], ev["_end"] = start, end
+    ev["updated"] = iso_z(dt.datetime.now(UTC))
+    ev["sequence"] = ev.get("sequence", -1) + 1
+
+
+def g_public(ev):
+    return {k: v for k, v in ev.items() if not k.startswith("_")}
+
+
+def g_list_events(req, cal):
+    def bound(name):
+        try:
+            return dt.datetime.fromisoformat(arg(req, name)) if arg(req, name) else None
+        except ValueError:
+            g_error(400, "Bad Request")
+    t_min, t_max, u_min = bound("timeMin"), bound("timeMax"), bound("updatedMin")
+    items = [e for e in cal["events"].values() if e["status"] != "cancelled" or arg(req, "showDeleted") == "true"]
+    items = [e for e in items if (not t_min or e["_end"] > t_min) and (not t_max or e["_start"] < t_max)
+             and (not u_min or dt.datetime.fromisoformat(e["updated"]) >= u_min)]
+    order = req["query"].get("orderBy", [])
+    if "startTime" in order:
+        if arg(req, "singleEvents") != "true":
+            g_error(400, "The requested ordering is not available for the particular query.")
+        items.sort(key=lambda e: (e["_start"], e["created"]))
+    else:
+        items.sort(key=lambda e: e["updated" if "updated" in order else "created"])
+    items = items[:min(int(arg(req, "maxResults", "250") or 250), 2500)]
+    return jdump({"kind": "calendar#events", "summary": cal["summary"], "timeZone": cal["timeZone"], "accessRole": "owner",
+                  "updated": iso_z(dt.datetime.now(UTC)), "items": [g_public(e) for e in items]})
+
+
+G_COLORS = {"calendar": {"1": "#ac725e", "7": "#42d692", "14": "#9fe1e7"}, "event": {"1": "#a4bdfc", "5": "#fbd75b", "11": "#dc2127"}}
+
+
+def svc_google_api(req):
+    """Calendar API v3 under /calendar/v3: calendar list, calendars, colours and events."""
+    if req["path"] in ("/oauth2/v4/token",):
+        return svc_google_token(req)
+    parts = [unquote(p) for p in req["path"].split("/")[1:]]
+    if parts[:2] != ["calendar", "v3"]:
+        raise Reply(404, "Not found", "text/plain")
+    auth = req["headers"].get("Authorization") or ""
+    got = G_ACCESS.get(auth[7:] if auth.startswith("Bearer ") else "")
+    if not got or got[1] < time.time():
+        g_error(401, "Request had invalid authentication credentials.", "authError")
+    cals, parts, method = g_account(got[0]), parts[2:], req["method"]
+    body = json.loads(req["body"] or b"{}") if method in ("POST", "PATCH", "PUT") else {}
+    if parts == ["users", "me", "calendarList"] and method == "GET":
+        return jdump({"kind": "calendar#calendarList", "items": [dict({k: v for k, v in c.items() if k != "events"},
+                      kind="calendar#calendarListEntry", accessRole="owner", backgroundColor="#9fe1e7", foregroundColor="#000000")
+                      for c in cals.values()]})
+    if parts == ["colors"] and method == "GET":
+        return jdump({"kind": "calendar#colors", "updated": "2012-02-14T00:00:00.000Z",
+                      **{k: {i: {"background": c, "foreground": "#1d1d1d"} for i, c in v.items()} for k, v in G_COLORS.items()}})
+    if parts == ["calendars"] and method == "POST":
+        if not body.get("summary"):
+            g_error(400, "Missing title.", "required")
+        cid = b64url(os.urandom(12)).lower() + "@group.calendar.google.com"
+        cals[cid] = {"id": cid, "summary": body["summary"], "timeZone": body.get("timeZone") or "UTC",
+                     "description": body.get("description") or "", "events": {}}
+        return jdump(dict({k: v for k, v in cals[cid].items() if k != "events"}, kind="calendar#calendar"))
+    if len(parts) < 2 or parts[0] != "calendars" or parts[1] not in cals:
+        g_error(404, "Not Found", "notFound")
+    cal, rest = cals[parts[1]], parts[2:]
+    if rest == ["events"] and method == "GET":
+        return g_list_events(req, cal)
+    if rest in (["events"], ["events", "quickAdd"]) and method == "POST":
+        if rest[-1] == "quickAdd":
+            # The text is the title; the event takes the next full hour
+            t = dt.datetime.now(g_zone(cal["timeZone"])).replace(minute=0, second=0, microsecond=0) + dt.timedelta(hours=1)
+            body = {"summary": arg(req, "text"), "start": {"dateTime": iso(t)}, "end": {"dateTime": iso(t + dt.timedelta(hours=1))}}
+        eid = b64url(os.urandom(12)).lower().replace("-", "").replace("_", "")
+        ev = {"kind": "calendar#event", "id": eid, "status": "confirmed", "created": iso_z(dt.datetime.now(UTC)),
+              "iCalUID": eid + "@google.com", "organizer": {"email": cal["id"], "self": True}}
+        g_put_event(cal, ev, body)
+        cal["events"][eid] = ev
+        return jdump(g_public(ev))
+    if len(rest) != 2 or rest[0] != "events" or rest[1] not in cal["events"] or \
+            (cal["events"][rest[1]]["status"] == "cancelled" and method != "GET"):
+        g_error(404, "Not Found", "notFound")
+    ev = cal["events"][rest[1]]
+    if method == "GET":
+        return jdump(g_public(ev))
+    if method in ("PATCH", "PUT"):
+        g_put_event(cal, ev, body)
+        return jdump(g_public(ev))
+    if method == "DELETE":
+        ev["status"] = "cancelled"
+        raise Reply(204, "")
+    g_error(405, "Method Not Allowed")
+
+# endregion
+
 # region Proxy
 
 HOSTS = {
@@ -926,6 +1433,14 @@ HOSTS = {
     "api.weatherbit.io": svc_weatherbit,
     "nodatime.org": svc_nodatime,
     "translate.googleapis.com": svc_translate,
+    "api.mapbox.com": svc_mapbox,
+    "maps.googleapis.com": svc_google_maps,
+    "login.microsoftonline.com": svc_microsoft_login,
+    "graph.microsoft.com": svc_graph,
+    # Google (sign-in and Calendar API)
+    "accounts.google.com": svc_google_accounts,
+    "oauth2.googleapis.com": svc_google_token,
+    "www.googleapis.com": svc_google_api,
 }
 SELF = "worldclock-standin"
 
@@ -1003,7 +1518,7 @@ class Handler(BaseHTTPRequestHandler):
             host, target = u.hostname or "", u.path + ("?" + u.query if u.query else "")
         else:
             host, target = (self.headers.get("Host") or "").split(":")[0].lower(), self.path
-        u = urlsplit(target)
+        u = urlsplit("/" + target.lstrip("/"))      # "//maps/..." is a path, not a host
         length = int(self.headers.get("Content-Length") or 0)
         req = {"host": host, "method": self.command, "path": u.path or "/", "query": parse_qs(u.query, keep_blank_values=True),
                "headers": self.headers, "body": self.rfile.read(length) if length else b"", "client": self.client_address[0]}
@@ -1020,14 +1535,16 @@ class Handler(BaseHTTPRequestHandler):
             body, ctype = out if isinstance(out, tuple) else (out, "application/json; charset=utf-8")
             self.answer(200, ctype, body)
         except Reply as r:
-            self.answer(r.status, r.ctype, r.body)
+            self.answer(r.status, r.ctype, r.body, r.headers)
         except Exception as e:          # a fault in the stand-in itself
             self.log_message("error in %s%s: %r", host, req["path"], e)
             self.answer(500, "text/plain", "stand-in error: %r\n" % e)
 
-    def answer(self, status, ctype, body):
+    def answer(self, status, ctype, body, headers={}):
         data = body if isinstance(body, bytes) else body.encode("utf-8")
         self.send_response(status)
+        for name, value in headers.items():
+            self.send_header(name, value)
         self.send_header("Content-Type", ctype)
         self.send_header("Content-Length", str(len(data)))
         self.end_headers()
