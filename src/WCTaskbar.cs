@@ -86,6 +86,7 @@ namespace WorldClock
             this.slot = slot;
             this.taskbarBackColor = taskbarBackColor;
             this.tip = new ToolTip();
+            this.tip.ShowAlways = true;
             this.timer = new Timer();
             this.timer.Interval = 1000;
             this.timer.Tick += (s, e) => UpdateClock();
@@ -97,7 +98,7 @@ namespace WorldClock
             this.Text = "WorldClock.Net Taskbar Clock";
             this.TopMost = true;
             this.FormClosed += (s, e) => { timer.Dispose(); tip.Dispose(); };
-            this.MouseEnter += (s, e) => tip.SetToolTip(this, ClockText(settings, settings.TaskbarTooltipDateTimeFormat, DateTime.Now));
+            this.MouseEnter += (s, e) => SetToolTip();
 
             ReadSettings();
             timer.Start();
@@ -121,7 +122,13 @@ namespace WorldClock
             this.ForeColor = settings.TaskbarForeColor;
             tip.IsBalloon = settings.TaskbarTooltipStyle == 1;
             tip.AutoPopDelay = settings.TaskbarTooltipDispTime * 1000;
+            SetToolTip();
             UpdateClock();
+        }
+
+        private void SetToolTip()
+        {
+            tip.SetToolTip(this, ClockText(settings, settings.TaskbarTooltipDateTimeFormat, DateTime.Now));
         }
 
         /// <summary>
