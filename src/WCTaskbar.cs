@@ -228,8 +228,8 @@ namespace WorldClock
                     case "USTR1": text.Append(weather == null ? "" : weather.GetCCConditions()); break;
                     case "USTR2": text.Append(weather == null ? "" : weather.GetCCWindConditions()); break;
                     case "USTR3":
-                        text.Append(WCMain.wcSettings != null && WCMain.wcSettings.WeatherCityDisplayName != "" ?
-                            WCMain.wcSettings.WeatherCityDisplayName : weather == null ? "" : weather.GetLICityName());
+                        text.Append(settings.WeatherCityDisplayName != "" ? settings.WeatherCityDisplayName :
+                            weather == null ? "" : weather.GetLICityName());
                         break;
                     case "_h": text.Append(hour.ToString().PadLeft(2)); break;
                     case "hh": text.Append(hour.ToString("00")); break;

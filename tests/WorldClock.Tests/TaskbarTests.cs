@@ -31,11 +31,10 @@ namespace WorldClock.Tests
         [Fact]
         public void ClockTextFollowsTheFormatTheHourSettingsAndTheWeather()
         {
-            WCMain.wcSettings = new WCSettings { WeatherCityDisplayName = "" };
             WCMain.wcWeatherHandler = new WCWeatherHandler(WCSettings.WCWeatherAPI.AccuWeather);
             WCMain.wcWeatherHandler.SetLICityName("Oslo");
             WCMain.wcWeatherHandler.SetCCConditions("Light snow");
-            WCSettings s = new WCSettings { TaskbarHour12 = 0, TaskbarHourZero = 1 };
+            WCSettings s = new WCSettings { TaskbarHour12 = 0, TaskbarHourZero = 1, WeatherCityDisplayName = "" };
             DateTime midnight = new DateTime(2026, 3, 7, 0, 5, 9);
             DateTime afternoon = new DateTime(2026, 3, 7, 13, 30, 0);
 
@@ -63,6 +62,8 @@ namespace WorldClock.Tests
                 using (Process program = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false }))
                 {
                     Assert.Equal("clock: program", ReadLine(taskbar));
+                    // Mono's Kill of a program just started can fail as if it had exited: it gets a second first
+                    Assert.False(program.WaitForExit(1000));
                     program.Kill();
                 }
                 Assert.Equal("clock: own", ReadLine(taskbar));
