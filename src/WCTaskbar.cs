@@ -86,6 +86,7 @@ namespace WorldClock
             this.slot = slot;
             this.taskbarBackColor = taskbarBackColor;
             this.tip = new ToolTip();
+            this.tip.ShowAlways = true;
             this.timer = new Timer();
             this.timer.Interval = 1000;
             this.timer.Tick += (s, e) => UpdateClock();
@@ -97,7 +98,7 @@ namespace WorldClock
             this.Text = "WorldClock.Net Taskbar Clock";
             this.TopMost = true;
             this.FormClosed += (s, e) => { timer.Dispose(); tip.Dispose(); };
-            this.MouseEnter += (s, e) => tip.SetToolTip(this, ClockText(settings, settings.TaskbarTooltipDateTimeFormat, DateTime.Now));
+            this.MouseEnter += (s, e) => SetToolTip();
 
             ReadSettings();
             timer.Start();
@@ -121,7 +122,13 @@ namespace WorldClock
             this.ForeColor = settings.TaskbarForeColor;
             tip.IsBalloon = settings.TaskbarTooltipStyle == 1;
             tip.AutoPopDelay = settings.TaskbarTooltipDispTime * 1000;
+            SetToolTip();
             UpdateClock();
+        }
+
+        private void SetToolTip()
+        {
+            tip.SetToolTip(this, ClockText(settings, settings.TaskbarTooltipDateTimeFormat, DateTime.Now));
         }
 
         /// <summary>
@@ -221,8 +228,8 @@ namespace WorldClock
                     case "USTR1": text.Append(weather == null ? "" : weather.GetCCConditions()); break;
                     case "USTR2": text.Append(weather == null ? "" : weather.GetCCWindConditions()); break;
                     case "USTR3":
-                        text.Append(WCMain.wcSettings != null && WCMain.wcSettings.WeatherCityDisplayName != "" ?
-                            WCMain.wcSettings.WeatherCityDisplayName : weather == null ? "" : weather.GetLICityName());
+                        text.Append(settings.WeatherCityDisplayName != "" ? settings.WeatherCityDisplayName :
+                            weather == null ? "" : weather.GetLICityName());
                         break;
                     case "_h": text.Append(hour.ToString().PadLeft(2)); break;
                     case "hh": text.Append(hour.ToString("00")); break;
