@@ -199,7 +199,7 @@ namespace WorldClock
             data.GoogleAccount = tbGoogleAccount.Text.Trim();
 
             btnSignIn.Enabled = false;
-            labStatus.Text = "Please sign in with your web browser...";
+            labStatus.Text = "Sign in with your browser...";
             bool signedIn = await WCGoogleEvents.GCalendar.GetAuthorizationCodeLoopbackAsync();
             labStatus.Text = signedIn ? "Signed in." : "Sign-in failed.";
             btnSignIn.Enabled = true;

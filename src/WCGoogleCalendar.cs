@@ -123,7 +123,7 @@ namespace WorldClock
             }
 
             // Creates the OAuth 2.0 authorization request.
-            System.Diagnostics.Process.Start(authRequestUrl);
+            WH.OpenURL(authRequestUrl);
 
             // Waits for the OAuth authorization response to parse code.
             var context = await http.GetContextAsync();

@@ -65,7 +65,7 @@ namespace WorldClock
         {
             if (e.Button == MouseButtons.Left && wcSettings.DrawWeather && wcWeatherHandler.WeatherAlert && WCDrawWeather.WeatherAlertRect.Contains(e.Location) &&
                 !String.IsNullOrEmpty(wcWeatherHandler.WeatherAlertLink))
-                System.Diagnostics.Process.Start(wcWeatherHandler.WeatherAlertLink);
+                WH.OpenURL(wcWeatherHandler.WeatherAlertLink);
         }
 
         #endregion

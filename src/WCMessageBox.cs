@@ -75,7 +75,7 @@ namespace WorldClock
             this.llUri.Name = "llUri";
             this.llUri.Text = "More information";
             this.llUri.Visible = false;
-            this.llUri.LinkClicked += (s, e) => System.Diagnostics.Process.Start(Uri);
+            this.llUri.LinkClicked += (s, e) => WH.OpenURL(Uri);
             //
             // btnClose
             //

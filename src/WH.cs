@@ -133,6 +133,19 @@ namespace WorldClock
             return (string)JObject.Parse(json)["timezoneId"] ?? "";
         }
 
+        /// <summary>
+        /// Opens the page in the desktop's web browser. Mono's shell execute on Linux opens no
+        /// address (it fails with "Cannot find the specified file"), so there the desktop's
+        /// xdg-open is started with it.
+        /// </summary>
+        public static void OpenURL(string url)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", "\"" + url + "\"");
+            else
+                System.Diagnostics.Process.Start(url);
+        }
+
         public static bool AskUserToGetWeatherAPIKey()
         {
             return MessageBox.Show("This weather provider needs an API key. Please enter your API key for " + WCMain.wcSettings.WeatherAPI.ToString() +
