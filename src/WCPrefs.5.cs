@@ -429,7 +429,7 @@ namespace WorldClock
 
 			llWeatherProvider.LinkVisited = true;
 
-			System.Diagnostics.Process.Start(sURL);
+			WH.OpenURL(sURL);
 		}
 		#endregion
 
@@ -840,13 +840,13 @@ namespace WorldClock
 
 		private void labWebsite_Click(object sender, EventArgs e)
 		{
-			Process.Start(labWebsite.Text);
+			WH.OpenURL(labWebsite.Text);
 		}
 
 		private void labRegister_Click(object sender, EventArgs e)
 		{
 			// The licence is bought on the vendor's site.
-			Process.Start(labWebsite.Text);
+			WH.OpenURL(labWebsite.Text);
 		}
 
 		private void pbTomorrow_Click(object sender, EventArgs e)
