@@ -35,22 +35,25 @@ namespace WorldClock
             this.tbHelp.Size = new System.Drawing.Size(440, 380);
             this.tbHelp.TabIndex = 1;
             this.tbHelp.Text = "Date and time codes:\r\n" +
-                "  h, hh     hour, 1-12 (with leading zero)\r\n" +
-                "  H, HH     hour, 0-23 (with leading zero)\r\n" +
-                "  m, mm     minute\r\n" +
+                "  h, hh     hour (hh with leading zero)\r\n" +
+                "  _h        hour, padded with a blank\r\n" +
+                "  n, nn     minute\r\n" +
                 "  s, ss     second\r\n" +
-                "  t, tt     A or P, AM or PM\r\n" +
+                "  tt        AM or PM\r\n" +
                 "  d, dd     day of the month\r\n" +
                 "  ddd, dddd day of the week (Mon, Monday)\r\n" +
-                "  M, MM     month\r\n" +
-                "  MMM, MMMM month name (Jan, January)\r\n" +
-                "  yy, yyyy  year\r\n\r\n" +
+                "  m, mm     month\r\n" +
+                "  mmm, mmmm month name (Jan, January)\r\n" +
+                "  yy, yyyy  year\r\n" +
+                "  DATE      short date\r\n" +
+                "  LDATE     long date\r\n" +
+                "  \\n        new line\r\n\r\n" +
                 "Weather words (from the weather panel's location):\r\n" +
                 "  TEMP      temperature\r\n" +
                 "  COND      conditions\r\n" +
                 "  WIND      wind\r\n" +
                 "  CITY      city name\r\n\r\n" +
-                "Put other text between single quotes ('...') when it contains these letters.";
+                "Put other text between double quotes (\"...\") when it contains these letters.";
             // 
             // btnClose
             // 
