@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -26,11 +27,24 @@ namespace WorldClock.Tests
             return (T)f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
         }
 
+        // What the sign-in posts back runs on the test's own thread while WaitFor pumps: the
+        // WindowsFormsSynchronizationContext that Mono installs as controls are made posts to the
+        // thread that made the first one, which may be an earlier test's
+        private sealed class PumpedContext : SynchronizationContext
+        {
+            internal readonly ConcurrentQueue<Action> Posted = new ConcurrentQueue<Action>();
+            public override void Post(SendOrPostCallback d, object state) => Posted.Enqueue(() => d(state));
+        }
+
         private static void WaitFor(Func<bool> done)
         {
+            PumpedContext context = SynchronizationContext.Current as PumpedContext;
             for (int i = 0; i < 300 && !done(); i++)
             {
                 Application.DoEvents();
+                Action posted;
+                while (context != null && context.Posted.TryDequeue(out posted))
+                    posted();
                 Thread.Sleep(100);
             }
             Assert.True(done());
@@ -43,7 +57,6 @@ namespace WorldClock.Tests
         private static string SignIn()
         {
             string account = "user" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             lock (Main)
                 if (WCMain.wcMain == null)
                     WCMain.wcMain = new WCMain();
@@ -56,6 +69,9 @@ namespace WorldClock.Tests
                 Control<TextBox>(f, "tbClientId").Text = "42-test.apps.googleusercontent.com";
                 Control<TextBox>(f, "tbClientSecret").Text = "secret";
                 Control<TextBox>(f, "tbGoogleAccount").Text = account;
+                // Set after the windows are made, as making a control may install Mono's own
+                // context
+                SynchronizationContext.SetSynchronizationContext(new PumpedContext());
                 Control<Button>(f, "btnSignIn").PerformClick();
                 ComboBox cb = Control<ComboBox>(f, "cbCalendars");
                 WaitFor(() => cb.Items.Count > 0);
