@@ -2,10 +2,10 @@ using System;
 using System.Collections.Concurrent;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static WorldClock.Tests.FormHelpers;
 
 namespace WorldClock.Tests
 {
@@ -20,11 +20,6 @@ namespace WorldClock.Tests
         {
             if (WCMain.wcSettings == null)
                 WCMain.wcSettings = new WCSettings();
-        }
-
-        private static T Control<T>(Form f, string name)
-        {
-            return (T)f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
         }
 
         // What the sign-in posts back runs on the test's own thread while WaitFor pumps: the
@@ -66,16 +61,16 @@ namespace WorldClock.Tests
             using (WCGoogleAuth2 f = new WCGoogleAuth2())
             {
                 f.Show();
-                Control<TextBox>(f, "tbClientId").Text = "42-test.apps.googleusercontent.com";
-                Control<TextBox>(f, "tbClientSecret").Text = "secret";
-                Control<TextBox>(f, "tbGoogleAccount").Text = account;
+                Field<TextBox>(f, "tbClientId").Text = "42-test.apps.googleusercontent.com";
+                Field<TextBox>(f, "tbClientSecret").Text = "secret";
+                Field<TextBox>(f, "tbGoogleAccount").Text = account;
                 // Set after the windows are made, as making a control may install Mono's own
                 // context
                 SynchronizationContext.SetSynchronizationContext(new PumpedContext());
-                Control<Button>(f, "btnSignIn").PerformClick();
-                ComboBox cb = Control<ComboBox>(f, "cbCalendars");
+                Field<Button>(f, "btnSignIn").PerformClick();
+                ComboBox cb = Field<ComboBox>(f, "cbCalendars");
                 WaitFor(() => cb.Items.Count > 0);
-                Control<Button>(f, "btnOK").PerformClick();
+                Field<Button>(f, "btnOK").PerformClick();
             }
             // The calls the tests wait for go on without the window's loop
             SynchronizationContext.SetSynchronizationContext(null);

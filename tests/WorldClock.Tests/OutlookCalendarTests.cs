@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -13,6 +12,7 @@ using Microsoft.Identity.Client;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static WorldClock.Tests.FormHelpers;
 
 namespace WorldClock.Tests
 {
@@ -109,11 +109,6 @@ namespace WorldClock.Tests
             WCOutlookCalendar.OutlookCalendarOAuth2Data data = WCOutlookEvents.OCalendar.OutlookOAuth2Data;
             data.ExtraCalendarList = calendars.Select(c => new WCOutlookCalendarJsonClass.Calendar { id = c.Item1, name = c.Item1, WCCalendarShow = c.Item2, WCCalendarColor = c.Item3 }).ToList();
             WCOutlookEvents.OCalendar.SaveOAuthData();
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         [Fact]

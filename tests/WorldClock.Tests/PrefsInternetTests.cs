@@ -5,52 +5,16 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static WorldClock.Tests.FormHelpers;
 
 namespace WorldClock.Tests
 {
     // The Preferences' internet jobs, through the HTTPS and SMTP stand-ins (stubs/standin/run).
     public class PrefsInternetTests
     {
-        private static WCPrefs OpenPrefs()
-        {
-            if (WCMain.wcMain == null)
-                new WCMain();
-            WCPrefs prefs = new WCPrefs();
-            prefs.Show();
-            Application.DoEvents();
-            return prefs;
-        }
-
-        private static T Control<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
         private static void Handler(Form form, string name, EventArgs e = null)
         {
             typeof(WCPrefs).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, e });
-        }
-
-        /// <summary>
-        /// Runs a job and closes each message box it shows; returns their texts.
-        /// </summary>
-        private static List<string> ClosingMessageBoxes(Action job)
-        {
-            List<string> texts = new List<string>();
-            using (Timer t = new Timer { Interval = 100 })
-            {
-                t.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        texts.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
-                        f.Close();
-                    }
-                };
-                t.Start();
-                job();
-            }
-            return texts;
         }
 
         [Theory]
@@ -62,24 +26,24 @@ namespace WorldClock.Tests
             {
                 WCMain.wcSettings.GeocodeAPI = api;
                 WCMain.wcSettings.GeocodeAPIKey = "test-key";
-                Control<TextBox>(prefs, "tbGeoCodeAddress").Text = "London";
+                Field<TextBox>(prefs, "tbGeoCodeAddress").Text = "London";
                 Assert.Empty(ClosingMessageBoxes(() => Handler(prefs, "btnGeocode_Click")));
 
                 // Two Londons: the first fills the boxes, picking the other one moves them
-                ListBox results = Control<ListBox>(prefs, "lbGeocodeResults");
+                ListBox results = Field<ListBox>(prefs, "lbGeocodeResults");
                 Assert.Equal(new[] { "London, Ontario, Canada", "London, England, United Kingdom" },
                     results.Items.Cast<GeoCodeItem>().Select(g => g.FormattedAddress));
-                Assert.Equal("42.98339", Control<TextBox>(prefs, "tbLatitude").Text);
+                Assert.Equal("42.98339", Field<TextBox>(prefs, "tbLatitude").Text);
 
                 results.SelectedIndex = 1;
-                Assert.Equal("51.50853", Control<TextBox>(prefs, "tbLatitude").Text);
-                Assert.Equal("-0.12574", Control<TextBox>(prefs, "tbLongitude").Text);
-                Assert.Equal("London, England, United Kingdom", Control<TextBox>(prefs, "tbGeoCodeAddress").Text);
+                Assert.Equal("51.50853", Field<TextBox>(prefs, "tbLatitude").Text);
+                Assert.Equal("-0.12574", Field<TextBox>(prefs, "tbLongitude").Text);
+                Assert.Equal("London, England, United Kingdom", Field<TextBox>(prefs, "tbGeoCodeAddress").Text);
 
                 // Without a key the geocoder refuses and the boxes keep the pick
                 WCMain.wcSettings.GeocodeAPIKey = "";
                 Assert.Single(ClosingMessageBoxes(() => Handler(prefs, "btnGeocode_Click")));
-                Assert.Equal("51.50853", Control<TextBox>(prefs, "tbLatitude").Text);
+                Assert.Equal("51.50853", Field<TextBox>(prefs, "tbLatitude").Text);
             }
         }
 
@@ -92,11 +56,11 @@ namespace WorldClock.Tests
                 using (WCPrefs prefs = OpenPrefs())
                 {
                     Handler(prefs, "panBottom_MouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 10, 10, 0));
-                    ComboBox provider = Control<ComboBox>(prefs, "cbWeatherProvider");
+                    ComboBox provider = Field<ComboBox>(prefs, "cbWeatherProvider");
                     Assert.True(provider.Visible);
 
                     provider.SelectedIndex = (int)WCSettings.WCWeatherAPI.TomorrowIo;
-                    Control<TextBox>(prefs, "tbWKey").Text = "0123456789abcdef0123456789abcdef";
+                    Field<TextBox>(prefs, "tbWKey").Text = "0123456789abcdef0123456789abcdef";
                     Handler(prefs, "btnRefreshWeatherProvider_Click");
 
                     Assert.IsType<WCWeatherHandlerTomorrowIo>(WCMain.wcWeatherHandler);
@@ -104,10 +68,10 @@ namespace WorldClock.Tests
                     Assert.Equal(WCSettings.WCWeatherAPI.TomorrowIo, stored.WeatherAPI);
                     Assert.Equal("0123456789abcdef0123456789abcdef", stored.WeatherAPIKey);
                     // OK saves the Weather tab's key box: it holds the new key
-                    Assert.Equal("0123456789abcdef0123456789abcdef", Control<TextBox>(prefs, "tbWeatherAPIKey").Text);
+                    Assert.Equal("0123456789abcdef0123456789abcdef", Field<TextBox>(prefs, "tbWeatherAPIKey").Text);
 
                     provider.SelectedIndex = (int)WCSettings.WCWeatherAPI.TheWeatherChannel;
-                    Assert.Equal("", Control<TextBox>(prefs, "tbWKey").Text);
+                    Assert.Equal("", Field<TextBox>(prefs, "tbWKey").Text);
                     Handler(prefs, "btnRefreshWeatherProvider_Click");
                     Assert.IsType<WCWeatherHandlerTheWeatherChannel>(WCMain.wcWeatherHandler);
                 }
@@ -129,9 +93,9 @@ namespace WorldClock.Tests
             {
                 using (WCPrefs prefs = OpenPrefs())
                 {
-                    Control<CheckBox>(prefs, "cbUseProxy").Checked = true;
-                    Control<TextBox>(prefs, "tbProxyName").Text = "localhost";
-                    Control<TextBox>(prefs, "tbProxyPort").Text = port;
+                    Field<CheckBox>(prefs, "cbUseProxy").Checked = true;
+                    Field<TextBox>(prefs, "tbProxyName").Text = "localhost";
+                    Field<TextBox>(prefs, "tbProxyPort").Text = port;
                     Handler(prefs, "btnOk_Click");
                 }
 
@@ -158,14 +122,14 @@ namespace WorldClock.Tests
 
             using (WCPrefs prefs = OpenPrefs())
             {
-                Control<TextBox>(prefs, "tbSMTPServer").Text = "127.0.0.1";
-                Control<TextBox>(prefs, "tbSMTPPort").Text = Environment.GetEnvironmentVariable("WC_SMTP_PORT");
-                Control<TextBox>(prefs, "tbSMTPReplyAddress").Text = address;
-                Control<CheckBox>(prefs, "cbSMTPSecure").Checked = true;
-                Assert.True(Control<GroupBox>(prefs, "gbSMTPSignIn").Enabled);
-                Control<TextBox>(prefs, "tbSMTPUsername").Text = "user";
-                Control<TextBox>(prefs, "tbSMTPPassword").Text = "secret";
-                Control<CheckBox>(prefs, "cbSMTPEnableSSL").Checked = false;
+                Field<TextBox>(prefs, "tbSMTPServer").Text = "127.0.0.1";
+                Field<TextBox>(prefs, "tbSMTPPort").Text = Environment.GetEnvironmentVariable("WC_SMTP_PORT");
+                Field<TextBox>(prefs, "tbSMTPReplyAddress").Text = address;
+                Field<CheckBox>(prefs, "cbSMTPSecure").Checked = true;
+                Assert.True(Field<GroupBox>(prefs, "gbSMTPSignIn").Enabled);
+                Field<TextBox>(prefs, "tbSMTPUsername").Text = "user";
+                Field<TextBox>(prefs, "tbSMTPPassword").Text = "secret";
+                Field<CheckBox>(prefs, "cbSMTPEnableSSL").Checked = false;
 
                 List<string> boxes = ClosingMessageBoxes(() => Handler(prefs, "btnEmail_Click"));
                 Assert.Equal(new[] { "A test message was sent to " + address + "." }, boxes);

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static WorldClock.Tests.FormHelpers;
 
 namespace WorldClock.Tests
 {
@@ -25,25 +26,12 @@ namespace WorldClock.Tests
             Tuple.Create<string, Func<WCSettings, object>>("cbTaskbarBold", s => s.TaskbarBold),
         };
 
-        private static T Get<T>(WCPrefs prefs, string name)
-        {
-            return (T)typeof(WCPrefs).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(prefs);
-        }
-
         /// <summary>
         /// Raises a control's Click, which the designer wired, whether or not its tab shows.
         /// </summary>
         private static void Click(Control c)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-        }
-
-        private static WCPrefs Open()
-        {
-            WCPrefs prefs = new WCPrefs();
-            prefs.Show();
-            Application.DoEvents();
-            return prefs;
         }
 
         private static void Change(Control c)
@@ -54,27 +42,6 @@ namespace WorldClock.Tests
                 ((NumericUpDown)c).Value = ((NumericUpDown)c).Value + 1;
             else
                 c.Text = c.Text + "smtp.example.org";
-        }
-
-        /// <summary>
-        /// Closes the next message box as soon as it shows and tells whether one showed.
-        /// </summary>
-        private static Func<bool> CloseNextMessageBox()
-        {
-            bool shown = false;
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
-                if (box != null)
-                {
-                    shown = true;
-                    t.Stop();
-                    box.Close();
-                }
-            };
-            t.Start();
-            return () => shown;
         }
 
         [Fact]
@@ -88,12 +55,12 @@ namespace WorldClock.Tests
                 {
                     foreach (string button in new[] { "btnCancel", "btnOk" })
                     {
-                        using (WCPrefs prefs = Open())
+                        using (WCPrefs prefs = OpenPrefs())
                         {
                             foreach (var x in OneOfEachTab)
-                                Change(Get<Control>(prefs, x.Item1));
-                            Assert.True(Get<Button>(prefs, "btnApply").Enabled);
-                            Get<Button>(prefs, button).PerformClick();
+                                Change(Field<Control>(prefs, x.Item1));
+                            Assert.True(Field<Button>(prefs, "btnApply").Enabled);
+                            Field<Button>(prefs, button).PerformClick();
                             Application.DoEvents();
                             Assert.False(prefs.Visible);
                         }
@@ -119,15 +86,15 @@ namespace WorldClock.Tests
         public void ApplySavesAndGreysOutUntilTheNextChange()
         {
             using (WCMain main = new WCMain())
-            using (WCPrefs prefs = Open())
+            using (WCPrefs prefs = OpenPrefs())
             {
                 WCSettings saved = new WCSettings();
                 try
                 {
-                    Button apply = Get<Button>(prefs, "btnApply");
+                    Button apply = Field<Button>(prefs, "btnApply");
                     Assert.False(apply.Enabled);
 
-                    Get<CheckBox>(prefs, "cbDrawTropics").Checked = !saved.DrawTropics;
+                    Field<CheckBox>(prefs, "cbDrawTropics").Checked = !saved.DrawTropics;
                     Assert.True(apply.Enabled);
                     apply.PerformClick();
 
@@ -146,23 +113,23 @@ namespace WorldClock.Tests
         public void SliderMovesItsValueLabelAndItsResetButtonPutsBothBack()
         {
             using (WCMain main = new WCMain())
-            using (WCPrefs prefs = Open())
+            using (WCPrefs prefs = OpenPrefs())
             {
-                TrackBar scale = Get<TrackBar>(prefs, "tbWeatherPanelScale");
-                Label scaleLabel = Get<Label>(prefs, "labWeatherPanelScaling");
-                TrackBar opacity = Get<TrackBar>(prefs, "tbMasterOpacity");
+                TrackBar scale = Field<TrackBar>(prefs, "tbWeatherPanelScale");
+                Label scaleLabel = Field<Label>(prefs, "labWeatherPanelScaling");
+                TrackBar opacity = Field<TrackBar>(prefs, "tbMasterOpacity");
 
                 scale.Value = 50;
                 Assert.Equal("+100%", scaleLabel.Text);
                 scale.Value = -50;
                 Assert.Equal("-50%", scaleLabel.Text);
 
-                Click(Get<Button>(prefs, "btnWeatherPanelSizeReset"));
+                Click(Field<Button>(prefs, "btnWeatherPanelSizeReset"));
                 Assert.Equal(0, scale.Value);
                 Assert.Equal("0%", scaleLabel.Text);
 
                 opacity.Value = 73;
-                Assert.Equal("73%", Get<Label>(prefs, "labMasterOpacityValue").Text);
+                Assert.Equal("73%", Field<Label>(prefs, "labMasterOpacityValue").Text);
             }
         }
 
@@ -172,13 +139,13 @@ namespace WorldClock.Tests
             using (WCMain main = new WCMain())
             using (WCPrefs prefs = new WCPrefs())
             {
-                CheckBox show = Get<CheckBox>(prefs, "cbShowWeather");
+                CheckBox show = Field<CheckBox>(prefs, "cbShowWeather");
                 show.Checked = true;
-                Assert.True(Get<GroupBox>(prefs, "gbWPSettings").Enabled);
+                Assert.True(Field<GroupBox>(prefs, "gbWPSettings").Enabled);
 
                 show.Checked = false;
-                Assert.False(Get<GroupBox>(prefs, "gbWPSettings").Enabled);
-                Assert.False(Get<CheckBox>(prefs, "cbWPOverride").Enabled);
+                Assert.False(Field<GroupBox>(prefs, "gbWPSettings").Enabled);
+                Assert.False(Field<CheckBox>(prefs, "cbWPOverride").Enabled);
             }
         }
 
@@ -189,15 +156,12 @@ namespace WorldClock.Tests
             using (WCPrefs prefs = new WCPrefs())
             {
                 WCMain.wcSettings.InternetAvailable = false;
-                CheckBox show = Get<CheckBox>(prefs, "cbShowWeather");
+                CheckBox show = Field<CheckBox>(prefs, "cbShowWeather");
                 show.Checked = true;
 
-                Func<bool> box = CloseNextMessageBox();
-                Click(Get<Button>(prefs, "btnGeocode"));
-
-                Assert.True(box());
+                Assert.NotEmpty(ClosingMessageBoxes(() => Click(Field<Button>(prefs, "btnGeocode"))));
                 Assert.True(show.Checked);
-                Assert.Equal("", Get<TextBox>(prefs, "tbLatitude").Text);
+                Assert.Equal("", Field<TextBox>(prefs, "tbLatitude").Text);
             }
         }
 
@@ -205,10 +169,10 @@ namespace WorldClock.Tests
         public void CountyListStartsWithAllStoredAsTheEmptyCode()
         {
             using (WCMain main = new WCMain())
-            using (WCPrefs prefs = Open())
+            using (WCPrefs prefs = OpenPrefs())
             {
-                Get<ComboBox>(prefs, "cbHolidayCountries").SelectedValue = "DE";
-                ComboBox counties = Get<ComboBox>(prefs, "cbHolidayCounties");
+                Field<ComboBox>(prefs, "cbHolidayCountries").SelectedValue = "DE";
+                ComboBox counties = Field<ComboBox>(prefs, "cbHolidayCounties");
 
                 Assert.Equal(0, counties.SelectedIndex);
                 Assert.Equal("All", counties.Text);
