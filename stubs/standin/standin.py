@@ -984,7 +984,7 @@ def ms_error(status, error, text):
     raise Reply(status, jdump({"error": error, "error_description": text, "error_codes": [0], "timestamp": iso_z(dt.datetime.now(UTC))}))
 
 
-def ms_form(req):
+def form_fields(req):
     return {k: v[0] for k, v in parse_qs(req["body"].decode("utf-8", "replace"), keep_blank_values=True).items()}
 
 
@@ -1013,7 +1013,7 @@ def ms_grant(client_id, scope, user):
 
 
 def ms_token(req):
-    f = ms_form(req)
+    f = form_fields(req)
     grant, client_id = f.get("grant_type", ""), f.get("client_id", "")
     with MS_LOCK:
         if grant == "authorization_code":
@@ -1069,7 +1069,7 @@ def svc_microsoft_login(req):
     if path.endswith("/oauth2/nativeclient"):
         return "<html><body>Signed in.</body></html>", "text/html"
     if path.endswith("/oauth2/v2.0/devicecode"):
-        f = ms_form(req)
+        f = form_fields(req)
         if not f.get("client_id"):
             ms_error(400, "invalid_request", "AADSTS900144: The request body must contain client_id.")
         device, user_code = b64url(os.urandom(24)), os.urandom(4).hex().upper()
@@ -1131,13 +1131,9 @@ def graph_page(req, items, top_default):
     return jdump(out)
 
 
-def graph_tz(name):
-    return zone(name) if name and zone(name) else None
-
-
 def graph_when(value, tzname):
     """A Graph dateTimeTimeZone ({dateTime, timeZone}) as an aware datetime."""
-    tz = graph_tz(tzname) if tzname not in ("UTC", "", None) else UTC
+    tz = zone(tzname) if tzname not in ("UTC", "", None) else UTC
     if not tz:
         graph_error(400, "TimeZoneNotSupportedException", "A valid TimeZone value must be specified. %s is not supported." % tzname)
     t = dt.datetime.fromisoformat(value.rstrip("Z")[:26])
@@ -1161,8 +1157,8 @@ def svc_graph(req):
     user, p, method = t["user"], req["path"].rstrip("/").split("/"), req["method"]
     low = [x.lower() for x in p]
     prefer = (req["headers"].get("Prefer") or "").split('outlook.timezone="')
-    tzname = prefer[1].split('"')[0] if len(prefer) > 1 and graph_tz(prefer[1].split('"')[0]) else "UTC"
-    tz = graph_tz(tzname) or UTC
+    tzname = prefer[1].split('"')[0] if len(prefer) > 1 and zone(prefer[1].split('"')[0]) else "UTC"
+    tz = zone(tzname) or UTC
     with MS_LOCK:
         s = graph_store(user)
         if low[:3] != ["", "v1.0", "me"]:
@@ -1270,7 +1266,7 @@ def svc_google_token(req):
     refresh token for a new access token."""
     if req["method"] != "POST" or req["path"] not in ("/token", "/oauth2/v4/token"):
         raise Reply(404, "Not found", "text/plain")
-    form = {k: v[0] for k, v in parse_qs(req["body"].decode("utf-8", "replace"), keep_blank_values=True).items()}
+    form = form_fields(req)
     grant, client, secret = form.get("grant_type"), form.get("client_id", ""), form.get("client_secret", "")
     out = {"token_type": "Bearer", "expires_in": G_LIFETIME, "scope": "https://www.googleapis.com/auth/calendar"}
     if grant == "authorization_code":
