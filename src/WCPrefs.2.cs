@@ -211,20 +211,6 @@ namespace WorldClock
             this.pbICalLinked.Visible = false;
             this.pbICalUnlinked.Visible = false;
 
-            if (WCMain.wcSettings.WeatherAPI == WCSettings.WCWeatherAPI.TheWeatherChannel ||
-                WCMain.wcSettings.WeatherAPI == WCSettings.WCWeatherAPI.TheWeatherCompany)
-            {
-                this.rbWeatherUnitsE.Visible = false;
-                this.rbWeatherUnitsM.Visible = false;
-                this.cbWeatherUnitsTWC.Visible = true;
-            }
-            else
-            {
-                this.rbWeatherUnitsE.Visible = true;
-                this.rbWeatherUnitsM.Visible = true;
-                this.cbWeatherUnitsTWC.Visible = false;
-            }
-
             // The help button is hidden only when the stored key is exactly 32 characters long.
             this.btnHelpWeatherAPI.Visible = !(WCMain.wcSettings.WeatherAPIKey.Length == 32);
 

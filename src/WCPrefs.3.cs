@@ -9,6 +9,35 @@ namespace WorldClock
 {
     public partial class WCPrefs : Form
     {
+        // The TWC and TWCo APIs use a combo box of unit choices indexed by WeatherUnits. All
+        // other APIs use a two-way radio pair, where 0 means the E option and any other value
+        // means M. Only the current API's controls are shown.
+        private void loadWeatherUnits()
+        {
+            if (WCMain.wcSettings.WeatherAPI == WCSettings.WCWeatherAPI.TheWeatherChannel ||
+                WCMain.wcSettings.WeatherAPI == WCSettings.WCWeatherAPI.TheWeatherCompany)
+            {
+                this.rbWeatherUnitsE.Visible = false;
+                this.rbWeatherUnitsM.Visible = false;
+                this.cbWeatherUnitsTWC.Visible = true;
+                cbWeatherUnitsTWC.SelectedIndex = WCMain.wcSettings.WeatherUnits;
+            }
+            else
+            {
+                this.rbWeatherUnitsE.Visible = true;
+                this.rbWeatherUnitsM.Visible = true;
+                this.cbWeatherUnitsTWC.Visible = false;
+                if (WCMain.wcSettings.WeatherUnits == 0)
+                {
+                    rbWeatherUnitsE.Checked = true;
+                }
+                else
+                {
+                    rbWeatherUnitsM.Checked = true;
+                }
+            }
+        }
+
         /// <summary>
         /// Copies every saved setting into the preferences controls. Several steps call a control's
         /// change handler by hand with null arguments, so that dependent controls are enabled or
@@ -216,25 +245,7 @@ namespace WorldClock
             cbWeatherKeyItemFontItalic.Checked = WCMain.wcSettings.WeatherCityFontItalic;
             cbWeatherKeyItemFontUnderline.Checked = WCMain.wcSettings.WeatherCityFontUnderline;
 
-            // The TWC and TWCo APIs use a combo box of unit choices indexed by WeatherUnits. All
-            // other APIs use a two-way radio pair, where 0 means the E option and any other value
-            // means M.
-            if (WCMain.wcSettings.WeatherAPI == WCSettings.WCWeatherAPI.TheWeatherChannel ||
-                WCMain.wcSettings.WeatherAPI == WCSettings.WCWeatherAPI.TheWeatherCompany)
-            {
-                cbWeatherUnitsTWC.SelectedIndex = WCMain.wcSettings.WeatherUnits;
-            }
-            else
-            {
-                if (WCMain.wcSettings.WeatherUnits == 0)
-                {
-                    rbWeatherUnitsE.Checked = true;
-                }
-                else
-                {
-                    rbWeatherUnitsM.Checked = true;
-                }
-            }
+            loadWeatherUnits();
 
             if (WCMain.wcSettings.WeatherWindIconColor == 0)
             {

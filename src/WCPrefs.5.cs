@@ -892,6 +892,8 @@ namespace WorldClock
 			// The Weather tab's key box is saved at OK, so it takes the new key too.
 			tbWeatherAPIKey.Text = WCMain.wcSettings.WeatherAPIKey;
 			WCMain.wcSettings.SaveRegistrySettingsSection(WCMain.wcSettings.cRegBaseKeyPW);
+			// The new API's unit controls, so that OK keeps the units the weather is fetched with.
+			loadWeatherUnits();
 
 			WCMain.wcWeatherHandler = WCMain.CreateWeatherHandler(api);
 			WCMain.wcWeatherHandler.FlushWeatherCache = true;

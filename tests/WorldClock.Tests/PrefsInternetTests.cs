@@ -48,11 +48,14 @@ namespace WorldClock.Tests
         }
 
         [Fact]
-        public void HiddenProviderSwitchMakesTheChosenHandlerAndStoresProviderAndKey()
+        public void HiddenProviderSwitchMakesTheChosenHandlerAndKeepsProviderKeyAndUnits()
         {
             WCSettings saved = new WCSettings();
             try
             {
+                // The Weather Channel with Imperial units before the switch
+                new WCSettings { WeatherAPI = WCSettings.WCWeatherAPI.TheWeatherChannel, WeatherUnits = 0 }.SaveRegistrySettingsAll();
+                WCMain.wcSettings = new WCSettings();
                 using (WCPrefs prefs = OpenPrefs())
                 {
                     Handler(prefs, "panBottom_MouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 10, 10, 0));
@@ -72,9 +75,10 @@ namespace WorldClock.Tests
 
                     provider.SelectedIndex = (int)WCSettings.WCWeatherAPI.TheWeatherChannel;
                     Assert.Equal("", Field<TextBox>(prefs, "tbWKey").Text);
-                    Handler(prefs, "btnRefreshWeatherProvider_Click");
-                    Assert.IsType<WCWeatherHandlerTheWeatherChannel>(WCMain.wcWeatherHandler);
+                    Field<Button>(prefs, "btnOk").PerformClick();
                 }
+                // OK keeps the units the weather was fetched with
+                Assert.Equal(0, new WCSettings().WeatherUnits);
             }
             finally
             {
