@@ -42,6 +42,7 @@ namespace WorldClock
         private void applySettings()
         {
             WCSettings.WCWeatherAPI weatherAPI = WCMain.wcSettings.WeatherAPI;
+            int weatherUnits = WCMain.wcSettings.WeatherUnits;
 
             saveAllSettings();
             WH.ApplyProxySettings();
@@ -49,6 +50,10 @@ namespace WorldClock
 
             if (WCMain.wcMain != null)
                 WCMain.wcMain.ApplyPreferences(WCMain.wcSettings.WeatherAPI != weatherAPI);
+
+            // Weather fetched while the dialog was open came in the old units, so new units take a fresh download.
+            if (WCMain.wcSettings.WeatherUnits != weatherUnits)
+                WCMain.wcWeatherHandler.FlushWeatherCache = true;
         }
 
         #endregion

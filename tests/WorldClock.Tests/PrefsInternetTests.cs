@@ -17,6 +17,22 @@ namespace WorldClock.Tests
             typeof(WCPrefs).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, e });
         }
 
+        // Runs a job that changes the stored weather settings and handler, then puts them back
+        private static void KeepingWeatherSettings(Action job)
+        {
+            WCSettings saved = new WCSettings();
+            try
+            {
+                job();
+            }
+            finally
+            {
+                saved.SaveRegistrySettingsAll();
+                WCMain.wcSettings = saved;
+                WCMain.wcWeatherHandler = WCMain.CreateWeatherHandler(saved.WeatherAPI);
+            }
+        }
+
         [Theory]
         [InlineData(WCSettings.WCGeocodeAPI.Mapbox)]
         [InlineData(WCSettings.WCGeocodeAPI.Google)]
@@ -50,8 +66,7 @@ namespace WorldClock.Tests
         [Fact]
         public void HiddenProviderSwitchMakesTheChosenHandlerAndKeepsProviderKeyAndUnits()
         {
-            WCSettings saved = new WCSettings();
-            try
+            KeepingWeatherSettings(() =>
             {
                 // The Weather Channel with Imperial units before the switch
                 new WCSettings { WeatherAPI = WCSettings.WCWeatherAPI.TheWeatherChannel, WeatherUnits = 0 }.SaveRegistrySettingsAll();
@@ -79,13 +94,41 @@ namespace WorldClock.Tests
                 }
                 // OK keeps the units the weather was fetched with
                 Assert.Equal(0, new WCSettings().WeatherUnits);
-            }
-            finally
+            });
+        }
+
+        [Fact]
+        public void NewUnitsAtOkGiveTheNextDownloadInThoseUnitsEvenAfterAPaintWithTheOldOnes()
+        {
+            KeepingWeatherSettings(() =>
             {
-                saved.SaveRegistrySettingsAll();
-                WCMain.wcSettings = saved;
-                WCMain.wcWeatherHandler = WCMain.CreateWeatherHandler(saved.WeatherAPI);
-            }
+                WCMain.wcSettings = new WCSettings { WeatherAPI = WCSettings.WCWeatherAPI.TomorrowIo, WeatherAPIKey = "0123456789abcdef0123456789abcdef", WeatherUnits = 0 };
+                WCWeatherHandler search = WCMain.CreateWeatherHandler(WCSettings.WCWeatherAPI.TomorrowIo);
+                search.NameSearch("Auckland");
+                WCMain.wcSettings.WeatherCityName = search.SearchResults.SearchList[0].Name;
+                WCMain.wcSettings.WeatherCityCode = search.SearchResults.SearchList[0].Code;
+                WCMain.wcSettings.SaveRegistrySettingsAll();
+                WCMain.wcWeatherHandler = search;
+                // The weather as the main window's paint downloads it, in the stored units
+                Action paint = () => WCMain.wcWeatherHandler.DownloadWeather(WCMain.wcSettings.WeatherCityCode, null, 10, WCMain.wcSettings.WeatherUnits != 0);
+                string imperial;
+                using (WCPrefs prefs = OpenPrefs())
+                {
+                    WCMain.wcWeatherHandler.FlushWeatherCache = true;
+                    paint();
+                    imperial = WCMain.wcWeatherHandler.GetCCTemperature();
+                    Assert.EndsWith("°F", imperial);
+                    Field<RadioButton>(prefs, "rbWeatherUnitsM").Checked = true;
+                    Handler(prefs, "rbWeatherUnits_Click");
+                    paint();
+                    Field<Button>(prefs, "btnOk").PerformClick();
+                }
+                paint();
+                string metric = WCMain.wcWeatherHandler.GetCCTemperature();
+                Assert.EndsWith("°C", metric);
+                double f = double.Parse(imperial.Replace("°F", "")), c = double.Parse(metric.Replace("°C", ""));
+                Assert.InRange(c, (f - 32) * 5 / 9 - 1, (f - 32) * 5 / 9 + 1);
+            });
         }
 
         [Fact]
