@@ -293,10 +293,10 @@ namespace WorldClock
             {
                 result = result.AddDays(1);
             }
+            result = result.AddDays((nth - 1) * 7);
+
             if (result.Month != month)
                 throw new ArgumentOutOfRangeException(String.Format("The given month has less than {0} {1}s", nth, dow));
-
-            result = result.AddDays((nth - 1) * 7);
 
             return result.Day;
         }
@@ -426,7 +426,8 @@ namespace WorldClock
         {
             double bias = GetLocationUTCBias();
 
-            return (long)(bias * 1000) * 60 * 60;
+            // The bias is in minutes, so this gives milliseconds.
+            return (long)(bias * 1000) * 60;
 
         }
 
@@ -638,12 +639,13 @@ namespace WorldClock
             {
                 try
                 {
-                    // Added 'using' to the MemoryStream here to prevent memory leaks
+                    // Added 'using' to the MemoryStream here to prevent memory leaks; the copy
+                    // returned does not need the stream, which GDI+ would read again later.
                     using (MemoryStream ms = new MemoryStream(countryRecs[idx].FlagBytes))
                     {
                         ms.Position = 0;
-                        Bitmap bmp = new Bitmap(ms);
-                        return bmp;
+                        using (Bitmap bmp = new Bitmap(ms))
+                            return new Bitmap(bmp);
                     }
 
                 }
@@ -686,16 +688,16 @@ namespace WorldClock
                         // If new version in the cloud is different, get it (delete older, if different)
                         if (!File.Exists(filePath))
                         {
-                            // Remove existing, if any 
-                            foreach (string f in Directory.EnumerateFiles(WH.GetCommonAppDataPath(), "*.nzd"))
-                            {
-                                File.Delete(f);
-                            }
-
                             // Save the file to the folder
                             byte[] bytes = WH.GetHTTPBytes(link, out rsp, "");
                             if (rsp.IsSuccessStatusCode && bytes != null)
                             {
+                                // Remove existing, if any, once the new one is here
+                                foreach (string f in Directory.EnumerateFiles(WH.GetCommonAppDataPath(), "*.nzd"))
+                                {
+                                    File.Delete(f);
+                                }
+
                                 File.WriteAllBytes(filePath, bytes);
                                 tzdbPath = filePath;
 

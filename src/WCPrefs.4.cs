@@ -43,9 +43,13 @@ namespace WorldClock
             WCMain.wcSettings.StartupMonitor = cbStartupMonitor.SelectedIndex;
 
             // Startup registration is touched only when the checkbox differs from its state when
-            // the dialog opened, so saving without changing it never rewrites the registration.
+            // the dialog opened or was last saved, so saving without changing it never rewrites the
+            // registration.
             if (cbLaunchOnStartup.Checked != oldLaunchOnStartup)
+            {
                 WCMain.wcSettings.SetLaunchOnStartup(false, cbLaunchOnStartup.Checked, WCMain.ProgramFileLocation);
+                oldLaunchOnStartup = cbLaunchOnStartup.Checked;
+            }
 
             // ** Sounds Tab
             if (rbHourlyTollNone.Checked)

@@ -922,7 +922,7 @@ namespace WorldClock
             this.labMasterCornerRoundValue.Name = "labMasterCornerRoundValue";
             this.labMasterCornerRoundValue.Size = new System.Drawing.Size(45, 35);
             this.labMasterCornerRoundValue.TabIndex = 39;
-            this.labMasterCornerRoundValue.Tag = "tbMasterOpacity";
+            this.labMasterCornerRoundValue.Tag = "tbMasterCornerRound";
             this.labMasterCornerRoundValue.Text = "20%";
             this.labMasterCornerRoundValue.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 

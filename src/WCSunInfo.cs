@@ -251,17 +251,18 @@ namespace WorldClock
 
         public WCSunInfo(double latitude, double longitude, double tz_utc_offset_location, bool show24Hour, DateTime? date = null)
         {
+            // The calculation uses the given date, or today's UTC date when none is given.
+            DateTime dt = date?.Date ?? DateTime.UtcNow.Date;
             if (date == null)
             {
                 date = DateTime.Now;
             }
             // The client offset is taken at the given date, so the daylight-saving state follows
-            // that date, while the calculation still uses today's UTC date.
+            // that date.
             double tz_utc_offset_client = TimeZone.CurrentTimeZone.GetUtcOffset(date.Value).TotalHours;
             double tz_off = tz_utc_offset_location - tz_utc_offset_client;
             Int32 retCode;
             {
-                DateTime dt = DateTime.UtcNow.Date;
                 //client time zone locale dependent
                 retCode = calcSunriseSunset(dt.ToOADate(), latitude, longitude, -tz_utc_offset_client);
 

@@ -83,6 +83,10 @@ namespace WorldClock.Tests
             Assert.InRange(sun.SunSetD.Hour, 16, 19);
             Assert.Equal(sun.SunRiseD.ToString("HH:mm"), sun.SunRiseS);
 
+            // A given date gives that day's times: Tokyo's sunrise on 21 June 2024 is 04:25.
+            WCSunInfo june = InZone("Asia/Tokyo", () => new WCSunInfo(lat, lon, 9, true, new DateTime(2024, 6, 21)));
+            Assert.InRange(june.SunRiseD, new DateTime(2024, 6, 21, 4, 22, 0), new DateTime(2024, 6, 21, 4, 28, 0));
+
             // Tokyo's scan runs from 21:00 the day before to 04:00 the day after, the UTC one from
             // 06:00 today to 13:00 tomorrow in Tokyo's time: the events both hold must agree.
             DateTime from = DateTime.UtcNow.Date.AddHours(6.5), to = DateTime.UtcNow.Date.AddHours(27.5);

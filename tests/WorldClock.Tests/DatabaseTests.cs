@@ -22,6 +22,7 @@ namespace WorldClock.Tests
             Assert.Equal((int)WCDefines.UserRegion.Asia, db.GetLocationRegion());
             Assert.Equal("Asia/Kolkata", db.GetLocationTimezoneId());
             Assert.Equal(330, db.GetLocationUTCBias());
+            Assert.Equal(330L * 60 * 1000, db.GetLocationUTCBiasLong());
             Assert.Equal("India", db.GetCountryName(db.GetCountryIdx(db.GetLocationCountryCode())));
 
             db.SetLocationIdx(1002);

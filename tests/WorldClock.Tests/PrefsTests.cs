@@ -101,6 +101,15 @@ namespace WorldClock.Tests
                     Assert.False(apply.Enabled);
                     Assert.True(prefs.Visible);
                     Assert.Equal(!saved.DrawTropics, new WCSettings().DrawTropics);
+
+                    // A second Apply in the same dialog undoes what the first one registered.
+                    CheckBox launch = Field<CheckBox>(prefs, "cbLaunchOnStartup");
+                    foreach (bool on in new[] { !launch.Checked, launch.Checked })
+                    {
+                        launch.Checked = on;
+                        apply.PerformClick();
+                        Assert.Equal(on, saved.GetLaunchOnStartup(false));
+                    }
                 }
                 finally
                 {
