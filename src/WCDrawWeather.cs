@@ -162,11 +162,15 @@ namespace WorldClock {
       if (!calcRect) {
         //Draw the weather panel overall and the 2 line dividers.
         Rectangle FDRect = new Rectangle(x, y, weatherPanelWidth, weatherPanelHeight);
-        g.FillRoundedRectangle(new SolidBrush(PanelBackColor), FDRect, WH.DPI(WCMain.wcSettings.PanelRoundness));
-        g.DrawRoundedRectangle(new Pen(PanelOutlineColor, 1.25f), FDRect, WH.DPI(WCMain.wcSettings.PanelRoundness));
+        using (SolidBrush brush = new SolidBrush(PanelBackColor))
+        using (Pen pen = new Pen(PanelOutlineColor, 1.25f))
+        using (Pen linePen = new Pen(PanelOutlineColor, 1f)) {
+          g.FillRoundedRectangle(brush, FDRect, WH.DPI(WCMain.wcSettings.PanelRoundness));
+          g.DrawRoundedRectangle(pen, FDRect, WH.DPI(WCMain.wcSettings.PanelRoundness));
 
-        g.DrawLine(new Pen(PanelOutlineColor, 1f), x + 1, y + line1YPos, x + weatherPanelWidth - 1, y + line1YPos);
-        g.DrawLine(new Pen(PanelOutlineColor, 1f), x + 1, y + line2YPos, x + weatherPanelWidth - 1, y + line2YPos);
+          g.DrawLine(linePen, x + 1, y + line1YPos, x + weatherPanelWidth - 1, y + line1YPos);
+          g.DrawLine(linePen, x + 1, y + line2YPos, x + weatherPanelWidth - 1, y + line2YPos);
+        }
       }
 
       //Start with the current conditions section.
@@ -183,11 +187,11 @@ namespace WorldClock {
           using (ZipArchive archive = ZipFile.Open(Path.Combine(WH.GetCommonAppDataPath(), WCMain.wcSettings.GetWeatherIconSetFile()), ZipArchiveMode.Read)) {
             entry = archive.GetEntry(WCMain.wcWeatherHandler.GetCCIcon());
             if (entry != null) {
-              using (Stream stream = entry.Open()) {
-                // Copies into a new Bitmap because an image loaded with Image.FromStream needs its
-                // stream kept open, and the stream is disposed at the end of this block.
-                Bitmap bmp = new Bitmap(Image.FromStream(stream));
-
+              // Copies into a new Bitmap because an image loaded with Image.FromStream needs its
+              // stream kept open, and the stream is disposed at the end of this block.
+              using (Stream stream = entry.Open())
+              using (Image img = Image.FromStream(stream))
+              using (Bitmap bmp = new Bitmap(img)) {
                 // The icon sits weatherPanelMinX left of and weatherPanelMinY above the panel
                 // origin, overlapping its top-left corner. The clamp at 114 keeps this at 0 or
                 // more.
@@ -214,6 +218,7 @@ namespace WorldClock {
         if (WCMain.wcSettings.WeatherCityFontBold) { fontStyle |= FontStyle.Bold; }
         if (WCMain.wcSettings.WeatherCityFontItalic) { fontStyle |= FontStyle.Italic; }
         if (WCMain.wcSettings.WeatherCityFontUnderline) { fontStyle |= FontStyle.Underline; }
+        font.Dispose();
         font = new Font(fontName, bigFontSize, fontStyle);
         if (WCMain.wcSettings.WeatherUnits == 3) {
           display = WCMain.wcWeatherHandler.GetCCTemperatureC() + " / " + WCMain.wcWeatherHandler.GetCCTemperatureF();
@@ -223,6 +228,7 @@ namespace WorldClock {
         }
         SizeF fz = g.MeasureString(display, font);
 
+        font.Dispose();
         font = new Font(fontName, nrmFontSize, FontStyle.Regular);
         if (String.IsNullOrEmpty(WCMain.wcWeatherHandler.GetCCFeelsLikeText())) {
           display = "Feels like " + WCMain.wcWeatherHandler.GetCCFeelsLike();
@@ -278,6 +284,7 @@ namespace WorldClock {
           if (WCMain.wcSettings.WeatherCityFontBold) { fontStyle |= FontStyle.Bold; }
           if (WCMain.wcSettings.WeatherCityFontItalic) { fontStyle |= FontStyle.Italic; }
           if (WCMain.wcSettings.WeatherCityFontUnderline) { fontStyle |= FontStyle.Underline; }
+          font.Dispose();
           font = new Font(fontName, bigFontSize, fontStyle);
           if (WCMain.wcSettings.WeatherUnits == 3) {
             display = WCMain.wcWeatherHandler.GetCCTemperatureC() + " / " + WCMain.wcWeatherHandler.GetCCTemperatureF();
@@ -292,6 +299,7 @@ namespace WorldClock {
             WCMain.wcSettings.WeatherCityFontColorS, StringAlignment.Center, StringAlignment.Center, false);
           FQRect.Y -= scale(2);
 
+          font.Dispose();
           font = new Font(fontName, nrmFontSize, FontStyle.Regular);
           display = "Feels like " + WCMain.wcWeatherHandler.GetCCFeelsLike();
           WH.DrawShadowText(g, display, FQRect, font, PanelFontColor, PanelFontShadowColor,
@@ -305,7 +313,7 @@ namespace WorldClock {
 
         //Draw the wind icon.
         display = WCMain.wcWeatherHandler.GetCCWindHeadingIcon(WCMain.wcSettings.WeatherWindIconStyle == 1);
-        if (String.IsNullOrWhiteSpace(display) && !display.ToLowerInvariant().Equals("calm")) {
+        if (String.IsNullOrWhiteSpace(display) && (display == null || !display.ToLowerInvariant().Equals("calm"))) {
           display = "N";
         }
         Rectangle desr = new Rectangle(r.Right - windIconSize - scale(16), r.Top + scale(10), windIconSize, windIconSize);
@@ -317,9 +325,8 @@ namespace WorldClock {
             entry = archive.GetEntry("Wind_B_" + display + "_256.png");
           }
           if (entry != null) {
-            using (Stream stream = entry.Open()) {
-              Image img = Image.FromStream(stream);
-
+            using (Stream stream = entry.Open())
+            using (Image img = Image.FromStream(stream)) {
               if (!calcRect) {
                 // The drawing pass moves the icon to a right margin of scale(8). The measuring
                 // pass only uses its width.
@@ -359,6 +366,7 @@ namespace WorldClock {
         else {
 
           fontStyle = FontStyle.Regular;
+          font.Dispose();
           font = new Font(fontName, medFontSize, fontStyle);
 
           r.Width -= desr.Width;
@@ -375,6 +383,7 @@ namespace WorldClock {
           }
 
           //Calm gets to be a little smaller than the others.
+          font.Dispose();
           if (toPrint.Equals("CALM")) {
             font = new Font(fontName, medFontSize, fontStyle);
           }
@@ -391,6 +400,7 @@ namespace WorldClock {
           // never below Math.Round(4 * WeatherScaleFactor) points (6 at a factor of 1.5).
           while (py.Width > rectF.Width - scale(12) && fontSize > Math.Round(4 * WCMain.wcSettings.WeatherScaleFactor)) {
             fontSize -= 1;
+            font.Dispose();
             font = new Font(fontName, fontSize, fontStyle);
             py = g.MeasureString(toPrint, font);
           }
@@ -412,18 +422,20 @@ namespace WorldClock {
           mid.Offset(0, scale(-2));
           rhs.Inflate(0, scale(4));
 
+          font.Dispose();
           font = new Font(fontName, bigFontSize, FontStyle.Regular);
           display = WCMain.wcWeatherHandler.GetCCConditions();
           SizeF midSize = TextRenderer.MeasureText(display, font);
           // Shrinks the conditions text until it fits both the width and the height of the top
           // half, with a floor of Math.Round(6 * WeatherScaleFactor) points.
           while ((midSize.Width > mid.Width || midSize.Height > mid.Height) && font.Size > (float)Math.Round(6 * WCMain.wcSettings.WeatherScaleFactor)) {
-            font = new Font(fontName, font.Size - 1, FontStyle.Regular);
+            using (Font old = font) { font = new Font(fontName, old.Size - 1, FontStyle.Regular); }
             midSize = TextRenderer.MeasureText(display, font);
           }
           WH.DrawShadowText(g, display, mid, font, WCMain.wcSettings.WeatherCityFontColorT,
             WCMain.wcSettings.WeatherCityFontColorS, StringAlignment.Center, StringAlignment.Center, false);
 
+          font.Dispose();
           font = new Font(fontName, nrmFontSize, FontStyle.Regular);
           display = "Humidity: " + WCMain.wcWeatherHandler.GetCCHumidity();
           WH.DrawShadowText(g, display, rhs, font, PanelFontColor, PanelFontShadowColor,
@@ -477,9 +489,9 @@ namespace WorldClock {
             display = WCMain.wcWeatherHandler.GetFCIconDay(0);
             entry = archive.GetEntry(display);
             if (entry != null) {
-              using (Stream stream = entry.Open()) {
-                Bitmap bmp = new Bitmap(Image.FromStream(stream));
-
+              using (Stream stream = entry.Open())
+              using (Image img = Image.FromStream(stream))
+              using (Bitmap bmp = new Bitmap(img)) {
                 Rectangle qpr = pr;
                 qpr.X += weatherColumnXPos[0];
                 qpr.Width = weatherColumnWidth;
@@ -491,9 +503,9 @@ namespace WorldClock {
             display = WCMain.wcWeatherHandler.GetFCIconDay(1);
             entry = archive.GetEntry(display);
             if (entry != null) {
-              using (Stream stream = entry.Open()) {
-                Bitmap bmp = new Bitmap(Image.FromStream(stream));
-
+              using (Stream stream = entry.Open())
+              using (Image img = Image.FromStream(stream))
+              using (Bitmap bmp = new Bitmap(img)) {
                 Rectangle qpr = pr;
                 qpr.X += weatherColumnXPos[1];
                 qpr.Width = weatherColumnWidth;
@@ -505,9 +517,9 @@ namespace WorldClock {
             display = WCMain.wcWeatherHandler.GetFCIconDay(2);
             entry = archive.GetEntry(display);
             if (entry != null) {
-              using (Stream stream = entry.Open()) {
-                Bitmap bmp = new Bitmap(Image.FromStream(stream));
-
+              using (Stream stream = entry.Open())
+              using (Image img = Image.FromStream(stream))
+              using (Bitmap bmp = new Bitmap(img)) {
                 Rectangle qpr = pr;
                 qpr.X += weatherColumnXPos[2];
                 qpr.Width = weatherColumnWidth;
@@ -566,9 +578,9 @@ namespace WorldClock {
             display = WCMain.wcWeatherHandler.GetFCIconNight(0);
             entry = archive.GetEntry(display);
             if (entry != null) {
-              using (Stream stream = entry.Open()) {
-                Bitmap bmp = new Bitmap(Image.FromStream(stream));
-
+              using (Stream stream = entry.Open())
+              using (Image img = Image.FromStream(stream))
+              using (Bitmap bmp = new Bitmap(img)) {
                 Rectangle qpr = pr;
                 qpr.X += weatherColumnXPos[0];
                 qpr.Width = weatherColumnWidth;
@@ -580,9 +592,9 @@ namespace WorldClock {
             display = WCMain.wcWeatherHandler.GetFCIconNight(1);
             entry = archive.GetEntry(display);
             if (entry != null) {
-              using (Stream stream = entry.Open()) {
-                Bitmap bmp = new Bitmap(Image.FromStream(stream));
-
+              using (Stream stream = entry.Open())
+              using (Image img = Image.FromStream(stream))
+              using (Bitmap bmp = new Bitmap(img)) {
                 Rectangle qpr = pr;
                 qpr.X += weatherColumnXPos[1];
                 qpr.Width = weatherColumnWidth;
@@ -594,9 +606,9 @@ namespace WorldClock {
             display = WCMain.wcWeatherHandler.GetFCIconNight(2);
             entry = archive.GetEntry(display);
             if (entry != null) {
-              using (Stream stream = entry.Open()) {
-                Bitmap bmp = new Bitmap(Image.FromStream(stream));
-
+              using (Stream stream = entry.Open())
+              using (Image img = Image.FromStream(stream))
+              using (Bitmap bmp = new Bitmap(img)) {
                 Rectangle qpr = pr;
                 qpr.X += weatherColumnXPos[2];
                 qpr.Width = weatherColumnWidth;
@@ -642,6 +654,8 @@ namespace WorldClock {
           WH.DrawShadowText(g, display, qpr, font, PanelFontColor, PanelFontShadowColor,
             StringAlignment.Center, StringAlignment.Center, false);
         }
+
+        font.Dispose();
 
         //Figure out the box width and height.
         //Needs to be set to match the width of 3 forecast boxes and however
