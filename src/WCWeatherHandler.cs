@@ -1415,6 +1415,8 @@ namespace WorldClock {
       if (idx < MAX_FORECAST_DAYS) {
         if (string.IsNullOrWhiteSpace(fcWindSpeedNight[idx])) {
           return "--";
+        } else if (fcWindSpeedNight[idx].Equals("CALM", StringComparison.InvariantCultureIgnoreCase)) {
+          return "CALM";
         } else {
           return fcWindSpeedNight[idx] + " " + unitS;
         }
@@ -1748,9 +1750,10 @@ namespace WorldClock {
       switch (weatherAPI) {
         case WCSettings.WCWeatherAPI.TomorrowIo:
           WH.DeleteFiles(System.IO.Path.Combine(WH.GetCommonAppDataPath(), "Cache"), "WeatherCache.D*.json");
+          WH.DeleteFiles(System.IO.Path.Combine(WH.GetCommonAppDataPath(), "Cache"), "WeatherCache.T.*.json");
           break;
         case WCSettings.WCWeatherAPI.TheWeatherChannel:
-          WH.DeleteFiles(System.IO.Path.Combine(WH.GetCommonAppDataPath(), "Cache"), "WeatherCache.WDC*.html");
+          WH.DeleteFiles(System.IO.Path.Combine(WH.GetCommonAppDataPath(), "Cache"), "WeatherCache.WDC*.json");
           break;
         case WCSettings.WCWeatherAPI.TheWeatherCompany:
           WH.DeleteFiles(System.IO.Path.Combine(WH.GetCommonAppDataPath(), "Cache"), "WeatherCache.TWC*.json");

@@ -85,6 +85,27 @@ namespace WorldClock.Tests
                 Assert.True(CountPixels(bmp, panel, Color.Red) > 20);
                 Assert.True(CountPixels(bmp, panel, Color.Lime) > 20);
             }
+
+            // Flushing the cache removes the provider's weather files
+            h.DeleteCacheFiles();
+            Assert.False(File.Exists(h.GetCCCacheFilename(s.WeatherCityCode)));
+            Assert.False(File.Exists(h.GetFCCacheFilename(s.WeatherCityCode)));
+        }
+
+        [Fact]
+        public void TheWeatherChannelPageWithAnEmptyAlertListGivesTheWeather()
+        {
+            WCWeatherHandler h = UseProvider(WCSettings.WCWeatherAPI.TheWeatherChannel);
+            h.FlushWeatherCache = true;
+            h.DownloadWeather("ICXX0002", null, 10, true);
+            Assert.True(h.DataParsed);
+
+            // The same page, read from the cache, with an alert section whose list is empty
+            string cache = h.GetCCCacheFilename("ICXX0002");
+            File.WriteAllText(cache, File.ReadAllText(cache).Replace("\\\"data\\\":null", "\\\"data\\\":{\\\"alerts\\\":[]}"));
+            h.DownloadWeather("ICXX0002", null, 10, true);
+            Assert.True(h.DataParsed);
+            Assert.False(h.WeatherAlert);
         }
 
         [Fact]
