@@ -1103,10 +1103,10 @@ namespace WorldClock
                 // Cleared on every refresh so that a past alert does not linger; it is set again
                 // only when an alert is active.
                 WeatherAlert = false;
-                if (alDataJson != null)
+                if (alDataJson != null && alDataJson.Root[0].Area?.Length > 0)
                 {
                     // Only the first area of the first alert decides whether any alert is active;
-                    // a zero-length Root or Area array throws here, outside the try block below.
+                    // a first alert without areas counts as none.
                     if (alDataJson.Root[0].Area[0].StartTime < DateTime.Now)
                     {
                         // An EndTime equal to DateTime.MinValue is read as an open-ended alert

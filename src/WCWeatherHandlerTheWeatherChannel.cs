@@ -253,7 +253,7 @@ namespace WorldClock
                         alJson = JsonConvert.DeserializeObject<WCTheWeatherCompanyALJsonClass>(jsonToken.ToString(), this.jsonSerializerSettings);
                 }
 
-                if (alJson != null && alJson.alerts != null)
+                if (alJson != null && alJson.alerts != null && alJson.alerts.Length > 0)
                 {   // We have at least one alert
                     File.WriteAllText(cacheAlertFileName, JsonConvert.SerializeObject(alJson.alerts));
                     // Check to see if we have an ID for the current alert
@@ -270,8 +270,8 @@ namespace WorldClock
                     alJson = null;
 
                 // The update balloon appears only for a fresh download for the main weather
-                // location, not for cached data or City Info calls.
-                if (WCMain.wcSettings.WeatherPopupUpdateAlert && !useCache && !callingFromCityInfo)
+                // location, not for cached data, City Info calls or a page without current conditions.
+                if (WCMain.wcSettings.WeatherPopupUpdateAlert && !useCache && !callingFromCityInfo && ccJson != null)
                 {
                     var alertMessage = "Weather for " + WCMain.wcSettings.WeatherCityName + " updated: Temperature is ";
                     if (UseMetric)

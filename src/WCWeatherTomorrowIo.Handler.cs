@@ -305,9 +305,8 @@ namespace WorldClock
             if (responseMessage.IsSuccessStatusCode && !string.IsNullOrWhiteSpace(json))
             {
                 GeoNames geonames = JsonConvert.DeserializeObject<GeoNames>(json, jsonSerializerSettings);
-                // Count() throws if the reply has no geonames array, and the call is not inside a
-                // try, so that exception reaches the caller.
-                if (geonames.geonames.Count() > 0)
+                // A reply without a geonames array counts as no matches.
+                if (geonames.geonames != null && geonames.geonames.Count() > 0)
                 {
                     // The list is cleared only once at least one match exists, so an empty search
                     // keeps the previous results.
@@ -583,9 +582,8 @@ namespace WorldClock
                         SetLILatitude(WCMain.wcDatabase.GetLocationLatitude().ToString("0.######"));
                         SetLILongitude(WCMain.wcDatabase.GetLocationLongitude().ToString("0.######"));
                     }
-                    // The timezone shown always comes from settings, even when the city name and
-                    // coordinates come from a world-clock location.
-                    SetLITimezone(WCMain.wcSettings.WeatherCityTimezone);
+                    // The timezone comes from the same place as the city name and coordinates.
+                    SetLITimezone(string.IsNullOrEmpty(worldclockId) ? WCMain.wcSettings.WeatherCityTimezone : WCMain.wcDatabase.GetLocationTimezoneId());
                     SetLISunrise(fcRoot.data.timelines[0].intervals[0].values.sunriseTime.ToLocalTime().ToString(timeFormat));
                     SetLISunset(fcRoot.data.timelines[0].intervals[0].values.sunsetTime.ToLocalTime().ToString(timeFormat));
                     SetCCLastUpdate(ccRoot.data.timelines[0].intervals[0].startTime.ToLocalTime().ToString("MMMM dd, yyyy  " + timeFormat));
