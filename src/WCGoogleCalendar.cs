@@ -51,20 +51,21 @@ namespace WorldClock
                     tokenRequest.ContentLength = byteArray.Length;
 
                     using (Stream dataStream = tokenRequest.GetRequestStream()) dataStream.Write(byteArray, 0, byteArray.Length);
-                    HttpWebResponse tokenResponse = (HttpWebResponse)tokenRequest.GetResponse();
-
-                    if (tokenResponse.StatusCode == HttpStatusCode.OK)
+                    using (HttpWebResponse tokenResponse = (HttpWebResponse)tokenRequest.GetResponse())
                     {
-                        string responseJson = new StreamReader(tokenResponse.GetResponseStream()).ReadToEnd();
-                        Token token = JsonConvert.DeserializeObject<Token>(responseJson);
-                        GoogleOAuthData.AccessToken = token.AccessToken;
-                        GoogleOAuthData.ExpiresIn = token.ExpiresIn;
-                        GoogleOAuthData.DateTimeTokenExpiry = DateTime.Now.AddSeconds(GoogleOAuthData.ExpiresIn);
-                        SaveOAuthData();
-                    }
-                    else
-                    {
-                        MessageBox.Show("Failed to get refresh token to access your Google Calendar. Reason: (" + tokenResponse.StatusCode.ToString() + ") " + tokenResponse.StatusDescription, "WorldClock.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        if (tokenResponse.StatusCode == HttpStatusCode.OK)
+                        {
+                            string responseJson = new StreamReader(tokenResponse.GetResponseStream()).ReadToEnd();
+                            Token token = JsonConvert.DeserializeObject<Token>(responseJson);
+                            GoogleOAuthData.AccessToken = token.AccessToken;
+                            GoogleOAuthData.ExpiresIn = token.ExpiresIn;
+                            GoogleOAuthData.DateTimeTokenExpiry = DateTime.Now.AddSeconds(GoogleOAuthData.ExpiresIn);
+                            SaveOAuthData();
+                        }
+                        else
+                        {
+                            MessageBox.Show("Failed to get refresh token to access your Google Calendar. Reason: (" + tokenResponse.StatusCode.ToString() + ") " + tokenResponse.StatusDescription, "WorldClock.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        }
                     }
                 }
                 catch (Exception ex)
@@ -120,6 +121,7 @@ namespace WorldClock
             catch (Exception e)
             {
                 MessageBox.Show("HTTPListener generated exception: " + e.Message, "WorldClock.Net", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
             }
 
             // Creates the OAuth 2.0 authorization request.
@@ -200,6 +202,7 @@ namespace WorldClock
             }
             catch (WebException ex)
             {
+                string reason = ex.Message;
                 if (ex.Status == WebExceptionStatus.ProtocolError)
                 {
                     var errorResponse = ex.Response as HttpWebResponse;
@@ -207,10 +210,11 @@ namespace WorldClock
                     {
                         using (var sr = new StreamReader(errorResponse.GetResponseStream()))
                         {
-                            string responseJson = await sr.ReadToEndAsync();
+                            reason = await sr.ReadToEndAsync();
                         }
                     }
                 }
+                MessageBox.Show("Failed to get the tokens to access your Google Calendar. Reason: " + reason, "WorldClock.Net", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             return status;
@@ -408,6 +412,7 @@ namespace WorldClock
             WCGoogleCalendarJsonClass.Event calendarEvent = null;
             try
             {
+                checkTokenExpired();
                 string endPointUri = "https://www.googleapis.com/calendar/v3/calendars/" + calendarId + "/events/" + eventId;
 
                 WH.HTTPClient.DefaultRequestHeaders.Clear();
@@ -627,7 +632,7 @@ namespace WorldClock
                 WH.HTTPClient.DefaultRequestHeaders.Clear();
                 WH.HTTPClient.DefaultRequestHeaders.Add("User-Agent", WH.UserAgent);
                 WH.HTTPClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + GoogleOAuthData.AccessToken);
-                var endPointUri = "https://www.googleapis.com/calendar/v3/calendars/" + calendarId + "/events/quickAdd?text=" + text;
+                var endPointUri = "https://www.googleapis.com/calendar/v3/calendars/" + calendarId + "/events/quickAdd?text=" + Uri.EscapeDataString(text);
                 HttpResponseMessage result = await WH.HTTPClient.PostAsync(endPointUri, null);
                 if (result.IsSuccessStatusCode)
                 {
@@ -753,6 +758,7 @@ namespace WorldClock
             WCGoogleCalendarJsonClass.Colors eventColors = null;
             try
             {
+                checkTokenExpired();
                 var endPointUri = string.Format("https://www.googleapis.com/calendar/v3/colors");
 
                 WH.HTTPClient.DefaultRequestHeaders.Clear();

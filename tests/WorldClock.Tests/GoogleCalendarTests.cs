@@ -2,8 +2,10 @@ using System;
 using System.Collections.Concurrent;
 using System.Drawing;
 using System.Linq;
+using System.Net.Http;
 using System.Threading;
 using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using static WorldClock.Tests.FormHelpers;
 
@@ -135,19 +137,36 @@ namespace WorldClock.Tests
             }
         }
 
-        [Fact]
-        public void AnExpiredTokenIsRefreshedBeforeACall()
+        [Theory]
+        [InlineData("calendars")]
+        [InlineData("event")]
+        [InlineData("colours")]
+        public void AnExpiredTokenIsRefreshedBeforeACall(string call)
         {
-            SignIn();
+            string account = SignIn();
             WCGoogleCalendar.GoogleCalendarOAuth2Data data = WCGoogleEvents.GCalendar.GoogleOAuthData;
-            string token = data.AccessToken;
+            string token = data.AccessToken, id;
+            WCGoogleEvents.GCalendar.CreateEventQuickAddAsync(account, "Call").Wait();
+            using (HttpClient http = new HttpClient())
+            {
+                http.DefaultRequestHeaders.Add("Authorization", "Bearer " + token);
+                id = (string)JObject.Parse(http.GetStringAsync("https://www.googleapis.com/calendar/v3/calendars/" + account + "/events").Result)["items"][0]["id"];
+            }
             data.DateTimeTokenExpiry = DateTime.Now.AddMinutes(-1);
             WCGoogleEvents.GCalendar.SaveOAuthData();
 
             UseNewCalendar();
-            Assert.NotNull(WCGoogleEvents.GCalendar.ListCalendarsAsync().Result);
+            WCGoogleCalendar cal = WCGoogleEvents.GCalendar;
+            Assert.NotNull(call == "calendars" ? cal.ListCalendarsAsync().Result : call == "event" ? (object)cal.GetEventAsync(account, id).Result : cal.GetColors());
             Assert.NotEqual(token, WCGoogleEvents.GCalendar.GoogleOAuthData.AccessToken);
             Assert.Equal(WCGoogleEvents.GCalendar.GoogleOAuthData.AccessToken, new WCGoogleCalendar().GoogleOAuthData.AccessToken);
+        }
+
+        [Fact]
+        public void QuickAddTitlesTheEventWithTheWholeText()
+        {
+            string account = SignIn();
+            Assert.Equal("Lunch with Ann & Bob #2 +1", WCGoogleEvents.GCalendar.CreateEventQuickAddAsync(account, "Lunch with Ann & Bob #2 +1").Result.ev.summary);
         }
     }
 }
