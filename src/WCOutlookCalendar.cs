@@ -281,7 +281,11 @@ namespace WorldClock
                 message.Headers.Authorization = new AuthenticationHeaderValue("Bearer", accessToken);
                 message.Headers.Add("Accept", "application/json");
                 message.Headers.Add("Prefer", "outlook.timezone=\"" + TimeZoneInfo.Local.Id + "\"");
-                byte[] ByteResponse = await (await httpClient.SendAsync(message)).Content.ReadAsByteArrayAsync();
+                byte[] ByteResponse;
+                using (httpClient)
+                using (message)
+                using (HttpResponseMessage httpResponse = await httpClient.SendAsync(message))
+                    ByteResponse = await httpResponse.Content.ReadAsByteArrayAsync();
                 string response = Encoding.UTF8.GetString(ByteResponse, 0, ByteResponse.Length);
                 JObject charlie = JObject.Parse(response.ToString());
                 if (charlie["error"] == null)
@@ -501,16 +505,16 @@ namespace WorldClock
                 AuthenticationResult authResult = null;
                 try
                 {
-                    var account = PCA.GetAccountAsync(OutlookOAuth2Data.Identifier).Result;
+                    var account = PCA.GetAccountAsync(OutlookOAuth2Data.Identifier).GetAwaiter().GetResult();
                     authResult = PCA.AcquireTokenSilent(OutlookOAuth2Data.Scopes.Split(','), account)
-                    .ExecuteAsync().Result;
+                    .ExecuteAsync().GetAwaiter().GetResult();
                 }
                 catch (MsalUiRequiredException)
                 {
                     try
                     {
                         authResult = PCA.AcquireTokenInteractive(OutlookOAuth2Data.Scopes.Split(','))
-                            .ExecuteAsync().Result;
+                            .ExecuteAsync().GetAwaiter().GetResult();
                     }
                     catch (MsalException mEx)
                     {
@@ -559,7 +563,11 @@ namespace WorldClock
                 message.Headers.Authorization = new AuthenticationHeaderValue("Bearer", accessToken);
                 message.Headers.Add("Accept", "application/json");
                 message.Headers.Add("Prefer", "outlook.timezone=\"" + TimeZoneInfo.Local.Id + "\"");
-                byte[] ByteResponse = httpClient.SendAsync(message).Result.Content.ReadAsByteArrayAsync().Result;
+                byte[] ByteResponse;
+                using (httpClient)
+                using (message)
+                using (HttpResponseMessage httpResponse = httpClient.SendAsync(message).Result)
+                    ByteResponse = httpResponse.Content.ReadAsByteArrayAsync().Result;
                 string response = Encoding.UTF8.GetString(ByteResponse, 0, ByteResponse.Length);
                 JObject charlie = JObject.Parse(response);
                 if (charlie["error"] == null)

@@ -221,6 +221,16 @@ namespace WorldClock.Tests
         }
 
         [Fact]
+        public void ASignInMissingFromTheTokenCacheFallsBackToTheInteractiveSignIn()
+        {
+            SignIn();
+            WCMain.wcSettings.OutlookTokenCache = null;
+            WCOutlookEvents.OCalendar = new WCOutlookCalendar();
+            // MSAL's interactive window needs IEFRAME.dll, which Mono lacks
+            Assert.Contains("IEFRAME", ClosingMessageBoxes(() => WCOutlookEvents.OCalendar.ListCalendars())[0]);
+        }
+
+        [Fact]
         public async Task AFreshInstallOpensTheSetupSignedOutAndLoadsNoEvents()
         {
             using (WCOutlookOAuth2 setup = new WCOutlookOAuth2(null))
