@@ -102,9 +102,11 @@ namespace WorldClock
       colorTextWT = WCMain.wcSettings.CalendarWeekendFontTextColor;
       colorTextWS = WCMain.wcSettings.CalendarWeekendFontShadowColor;
 
-      // Both fonts are created anew on every call, and the previous ones are not disposed here.
+      // Both fonts are created anew on every call, and the previous ones are disposed here.
       fontSize = (float)(WCMain.DesignFontSize * WCMain.wcSettings.CalendarScaleFactor);
       fontStyle = FontStyle.Regular;
+      font?.Dispose();
+      fontI?.Dispose();
       font = new Font(fontName, fontSize, fontStyle);
       fontI = new Font(fontName, fontSize, FontStyle.Italic);
 
@@ -281,8 +283,8 @@ namespace WorldClock
           s = "[ " + s + " ]";
 
         rm.Offset(x, ya);
-        g.FillRoundedRectangle(new SolidBrush(colorTint), rm, WH.DPI(WCMain.wcSettings.PanelRoundness));
-        g.DrawRoundedRectangle(new Pen(colorTintOutline, WH.DPIF(1f)), rm, WH.DPI(WCMain.wcSettings.PanelRoundness));
+        using (SolidBrush brush = new SolidBrush(colorTint)) g.FillRoundedRectangle(brush, rm, WH.DPI(WCMain.wcSettings.PanelRoundness));
+        using (Pen pen = new Pen(colorTintOutline, WH.DPIF(1f))) g.DrawRoundedRectangle(pen, rm, WH.DPI(WCMain.wcSettings.PanelRoundness));
         WH.DrawShadowText(g, s, rm, font, WCMain.wcSettings.PanelHeaderColor, WCMain.wcSettings.PanelFontShadowColor, StringAlignment.Center, StringAlignment.Center, false);
       }
 
@@ -299,8 +301,8 @@ namespace WorldClock
         // drawing any.
         CalendarMonthRects[idxMonth] = monthR[idxMonth];
         CalendarMonthRects[idxMonth].Offset(x, ya + cHeightMonthYear + 8f);
-        g.FillRoundedRectangle(new SolidBrush(colorTint), CalendarMonthRects[idxMonth], WH.DPI(WCMain.wcSettings.PanelRoundness));
-        g.DrawRoundedRectangle(new Pen(colorTintOutline, WH.DPIF(1f)), CalendarMonthRects[idxMonth], WH.DPI(WCMain.wcSettings.PanelRoundness));
+        using (SolidBrush brush = new SolidBrush(colorTint)) g.FillRoundedRectangle(brush, CalendarMonthRects[idxMonth], WH.DPI(WCMain.wcSettings.PanelRoundness));
+        using (Pen pen = new Pen(colorTintOutline, WH.DPIF(1f))) g.DrawRoundedRectangle(pen, CalendarMonthRects[idxMonth], WH.DPI(WCMain.wcSettings.PanelRoundness));
 
         rd.Offset(x, ya + cHeightMonthYear + 12f);
         c = 0;
@@ -375,7 +377,7 @@ namespace WorldClock
               dt = new DateTime(y, m, int.Parse(removeSpaces(dMonth[d])));
               w = GetIso8601WeekOfYear(dt);
               s = w.ToString();
-              Font weekNumFont = new Font(fontName, fontSize, FontStyle.Italic);
+              Font weekNumFont = fontI;
               sd = g.MeasureString(s, weekNumFont);
               ddr = dy;
               ddr.Width = wdHeight;
@@ -436,12 +438,12 @@ namespace WorldClock
                 rzd.Offset(WCMain.wcSettings.CalendarHolidaysRectangleXOffset, WCMain.wcSettings.CalendarHolidaysRectangleYOffset);
                 if (WCMain.wcSettings.CalendarHolidaysRectangleFilled)
                 {
-                  g.FillRoundedRectangle(new SolidBrush(WCMain.wcSettings.CalendarHolidaysRectangleColor), rzd, WH.DPI(2));
-                  g.DrawRoundedRectangle(new Pen(textColor, WH.DPIF(1f)), rzd, WH.DPI(2));
+                  using (SolidBrush brush = new SolidBrush(WCMain.wcSettings.CalendarHolidaysRectangleColor)) g.FillRoundedRectangle(brush, rzd, WH.DPI(2));
+                  using (Pen pen = new Pen(textColor, WH.DPIF(1f))) g.DrawRoundedRectangle(pen, rzd, WH.DPI(2));
                 }
                 else
                 {
-                  g.DrawRoundedRectangle(new Pen(WCMain.wcSettings.CalendarHolidaysRectangleColor, WH.DPIF(1f)), rzd, WH.DPI(2));
+                  using (Pen pen = new Pen(WCMain.wcSettings.CalendarHolidaysRectangleColor, WH.DPIF(1f))) g.DrawRoundedRectangle(pen, rzd, WH.DPI(2));
                 }
               }
             }
@@ -471,12 +473,12 @@ namespace WorldClock
                     rzd.Offset(WCMain.wcSettings.CalendarHolidaysRectangleXOffset, WCMain.wcSettings.CalendarHolidaysRectangleYOffset);
                     if (WCMain.wcSettings.CalendarEventsRectangleFilled)
                     {
-                      g.FillRoundedRectangle(new SolidBrush(outlookCalendar.WCCalendarColor), rzd, WH.DPI(4));
-                      g.DrawRoundedRectangle(new Pen(textColor, WH.DPIF(1f)), rzd, WH.DPI(4));
+                      using (SolidBrush brush = new SolidBrush(outlookCalendar.WCCalendarColor)) g.FillRoundedRectangle(brush, rzd, WH.DPI(4));
+                      using (Pen pen = new Pen(textColor, WH.DPIF(1f))) g.DrawRoundedRectangle(pen, rzd, WH.DPI(4));
                     }
                     else
                     {
-                      g.DrawRoundedRectangle(new Pen(outlookCalendar.WCCalendarColor, WH.DPIF(1f)), rzd, WH.DPI(4));
+                      using (Pen pen = new Pen(outlookCalendar.WCCalendarColor, WH.DPIF(1f))) g.DrawRoundedRectangle(pen, rzd, WH.DPI(4));
                     }
 
                     foreach (WCOutlookCalendarJsonClass.Event e in events)
@@ -510,12 +512,12 @@ namespace WorldClock
               rzd.Offset(WCMain.wcSettings.CalendarTodayCircleXOffset, WCMain.wcSettings.CalendarTodayCircleYOffset);
               if (WCMain.wcSettings.CalendarTodayCircleFilled)
               {
-                g.FillRoundedRectangle(new SolidBrush(WCMain.wcSettings.CalendarTodayCircleColor), rzd, WH.DPI(4));
-                g.DrawRoundedRectangle(new Pen(textColor, WH.DPIF(1f)), rzd, WH.DPI(4));
+                using (SolidBrush brush = new SolidBrush(WCMain.wcSettings.CalendarTodayCircleColor)) g.FillRoundedRectangle(brush, rzd, WH.DPI(4));
+                using (Pen pen = new Pen(textColor, WH.DPIF(1f))) g.DrawRoundedRectangle(pen, rzd, WH.DPI(4));
               }
               else
               {
-                g.DrawRoundedRectangle(new Pen(WCMain.wcSettings.CalendarTodayCircleColor, WH.DPIF(1f)), rzd, WH.DPI(4));
+                using (Pen pen = new Pen(WCMain.wcSettings.CalendarTodayCircleColor, WH.DPIF(1f))) g.DrawRoundedRectangle(pen, rzd, WH.DPI(4));
               }
             }
             WH.DrawShadowText(g, s, rt, font, textColor, shadowColor, StringAlignment.Center, StringAlignment.Center, false);

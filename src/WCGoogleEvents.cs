@@ -109,7 +109,7 @@ namespace WorldClock
 						GColors = GCalendar.GetColors();
 					}
 					catch
-					{ GColors = null; }
+					{ GCalendarItem = null; GColors = null; return blnRet; }
 				}
 
 				DateTime LocalSyncTried = DateTime.Now.ToUniversalTime();
