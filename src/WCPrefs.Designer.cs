@@ -1074,12 +1074,12 @@ namespace WorldClock
             this.panel34.Controls.Add(this.tbSMTPServer);
             this.panel34.Controls.Add(this.labSMTPServer);
             this.panel34.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.InitializeComponentPart2();
-            this.InitializeComponentPart3();
-            this.InitializeComponentPart4();
-            this.InitializeComponentPart5();
-            this.InitializeComponentPart6();
-            this.InitializeComponentPart7();
+            this.InitializeSunMoonScheduleTabs();
+            this.InitializeCalendarTabs();
+            this.InitializeWeatherTabs();
+            this.InitializeClockWorldMap2Tabs();
+            this.InitializeGeneralWorldMap1Tabs();
+            this.InitializeWorldMap3TaskbarTabs();
         }
     }
 }

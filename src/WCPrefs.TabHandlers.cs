@@ -772,7 +772,7 @@ namespace WorldClock
 		}
 		#endregion
 
-		#region INTERNET JOBS
+		#region UPDATES, EMAIL AND PROVIDERS
 		private void btnDBUpdate_Click(object sender, EventArgs e)
 		{
 			// The location database is the one in the data folder; a missing one is put back from

@@ -11,7 +11,7 @@ namespace WorldClock {
 		/// <summary>
 		/// Several Tag strings repeat other controls' names; keep them matching when renaming.
 		/// </summary>
-		private void InitializeComponentPart3() {
+		private void InitializeCalendarTabs() {
 			//
 			// rbSchedulePanelPos3
 			//

@@ -18,7 +18,7 @@ namespace WorldClock
         /// Trackbars and their value labels name each other by string in Tag, so renaming either
         /// leaves the partner's Tag stale.
         /// </summary>
-        private void InitializeComponentPart6() {
+        private void InitializeGeneralWorldMap1Tabs() {
             // 
             // cbLocationPanelUseFlagAsBackground
             // 

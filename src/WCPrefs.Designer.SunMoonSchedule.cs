@@ -13,7 +13,7 @@ namespace WorldClock
 		/// <summary>
 		/// Expects every control field already constructed; only sets layout and wires handlers.
 		/// </summary>
-		private void InitializeComponentPart2()
+		private void InitializeSunMoonScheduleTabs()
 		{
 			this.panel34.Font = new System.Drawing.Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.panel34.Location = new System.Drawing.Point(3, 21);

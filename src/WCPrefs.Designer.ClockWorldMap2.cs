@@ -7,7 +7,7 @@
   {
     public partial class WCPrefs : Form
     {
-        void InitializeComponentPart5()
+        void InitializeClockWorldMap2Tabs()
         {
             tbWeatherCitySearch.Name = "tbWeatherCitySearch";
             tbWeatherCitySearch.Size = new Size(145, 25);

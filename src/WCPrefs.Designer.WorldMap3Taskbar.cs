@@ -15,7 +15,7 @@ namespace WorldClock
         /// Call only once every tab's controls exist; this resumes their layout and ends their
         /// initialization.
         /// </summary>
-        private void InitializeComponentPart7()
+        private void InitializeWorldMap3TaskbarTabs()
     { 
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WCPrefs));
         this.tabWorldMap3.Controls.Add(this.tvLocations);

@@ -18,7 +18,7 @@ namespace WorldClock
 		/// Builds the calendar and weather tab controls; each trackbar's Tag names its paired
 		/// label, and the label's Tag names it back.
 		/// </summary>
-		private void InitializeComponentPart4()
+		private void InitializeWeatherTabs()
 		{
 			this.cbCalendarPanelFirstDayOfWeekIsMonday.Name = "cbCalendarPanelFirstDayOfWeekIsMonday";
 			this.cbCalendarPanelFirstDayOfWeekIsMonday.Size = new System.Drawing.Size(197, 21);
