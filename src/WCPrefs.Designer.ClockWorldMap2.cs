@@ -39,7 +39,7 @@
             cbShowClock.TabIndex = 0;
             cbShowClock.Text = "Show Clock";
             cbShowClock.UseVisualStyleBackColor = false;
-            cbShowClock.CheckedChanged += (EventHandler)cbShowClock_CheckedChanged;
+            cbShowClock.CheckedChanged += cbShowClock_CheckedChanged;
             gbShowClock.Controls.Add(gbShowDate);
             gbShowClock.Controls.Add(panel48);
             gbShowClock.Font = new Font("Segoe UI", 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
@@ -68,7 +68,7 @@
             cbShowDate.Text = "Show Date";
             cbShowDate.UseVisualStyleBackColor = false;
             cbShowDate.Visible = false;
-            cbShowDate.CheckedChanged += (EventHandler)cbShowDate_CheckedChanged;
+            cbShowDate.CheckedChanged += cbShowDate_CheckedChanged;
             nudClockDateYOffset.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             nudClockDateYOffset.Location = new Point(46, 95);
             nudClockDateYOffset.Name = "nudClockDateYOffset";
@@ -156,7 +156,7 @@
             btnClockPanelFormatHelp.TabIndex = 80;
             btnClockPanelFormatHelp.TabStop = false;
             btnClockPanelFormatHelp.UseVisualStyleBackColor = false;
-            btnClockPanelFormatHelp.Click += (EventHandler) btnClockPanelFormatHelp_Click;
+            btnClockPanelFormatHelp.Click += btnClockPanelFormatHelp_Click;
             label105.AutoSize = true;
             label105.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             label105.Location = new Point(7, 16);
@@ -170,7 +170,7 @@
             tbClockPanelDateFormat.Size = new Size(180, 25);
             tbClockPanelDateFormat.TabIndex = 2;
             tbClockPanelDateFormat.Text = "dddd MMMM dnn, yyyy";
-            tbClockPanelDateFormat.Leave += (EventHandler)tbClockPanelDateFormat_Leave;
+            tbClockPanelDateFormat.Leave += tbClockPanelDateFormat_Leave;
             cbShowAlarmIcon.AutoSize = true;
             cbShowAlarmIcon.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             cbShowAlarmIcon.Location = new Point(7, 70);
@@ -180,7 +180,7 @@
             cbShowAlarmIcon.Text = "Alarm Icon in Clock Panel";
             toolTip1.SetToolTip((Control)cbShowAlarmIcon, "Shows a color alarm clock icon in your clock panel if any alarm is currently active\r\nShows a gray alarm clock icon in your clock panel if no alarm is currently active\r\n");
             cbShowAlarmIcon.UseVisualStyleBackColor = true;
-            cbShowAlarmIcon.CheckedChanged += (EventHandler)cbShowAlarmIcon_CheckedChanged;
+            cbShowAlarmIcon.CheckedChanged += cbShowAlarmIcon_CheckedChanged;
             labClockPanelScaling.BorderStyle = BorderStyle.FixedSingle;
             labClockPanelScaling.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             labClockPanelScaling.Location = new Point(471, 145);
@@ -190,7 +190,7 @@
             labClockPanelScaling.Tag = (object) "tbClockPanelScale";
             labClockPanelScaling.Text = "0%";
             labClockPanelScaling.TextAlign = ContentAlignment.MiddleCenter;
-            labClockPanelScaling.Click += (EventHandler) label_Click;
+            labClockPanelScaling.Click += label_Click;
             gbClockPanelPosition.Controls.Add(panel58);
             gbClockPanelPosition.Font = new Font("Segoe UI", 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             gbClockPanelPosition.Location = new Point(315, 3);
@@ -384,7 +384,7 @@
             panClockPanelHourHandColor.Name = "panClockPanelHourHandColor";
             panClockPanelHourHandColor.Size = new Size(49, 25);
             panClockPanelHourHandColor.TabIndex = 68;
-            panClockPanelHourHandColor.Click += (EventHandler) panColor_Click;
+            panClockPanelHourHandColor.Click += panColor_Click;
             panClockPanelSecondHandColor.BackColor = Color.DarkRed;
             panClockPanelSecondHandColor.BorderStyle = BorderStyle.FixedSingle;
             panClockPanelSecondHandColor.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
@@ -393,7 +393,7 @@
             panClockPanelSecondHandColor.Name = "panClockPanelSecondHandColor";
             panClockPanelSecondHandColor.Size = new Size(49, 25);
             panClockPanelSecondHandColor.TabIndex = 70;
-            panClockPanelSecondHandColor.Click += (EventHandler) panColor_Click;
+            panClockPanelSecondHandColor.Click += panColor_Click;
             rbClockStyleBlue.AutoSize = true;
             rbClockStyleBlue.Location = new Point(6, 84);
             rbClockStyleBlue.Name = "rbClockStyleBlue";
@@ -402,7 +402,7 @@
             rbClockStyleBlue.Tag = (object) "2";
             rbClockStyleBlue.Text = "Blue Face";
             rbClockStyleBlue.UseVisualStyleBackColor = true;
-            rbClockStyleBlue.Click += (EventHandler) rbClockStyle_Click;
+            rbClockStyleBlue.Click += rbClockStyle_Click;
             rbClockStyleWhite.AutoSize = true;
             rbClockStyleWhite.Location = new Point(6, 119);
             rbClockStyleWhite.Name = "rbClockStyleWhite";
@@ -411,7 +411,7 @@
             rbClockStyleWhite.Tag = (object) "3";
             rbClockStyleWhite.Text = "White Face";
             rbClockStyleWhite.UseVisualStyleBackColor = true;
-            rbClockStyleWhite.Click += (EventHandler) rbClockStyle_Click;
+            rbClockStyleWhite.Click += rbClockStyle_Click;
             rbClockStyleSilver.AutoSize = true;
             rbClockStyleSilver.Location = new Point(6, 49);
             rbClockStyleSilver.Name = "rbClockStyleSilver";
@@ -420,7 +420,7 @@
             rbClockStyleSilver.Tag = (object) "1";
             rbClockStyleSilver.Text = "Silver Face";
             rbClockStyleSilver.UseVisualStyleBackColor = true;
-            rbClockStyleSilver.Click += (EventHandler) rbClockStyle_Click;
+            rbClockStyleSilver.Click += rbClockStyle_Click;
             rbClockStylePanel.AutoSize = true;
             rbClockStylePanel.Checked = true;
             rbClockStylePanel.Location = new Point(6, 14);
@@ -431,7 +431,7 @@
             rbClockStylePanel.Tag = (object) "0";
             rbClockStylePanel.Text = "Clock Panel";
             rbClockStylePanel.UseVisualStyleBackColor = true;
-            rbClockStylePanel.Click += (EventHandler) rbClockStyle_Click;
+            rbClockStylePanel.Click += rbClockStyle_Click;
             btnClockPanelSizeReset.Location = new Point(529, 144);
             btnClockPanelSizeReset.Name = "btnClockPanelSizeReset";
             btnClockPanelSizeReset.Size = new Size(75, 37);
@@ -439,7 +439,7 @@
             btnClockPanelSizeReset.Tag = (object) "tbClockPanelScale";
             btnClockPanelSizeReset.Text = "Reset";
             btnClockPanelSizeReset.UseVisualStyleBackColor = true;
-            btnClockPanelSizeReset.Click += (EventHandler) button_Click;
+            btnClockPanelSizeReset.Click += button_Click;
             label67.AutoSize = true;
             label67.Font = new Font("Segoe UI", 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             label67.Location = new Point(321, 125);
@@ -465,8 +465,8 @@
             tbClockPanelScale.TabIndex = 50;
             tbClockPanelScale.Tag = (object) "labClockPanelScaling";
             tbClockPanelScale.TickFrequency = 10;
-            tbClockPanelScale.ValueChanged += (EventHandler)tbClockPanelSize_ValueChanged;
-            tbClockPanelScale.KeyDown += (KeyEventHandler)trackbar_KeyDown;
+            tbClockPanelScale.ValueChanged += tbClockPanelSize_ValueChanged;
+            tbClockPanelScale.KeyDown += trackbar_KeyDown;
             cbKPOverride.AutoSize = true;
             cbKPOverride.Font = new Font("Segoe UI", 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             cbKPOverride.Location = new Point(16, 190);
@@ -475,7 +475,7 @@
             cbKPOverride.TabIndex = 40;
             cbKPOverride.Text = "Override Master Panel Display Settings";
             cbKPOverride.UseVisualStyleBackColor = true;
-            cbKPOverride.CheckedChanged += (EventHandler)cbKPOverride_CheckedChanged;
+            cbKPOverride.CheckedChanged += cbKPOverride_CheckedChanged;
             gbKPOverride.Controls.Add(panel52);
             gbKPOverride.Font = new Font("Segoe UI", 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             gbKPOverride.Location = new Point(4, 191);
@@ -532,7 +532,7 @@
             panClockPanelFontShadowColor.Name = "panClockPanelFontShadowColor";
             panClockPanelFontShadowColor.Size = new Size(49, 25);
             panClockPanelFontShadowColor.TabIndex = 30;
-            panClockPanelFontShadowColor.Click += (EventHandler) panColor_Click;
+            panClockPanelFontShadowColor.Click += panColor_Click;
             panClockPanelFontColor.BackColor = Color.White;
             panClockPanelFontColor.BorderStyle = BorderStyle.FixedSingle;
             panClockPanelFontColor.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
@@ -541,7 +541,7 @@
             panClockPanelFontColor.Name = "panClockPanelFontColor";
             panClockPanelFontColor.Size = new Size(49, 25);
             panClockPanelFontColor.TabIndex = 20;
-            panClockPanelFontColor.Click += (EventHandler) panColor_Click;
+            panClockPanelFontColor.Click += panColor_Click;
             panClockPanelOutlineColor.BackColor = Color.Gray;
             panClockPanelOutlineColor.BorderStyle = BorderStyle.FixedSingle;
             panClockPanelOutlineColor.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
@@ -550,7 +550,7 @@
             panClockPanelOutlineColor.Name = "panClockPanelOutlineColor";
             panClockPanelOutlineColor.Size = new Size(49, 25);
             panClockPanelOutlineColor.TabIndex = 60;
-            panClockPanelOutlineColor.Click += (EventHandler) panColor_Click;
+            panClockPanelOutlineColor.Click += panColor_Click;
             panClockPanelTintColor.BackColor = Color.Black;
             panClockPanelTintColor.BorderStyle = BorderStyle.FixedSingle;
             panClockPanelTintColor.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
@@ -559,7 +559,7 @@
             panClockPanelTintColor.Name = "panClockPanelTintColor";
             panClockPanelTintColor.Size = new Size(49, 25);
             panClockPanelTintColor.TabIndex = 40;
-            panClockPanelTintColor.Click += (EventHandler) panColor_Click;
+            panClockPanelTintColor.Click += panColor_Click;
             label72.AutoSize = true;
             label72.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             label72.Location = new Point(183, 70);
@@ -599,7 +599,7 @@
             labClockPanelOpacity.Tag = (object) "tbClockPanelOpacity";
             labClockPanelOpacity.Text = "50%";
             labClockPanelOpacity.TextAlign = ContentAlignment.MiddleCenter;
-            labClockPanelOpacity.Click += (EventHandler) label_Click;
+            labClockPanelOpacity.Click += label_Click;
             panel55.BorderStyle = BorderStyle.FixedSingle;
             panel55.Controls.Add(tbClockPanelOpacity);
             panel55.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
@@ -617,8 +617,8 @@
             tbClockPanelOpacity.Tag = (object) "labClockPanelOpacity";
             tbClockPanelOpacity.TickFrequency = 10;
             tbClockPanelOpacity.Value = 50;
-            tbClockPanelOpacity.ValueChanged += (EventHandler)trackbar_ValueChanged;
-            tbClockPanelOpacity.KeyDown += (KeyEventHandler)trackbar_KeyDown;
+            tbClockPanelOpacity.ValueChanged += trackbar_ValueChanged;
+            tbClockPanelOpacity.KeyDown += trackbar_KeyDown;
             label71.AutoSize = true;
             label71.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             label71.Location = new Point(13, 109);
@@ -644,7 +644,7 @@
             cbLPOverride.TabIndex = 20;
             cbLPOverride.Text = "Override Master Panel Display Settings";
             cbLPOverride.UseVisualStyleBackColor = true;
-            cbLPOverride.CheckedChanged += (EventHandler)cbLPOverride_CheckedChanged;
+            cbLPOverride.CheckedChanged += cbLPOverride_CheckedChanged;
             gbLPOverride.Controls.Add(panel7);
             gbLPOverride.Font = new Font("Segoe UI", 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             gbLPOverride.Location = new Point(7, 224);
@@ -676,7 +676,7 @@
             labLocationPanelOpacity.Tag = (object) "tbLocationPanelOpacity";
             labLocationPanelOpacity.Text = "50%";
             labLocationPanelOpacity.TextAlign = ContentAlignment.MiddleCenter;
-            labLocationPanelOpacity.Click += (EventHandler) label_Click;
+            labLocationPanelOpacity.Click += label_Click;
             panel8.BorderStyle = BorderStyle.FixedSingle;
             panel8.Controls.Add(tbLocationPanelOpacity);
             panel8.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
@@ -694,8 +694,8 @@
             tbLocationPanelOpacity.Tag = (object) "labLocationPanelOpacity";
             tbLocationPanelOpacity.TickFrequency = 10;
             tbLocationPanelOpacity.Value = 50;
-            tbLocationPanelOpacity.ValueChanged += (EventHandler)trackbar_ValueChanged;
-            tbLocationPanelOpacity.KeyDown += (KeyEventHandler)trackbar_KeyDown;
+            tbLocationPanelOpacity.ValueChanged += trackbar_ValueChanged;
+            tbLocationPanelOpacity.KeyDown += trackbar_KeyDown;
             label13.AutoSize = true;
             label13.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             label13.Location = new Point(109, 105);
@@ -712,7 +712,7 @@
             panLocationPanelOutlineColor.Name = "panLocationPanelOutlineColor";
             panLocationPanelOutlineColor.Size = new Size(200, 25);
             panLocationPanelOutlineColor.TabIndex = 30;
-            panLocationPanelOutlineColor.Click += (EventHandler) panColor_Click;
+            panLocationPanelOutlineColor.Click += panColor_Click;
             panLocationPanelTintColor.BackColor = Color.Black;
             panLocationPanelTintColor.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             panLocationPanelTintColor.ForeColor = Color.Black;
@@ -720,7 +720,7 @@
             panLocationPanelTintColor.Name = "panLocationPanelTintColor";
             panLocationPanelTintColor.Size = new Size(200, 25);
             panLocationPanelTintColor.TabIndex = 20;
-            panLocationPanelTintColor.Click += (EventHandler) panColor_Click;
+            panLocationPanelTintColor.Click += panColor_Click;
             label23.AutoSize = true;
             label23.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             label23.Location = new Point(76, 73);
@@ -804,7 +804,7 @@
             labLocationPanelScaling.Tag = (object) "tbLocationPanelScale";
             labLocationPanelScaling.Text = "0%";
             labLocationPanelScaling.TextAlign = ContentAlignment.MiddleCenter;
-            labLocationPanelScaling.Click += (EventHandler) label_Click;
+            labLocationPanelScaling.Click += label_Click;
             panLocationPanelDateShadowColor.BackColor = Color.Black;
             panLocationPanelDateShadowColor.BorderStyle = BorderStyle.FixedSingle;
             panLocationPanelDateShadowColor.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
@@ -813,7 +813,7 @@
             panLocationPanelDateShadowColor.Name = "panLocationPanelDateShadowColor";
             panLocationPanelDateShadowColor.Size = new Size(75, 25);
             panLocationPanelDateShadowColor.TabIndex = 40;
-            panLocationPanelDateShadowColor.Click += (EventHandler) panColor_Click;
+            panLocationPanelDateShadowColor.Click += panColor_Click;
             label21.AutoSize = true;
             label21.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             label21.Location = new Point(326, 52);
@@ -830,7 +830,7 @@
             panLocationPanelDateTextColor.Name = "panLocationPanelDateTextColor";
             panLocationPanelDateTextColor.Size = new Size(75, 25);
             panLocationPanelDateTextColor.TabIndex = 20;
-            panLocationPanelDateTextColor.Click += (EventHandler) panColor_Click;
+            panLocationPanelDateTextColor.Click += panColor_Click;
             label20.AutoSize = true;
             label20.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             label20.Location = new Point(376, 21);
@@ -847,7 +847,7 @@
             panLocationPanelTimeShadowColor.Name = "panLocationPanelTimeShadowColor";
             panLocationPanelTimeShadowColor.Size = new Size(75, 25);
             panLocationPanelTimeShadowColor.TabIndex = 30;
-            panLocationPanelTimeShadowColor.Click += (EventHandler) panColor_Click;
+            panLocationPanelTimeShadowColor.Click += panColor_Click;
             label18.AutoSize = true;
             label18.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             label18.Location = new Point(54, 52);
@@ -863,7 +863,7 @@
             btnLocationPanelSizeReset.Tag = (object) "tbLocationPanelScale";
             btnLocationPanelSizeReset.Text = "Reset";
             btnLocationPanelSizeReset.UseVisualStyleBackColor = true;
-            btnLocationPanelSizeReset.Click += (EventHandler) button_Click;
+            btnLocationPanelSizeReset.Click += button_Click;
             panLocationPanelTimeTextColor.BackColor = Color.Yellow;
             panLocationPanelTimeTextColor.BorderStyle = BorderStyle.FixedSingle;
             panLocationPanelTimeTextColor.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
@@ -872,7 +872,7 @@
             panLocationPanelTimeTextColor.Name = "panLocationPanelTimeTextColor";
             panLocationPanelTimeTextColor.Size = new Size(75, 25);
             panLocationPanelTimeTextColor.TabIndex = 10;
-            panLocationPanelTimeTextColor.Click += (EventHandler) panColor_Click;
+            panLocationPanelTimeTextColor.Click += panColor_Click;
             label17.AutoSize = true;
             label17.Font = new Font("Segoe UI", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             label17.Location = new Point(104, 21);
