@@ -231,7 +231,7 @@ namespace WorldClock
         /// empty panel and is skipped. Clearing DataSource first forces the ListBox to rebind to
         /// the new list.
         /// </summary>
-        private void upateSelectedLocationsList()
+        private void updateSelectedLocationsList()
         {
             lbSelectedLocations.DataSource = null;
             List<SelectedItem> sis = new List<SelectedItem>();
@@ -385,7 +385,7 @@ namespace WorldClock
                 this.tvLocations.EndUpdate();
             }
 
-            upateSelectedLocationsList();
+            updateSelectedLocationsList();
         }
 
         /// <summary>

@@ -653,7 +653,7 @@ namespace WorldClock
 					}
 
 					if (ffound) {
-						upateSelectedLocationsList();
+						updateSelectedLocationsList();
 						btnApply.Enabled = true;
 					} else {
 						// All four slots are taken.
@@ -685,7 +685,7 @@ namespace WorldClock
 				}
 
 				WCMain.wcSettings.SaveRegistrySettingsSection(WCMain.wcSettings.cRegBaseKeyPM);
-				upateSelectedLocationsList();
+				updateSelectedLocationsList();
 			} else {
 				MessageBox.Show("You have not selected any locations to be deleted in the selected location list. Note that you can select multiple locations by holding down the Ctrl or Shift keys as you click on the items.", "WorldClock.Net", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
@@ -787,7 +787,7 @@ namespace WorldClock
 				n.Nodes.Clear();
 			}
 			updateLocationList();
-			upateSelectedLocationsList();
+			updateSelectedLocationsList();
 
 			if (WCMain.wcDatabase.DatabaseVersion == oldVersion && WCMain.wcDatabase.LocationCount == oldCount) {
 				MessageBox.Show("You already have the latest location database (version " + WCMain.wcDatabase.DatabaseVersion + ", " + WCMain.wcDatabase.LocationCount + " locations).", "WorldClock.Net", MessageBoxButtons.OK, MessageBoxIcon.Information);
