@@ -568,7 +568,7 @@ namespace WorldClock
         /// </summary>
         static int scaleToPosition(double scale)
         {
-            return Convert.ToInt32((Math.Log(scale, 4.0) * 100.0));
+            return Convert.ToInt32((Math.Log(scale, power) * 100.0));
         }
 
         /// <summary>
@@ -578,7 +578,7 @@ namespace WorldClock
         /// </summary>
         static double positionToScale(double position)
         {
-            return Math.Pow(4.0, position / 100.0);
+            return Math.Pow(power, position / 100.0);
         }
 
         /// <summary>
