@@ -166,13 +166,13 @@ namespace WorldClock
             // Setting Checked first keeps them consistent without depending on the order of event
             // handlers.
             nudSunRadius.Enabled = cbShowSunPos.Checked;
-            nudSunRadius.Value = (decimal)WCMain.wcSettings.SunRadius;
+            nudSunRadius.Value = WCMain.wcSettings.SunRadius;
             cbUseSunIconFromWeatherIconSet.Enabled = cbShowSunPos.Checked;
             cbUseSunIconFromWeatherIconSet.Checked = WCMain.wcSettings.UseSunIconFromWeatherIconSet;
 
             cbShowMoonPos.Checked = WCMain.wcSettings.DrawMoonPosition;
             nudMoonRadius.Enabled = cbShowMoonPos.Checked;
-            nudMoonRadius.Value = (decimal)WCMain.wcSettings.MoonRadius;
+            nudMoonRadius.Value = WCMain.wcSettings.MoonRadius;
 
             cbMapSingleMonitor.Checked = WCMain.wcSettings.MapOneMonitor;
             // The stored index is applied directly to SelectedIndex. A value outside the item list
@@ -321,8 +321,8 @@ namespace WorldClock
             nudWeatherPanelYOffset.Value = WCMain.wcSettings.WeatherPanelYOffset;
             tbWeatherPanelScale.Value = scaleToPosition(WCMain.wcSettings.WeatherScaleFactor);
 
-            nudWSpeedXOffset.Value = (decimal)WCMain.wcSettings.WeatherWSXOffset;
-            nudWSpeedYOffset.Value = (decimal)WCMain.wcSettings.WeatherWSYOffset;
+            nudWSpeedXOffset.Value = WCMain.wcSettings.WeatherWSXOffset;
+            nudWSpeedYOffset.Value = WCMain.wcSettings.WeatherWSYOffset;
 
             cbWPOverride.Checked = WCMain.wcSettings.WeatherDisplayOverride;
             cbWPOverride_CheckedChanged(null, null);
@@ -374,8 +374,8 @@ namespace WorldClock
             cbCircleTodayEnabled.Checked = WCMain.wcSettings.CalendarTodayCircleEnabled;
             cbCircleTodayEnabled_CheckedChanged(null, null);
             cbCircleFilled.Checked = WCMain.wcSettings.CalendarTodayCircleFilled;
-            nudCircleXOffset.Value = (decimal)WCMain.wcSettings.CalendarTodayCircleXOffset;
-            nudCircleYOffset.Value = (decimal)WCMain.wcSettings.CalendarTodayCircleYOffset;
+            nudCircleXOffset.Value = WCMain.wcSettings.CalendarTodayCircleXOffset;
+            nudCircleYOffset.Value = WCMain.wcSettings.CalendarTodayCircleYOffset;
             panCircleColor.BackColor = WCMain.wcSettings.CalendarTodayCircleColor;
 
             panCalendarPanelColorTW.BackColor = WCMain.wcSettings.CalendarWeekendFontTextColor;
@@ -395,8 +395,8 @@ namespace WorldClock
             cbHolidayCounties.SelectedValue = WCMain.wcSettings.CalendarHolidaysProvinceCode ?? string.Empty;
             panRectangleColor.BackColor = WCMain.wcSettings.CalendarHolidaysRectangleColor;
             cbRectangleFilled.Checked = WCMain.wcSettings.CalendarHolidaysRectangleFilled;
-            nudRectangleXOffset.Value = (decimal)WCMain.wcSettings.CalendarHolidaysRectangleXOffset;
-            nudRectangleYOffset.Value = (decimal)WCMain.wcSettings.CalendarHolidaysRectangleYOffset;
+            nudRectangleXOffset.Value = WCMain.wcSettings.CalendarHolidaysRectangleXOffset;
+            nudRectangleYOffset.Value = WCMain.wcSettings.CalendarHolidaysRectangleYOffset;
 
             cbCalendarPanelShowWeekNos.Checked = WCMain.wcSettings.CalendarShowWeekNumbers;
             cbCalendarPanelFirstDayOfWeekIsMonday.Checked = WCMain.wcSettings.CalendarFirstDayOfWeekIsMonday;
@@ -461,8 +461,8 @@ namespace WorldClock
             cbShowDate.Checked = WCMain.wcSettings.ClockShowDate;
             cbShowDate_CheckedChanged(null, null);
 
-            nudClockDateXOffset.Value = (decimal)WCMain.wcSettings.ClockDateXOffset;
-            nudClockDateYOffset.Value = (decimal)WCMain.wcSettings.ClockDateYOffset;
+            nudClockDateXOffset.Value = WCMain.wcSettings.ClockDateXOffset;
+            nudClockDateYOffset.Value = WCMain.wcSettings.ClockDateYOffset;
 
             i = WCMain.wcSettings.ClockPosition;
 
@@ -512,8 +512,8 @@ namespace WorldClock
 
             panClockPanelHourHandColor.BackColor = WCMain.wcSettings.ClockHourHandColor;
             panClockPanelSecondHandColor.BackColor = WCMain.wcSettings.ClockSecondHandColor;
-            nudClockPanelHourHandSize.Value = (decimal)WCMain.wcSettings.ClockHourHandSize;
-            nudClockPanelSecondHandSize.Value = (decimal)WCMain.wcSettings.ClockSecondHandSize;
+            nudClockPanelHourHandSize.Value = WCMain.wcSettings.ClockHourHandSize;
+            nudClockPanelSecondHandSize.Value = WCMain.wcSettings.ClockSecondHandSize;
 
             tbClockPanelDateFormat.Text = WCMain.wcSettings.ClockDateFormat;
 
@@ -668,17 +668,17 @@ namespace WorldClock
             cbTaskbar.Checked = WCMain.wcSettings.TaskbarNoClock == 0;
 
             cbTaskbarFontName.Text = WCMain.wcSettings.TaskbarFont;
-            nudTaskbarFontSize.Value = (decimal)WCMain.wcSettings.TaskbarFontSize;
+            nudTaskbarFontSize.Value = WCMain.wcSettings.TaskbarFontSize;
             panTaskbarForeColor.BackColor = WCMain.wcSettings.TaskbarForeColor;
             panTaskbarBackColor.BackColor = WCMain.wcSettings.TaskbarBackColor;
             // The taskbar flags are stored as integers. Only 1 counts as true.
             cbTaskbarBold.Checked = WCMain.wcSettings.TaskbarBold == 1;
             cbTaskbarItalic.Checked = WCMain.wcSettings.TaskbarItalic == 1;
 
-            nudTaskbarClockHeight.Value = (decimal)WCMain.wcSettings.TaskbarClockHeight;
-            nudTaskbarClockWidth.Value = (decimal)WCMain.wcSettings.TaskbarClockWidth;
-            nudTaskbarVertPos.Value = (decimal)WCMain.wcSettings.TaskbarVertPos;
-            nudTaskbarLineHeight.Value = (decimal)WCMain.wcSettings.TaskbarLineHeight;
+            nudTaskbarClockHeight.Value = WCMain.wcSettings.TaskbarClockHeight;
+            nudTaskbarClockWidth.Value = WCMain.wcSettings.TaskbarClockWidth;
+            nudTaskbarVertPos.Value = WCMain.wcSettings.TaskbarVertPos;
+            nudTaskbarLineHeight.Value = WCMain.wcSettings.TaskbarLineHeight;
 
             // A value of 1 means left and 2 means right. Anything else, including 0, falls back to
             // centre.
@@ -715,7 +715,7 @@ namespace WorldClock
             taskbarTooltipFormat = taskbarTooltipFormat.Replace("USTR3", "CITY");
             tbTaskbarTooltipFormat.Text = taskbarTooltipFormat;
 
-            nudTaskbarTooltipDispTime.Value = (decimal)WCMain.wcSettings.TaskbarTooltipDispTime;
+            nudTaskbarTooltipDispTime.Value = WCMain.wcSettings.TaskbarTooltipDispTime;
             // The two tooltip-style radios are assigned separately. A stored style other than 0 or
             // 1 leaves both unchecked.
             rbTaskbarTooltipStyleN.Checked = WCMain.wcSettings.TaskbarTooltipStyle == 0;
