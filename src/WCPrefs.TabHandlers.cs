@@ -283,11 +283,8 @@ namespace WorldClock
 			if (formShown && lbWeatherCitySearch.SelectedIndex>=0) {
 				// SearchList is indexed by the list box position, so the list box must show the
 				// results in SearchList order. The search handler fills it in that order.
-				string ns = WCMain.wcWeatherHandler.SearchResults.SearchList[lbWeatherCitySearch.SelectedIndex].Name.Trim();
-				string cs = WCMain.wcWeatherHandler.SearchResults.SearchList[lbWeatherCitySearch.SelectedIndex].Code.Trim();
-
-				WCMain.wcSettings.WeatherCityName = ns;
-				WCMain.wcSettings.WeatherCityCode =  cs;
+				WCMain.wcSettings.WeatherCityName = WCMain.wcWeatherHandler.SearchResults.SearchList[lbWeatherCitySearch.SelectedIndex].Name.Trim();
+				WCMain.wcSettings.WeatherCityCode = WCMain.wcWeatherHandler.SearchResults.SearchList[lbWeatherCitySearch.SelectedIndex].Code.Trim();
 
 				WCMain.wcSettings.WeatherCityLatitude = WCMain.wcWeatherHandler.SearchResults.SearchList[lbWeatherCitySearch.SelectedIndex].Latitude;
 				WCMain.wcSettings.WeatherCityLongitude = WCMain.wcWeatherHandler.SearchResults.SearchList[lbWeatherCitySearch.SelectedIndex].Longitude;
