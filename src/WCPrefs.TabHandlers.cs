@@ -375,7 +375,7 @@ namespace WorldClock
 
 				if (!string.IsNullOrEmpty(surl)) {
 					HttpResponseMessage hr;
-					string sresult = WH.GetHTTP(surl,out hr);
+					WH.GetHTTP(surl,out hr);
 
 					if (hr.IsSuccessStatusCode) {
 						// The key is stored only after the provider accepts it. A rejected key
