@@ -196,7 +196,7 @@ namespace WorldClock
             tbLatitude.CueBanner(false, "Location your location's latitude...");
             tbLongitude.CueBanner(false, "Location your location's longitude...");
 
-            // fix issue #880 - missing Simple icon set for AccuWeather because of API change
+            // The Simple icon set is missing for AccuWeather because of an API change
             if (WCMain.wcSettings.WeatherAPI.ToString().StartsWith("AccuWeather"))
             {
                 // Added only if missing, so building the form more than once does not duplicate
