@@ -321,10 +321,10 @@ namespace WorldClock
                 // A calendar counts as authorized only when its object exists and holds a
                 // non-empty access token. The null check must come first, because the token is
                 // read through that object.
-                bool GCalenderAuthorized = ((WCGoogleEvents.GCalendar != null) && (!string.IsNullOrEmpty(WCGoogleEvents.GCalendar.GoogleOAuthData.AccessToken)));
-                bool O365CalenderAuthorized = ((WCOutlookEvents.OCalendar != null) && (!string.IsNullOrEmpty(WCOutlookEvents.OCalendar.OutlookOAuth2Data.AccessToken)));
+                bool GCalendarAuthorized = ((WCGoogleEvents.GCalendar != null) && (!string.IsNullOrEmpty(WCGoogleEvents.GCalendar.GoogleOAuthData.AccessToken)));
+                bool O365CalendarAuthorized = ((WCOutlookEvents.OCalendar != null) && (!string.IsNullOrEmpty(WCOutlookEvents.OCalendar.OutlookOAuth2Data.AccessToken)));
 
-                if ((rbGCalendar.Checked && !GCalenderAuthorized) || (rbO365.Checked && !O365CalenderAuthorized))
+                if ((rbGCalendar.Checked && !GCalendarAuthorized) || (rbO365.Checked && !O365CalendarAuthorized))
                 {
                     // The checkbox is cleared before DrawSchedule is assigned below, so the stored
                     // setting and the visible dialog both show the feature as off.
