@@ -31,8 +31,8 @@ namespace WorldClock
         public const double TerminatorZoneHalfWidth = 6.0;
 
         public string MaskFileName { get; set; } = Path.Combine(WH.GetCommonAppDataPath(), "DayNightMask.png");
-        public DateTime? LastGeneratetDayNightBitmapTimestamp { get; set; }
-        public DateTime? LastGeneratetDayNightMaskTimestamp { get; set; }
+        public DateTime? LastGeneratedDayNightBitmapTimestamp { get; set; }
+        public DateTime? LastGeneratedDayNightMaskTimestamp { get; set; }
 
         /// <summary>
         /// The sun and moon positions of the last mask.
@@ -116,22 +116,22 @@ namespace WorldClock
         /// <summary>
         /// Brings the mask and the day/night map up to date for the sun position in wcMath: the mask every MaskIntervalMinutes
         /// and when its file is gone, the map when the mask or the night picture
-        /// changed or WCMain.ForceGeneratetDayNightBitmap is set. Returns true when the map changed.
+        /// changed or WCMain.ForceGenerateDayNightBitmap is set. Returns true when the map changed.
         /// </summary>
         public bool UpdateDayNightBitmap(Bitmap map)
         {
             DateTime now = DateTime.Now;
 
-            if (mask == null || LastGeneratetDayNightMaskTimestamp == null || !File.Exists(MaskFileName) ||
-                LastGeneratetDayNightMaskTimestamp.Value.AddMinutes(MaskIntervalMinutes) < now)
+            if (mask == null || LastGeneratedDayNightMaskTimestamp == null || !File.Exists(MaskFileName) ||
+                LastGeneratedDayNightMaskTimestamp.Value.AddMinutes(MaskIntervalMinutes) < now)
             {
                 mask = ComputeDayNightMask(wcMath, WCMain.wcSettings.TerminatorZone);
                 SaveMask(mask, MaskFileName);
-                LastGeneratetDayNightMaskTimestamp = now;
+                LastGeneratedDayNightMaskTimestamp = now;
             }
 
-            if (DayNightBitmap != null && LastGeneratetDayNightBitmapTimestamp != null && !WCMain.ForceGeneratetDayNightBitmap &&
-                LastGeneratetDayNightBitmapTimestamp >= LastGeneratetDayNightMaskTimestamp)
+            if (DayNightBitmap != null && LastGeneratedDayNightBitmapTimestamp != null && !WCMain.ForceGenerateDayNightBitmap &&
+                LastGeneratedDayNightBitmapTimestamp >= LastGeneratedDayNightMaskTimestamp)
                 return false;
 
             Bitmap bmp = new Bitmap(map.Width, map.Height, PixelFormat.Format32bppArgb);
@@ -148,8 +148,8 @@ namespace WorldClock
             if (DayNightBitmap != null)
                 DayNightBitmap.Dispose();
             DayNightBitmap = bmp;
-            LastGeneratetDayNightBitmapTimestamp = now;
-            WCMain.ForceGeneratetDayNightBitmap = false;
+            LastGeneratedDayNightBitmapTimestamp = now;
+            WCMain.ForceGenerateDayNightBitmap = false;
 
             return true;
         }

@@ -22,7 +22,7 @@ namespace WorldClock
 
         public static float DesignFontSize = 11f;
         public static string ProgramFileLocation = typeof(WCMain).Assembly.Location;
-        public static bool ForceGeneratetDayNightBitmap;
+        public static bool ForceGenerateDayNightBitmap;
 
         // The Preferences' temporary mute of the chimes; not saved, so each start plays them.
         public static bool PlayHourlySounds = true;

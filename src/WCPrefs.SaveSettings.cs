@@ -92,7 +92,7 @@ namespace WorldClock
 
             // ** Day / Night Tab
             if (WCMain.wcSettings.DrawNightShadow != cbNightShadow.Checked)
-                WCMain.ForceGeneratetDayNightBitmap = true;
+                WCMain.ForceGenerateDayNightBitmap = true;
 
             // This assignment must stay after the comparison above, which reads the previous
             // DrawNightShadow to decide whether the day/night bitmap must be regenerated.
@@ -508,7 +508,7 @@ namespace WorldClock
                 oldNightShadowOpacity=WCMain.wcSettings.NightShadowOpacity;
                 oldNightShadowTint=WCMain.wcSettings.NightShadowTint;
                 WCMain.wcBitmapHandler.CreateNightBitmap();
-                WCMain.wcBitmapHandler.LastGeneratetDayNightBitmapTimestamp = null;
+                WCMain.wcBitmapHandler.LastGeneratedDayNightBitmapTimestamp = null;
             }
 
             if (WCMain.wcSettings.TerminatorZone != oldTerminatorZone)
@@ -518,7 +518,7 @@ namespace WorldClock
                 // invalid path or if the file is locked. The timestamp is cleared so the mask is
                 // not treated as up to date.
                 File.Delete(WCMain.wcBitmapHandler.MaskFileName);
-                WCMain.wcBitmapHandler.LastGeneratetDayNightMaskTimestamp = null;
+                WCMain.wcBitmapHandler.LastGeneratedDayNightMaskTimestamp = null;
             }
 
             // If clock face Style changed and not partern backgrounds, then clear out clock face bitmaps to force recreation
