@@ -12,7 +12,7 @@ namespace WorldClock
         int moonriseCnt;
         int moonsetCnt;
         /// <summary>
-        /// Shared scratch fields: the Sub methods pass values to each other through these rather
+        /// Shared scratch fields: the step methods pass values to each other through these rather
         /// than parameters, so the order of calls matters.
         /// </summary>
         double A, B, C, D, E, F, G, H, J, L, M, N, P, S, T, U, V, W, Z, A0, C0, D0, F0, H0, L0, T0, V0, Z0, C1, D1, F1, H1, K1, P1, R1, V1, Z1, A2, D2, F2, H2, L2, P2, V2, J3, H3, M3, T3, A5, B5, D5, L5, R5, M8, W8;
@@ -33,7 +33,7 @@ namespace WorldClock
         double[] moonrise = new double[2];
         double[] moonset = new double[2];
 
-        private void Sub170()
+        private void SetConstants()
         {
             P1 = 3.14159265;
             P2 = 2 * P1;
@@ -43,7 +43,7 @@ namespace WorldClock
             K1 = 15 * R1 * 1.0027379;
         }
 
-        private void Sub225()
+        private void Interpolate()
         {
             A = F1 - F0;
             B = F2 - F1 - A;
@@ -52,7 +52,7 @@ namespace WorldClock
             F = F0 + P * (2 * A + B * (2 * P - 1));
         }
 
-        private void Sub245()
+        private void ComputeSiderealTime()
         {
             T0 = T / 36525.0;
             S = 24110.5 + 8640184.813 * T0;
@@ -83,7 +83,7 @@ namespace WorldClock
             return functionReturnValue;
         }
 
-        private void Sub285(double Dat)
+        private void FindRiseSetInHour(double Dat)
         {
             bool rise = false;
             L0 = T0 + C0 * K1;
@@ -149,7 +149,7 @@ namespace WorldClock
             }
         }
 
-        private void Sub495()
+        private void ComputeMoonPosition()
         {
             L = 0.606434 + 0.03660110129 * T;
             M = 0.374897 + 0.03629164709 * T;
@@ -213,7 +213,7 @@ namespace WorldClock
             R5 = 60.40974 * Math.Sqrt(U);
         }
 
-        private void Sub760(double Dat)
+        private void ComputeJulianDay(double Dat)
         {
             int Y, M, D;
             // Dat is already the calendar day in the zone being used; adding Z0 would give the day
@@ -256,14 +256,14 @@ namespace WorldClock
         /// </summary>
         private void CheckHours(double Dat, int Offset)
         {
-            Sub760(Dat + Offset);
+            ComputeJulianDay(Dat + Offset);
             T = J - 2451545 + F;
-            Sub245();
+            ComputeSiderealTime();
             T = T + Z0;
             int i;
             for (i = 0; i <= 2; i++)
             {
-                Sub495();
+                ComputeMoonPosition();
                 MA[i, 0] = A5;
                 MA[i, 1] = D5;
                 MA[i, 2] = R5;
@@ -307,20 +307,20 @@ namespace WorldClock
             for (i = Start; i <= Stop; i++)
             {
                 C0 = i;
-                // C1 = Start makes Sub285 compute V0 fresh on the first hour of each scan.
+                // C1 = Start makes FindRiseSetInHour compute V0 fresh on the first hour of each scan.
                 C1 = Start;
                 P = (C0 + 1) / 24;
                 F0 = MA[0, 0];
                 F1 = MA[1, 0];
                 F2 = MA[2, 0];
-                Sub225();
+                Interpolate();
                 A2 = F;
                 F0 = MA[0, 1];
                 F1 = MA[1, 1];
                 F2 = MA[2, 1];
-                Sub225();
+                Interpolate();
                 D2 = F;
-                Sub285(Dat + Offset);
+                FindRiseSetInHour(Dat + Offset);
                 A0 = A2;
                 D0 = D2;
                 V0 = V2;
@@ -329,7 +329,7 @@ namespace WorldClock
 
         private int calcMoonriseMoonset(double dat, double lat, double lng, double tz)
         {
-            Sub170();
+            SetConstants();
             B5 = lat;
             L5 = lng;
             H = tz;
@@ -339,7 +339,7 @@ namespace WorldClock
             moonset[1] = 0;
             moonriseCnt = 0;
             moonsetCnt = 0;
-            // Longitude as a fraction of a full circle, as Sub245 expects.
+            // Longitude as a fraction of a full circle, as ComputeSiderealTime expects.
             L5 = L5 / 360;
             Z0 = H / 24;
 

@@ -15,7 +15,7 @@ namespace WorldClock
         double[] AA = new double[2];
         double[] AD = new double[2];
 
-        private void Sub300()
+        private void SetConstants()
         {
             P1 = 3.14159265;
             P2 = 2 * P1;
@@ -23,7 +23,7 @@ namespace WorldClock
             K1 = 15 * DR * 1.0027379;
         }
 
-        private void Sub410()
+        private void ComputeSiderealTime()
         {
             T0 = T / 36525.0;
             S = 24110.5 + 8640184.813 * T0;
@@ -46,7 +46,7 @@ namespace WorldClock
             return 0;
         }
 
-        private void Sub490(double Dat)
+        private void FindRiseSetInHour(double Dat)
         {
             bool rise = false;
             L0 = T0 + C0 * K1;
@@ -94,7 +94,7 @@ namespace WorldClock
             else
             { sunset = Dat + (H3 * 60.0 + M3) / 1440; }
         }
-        private void Sub910()
+        private void ComputeSunPosition()
         {
             L = 0.779072 + 0.00273790931 * T;
             G = 0.993126 + 0.0027377785 * T;
@@ -121,7 +121,7 @@ namespace WorldClock
             D5 = Math.Atan(S / Math.Sqrt(1 - S * S));
         }
 
-        private void Sub1170(double Dat)
+        private void ComputeJulianDay(double Dat)
         {
             int Y, M, D;
             // Dat is already the calendar day in the zone being used; adding Z0 would give the day
@@ -157,7 +157,7 @@ namespace WorldClock
 
         private int calcSunriseSunset(double dat, double lat, double lng, double tz)
         {
-            Sub300();
+            SetConstants();
             B5 = lat;
             L5 = lng;
             H = tz;
@@ -167,16 +167,16 @@ namespace WorldClock
             Z0 = H / 24;
 
             // Truncates to the whole OLE day; the time of day is dropped.
-            Sub1170((int)dat);
+            ComputeJulianDay((int)dat);
             T = J - 2451545 + F;
             TT = T / 36525 + 1;
-            Sub410();
+            ComputeSiderealTime();
             T = T + Z0;
-            Sub910();
+            ComputeSunPosition();
             AA[0] = A5;
             AD[0] = D5;
             T = T + 1;
-            Sub910();
+            ComputeSunPosition();
             AA[1] = A5;
             AD[1] = D5;
             // Unwraps right ascension across 2π before the linear interpolation.
@@ -204,7 +204,7 @@ namespace WorldClock
                 D2 = AD[0] + P * DD;
                 // Scans 24 hours of only this day, so events pushed across midnight by the zone
                 // are lost.
-                Sub490((int)dat);
+                FindRiseSetInHour((int)dat);
                 A0 = A2;
                 D0 = D2;
                 V0 = V2;
