@@ -138,15 +138,15 @@ namespace WorldClock
             }
             D1 = D;
             F = D - D1 - 0.5;
-            J = -(int)((7 * ((int)((M + 9) / 12) + Y)) / 4);
+            J = -(7 * ((M + 9) / 12 + Y) / 4);
             if (G != 0)
             {
                 S = sign(M - 9);
                 A = Math.Abs(M - 9);
                 J3 = (int)(Y + S * ((int)(A / 7)));
-                J3 = -(int)((((int)(J3 / 100) + 1) * 3) / 4);
+                J3 = -(((int)(J3 / 100) + 1) * 3 / 4);
             }
-            J = J + (int)(275 * M / 9) + D1 + (G * J3);
+            J = J + 275 * M / 9 + D1 + (G * J3);
             J = J + 1721027 + 2 * G + 367 * Y;
             if (F < 0)
             {
