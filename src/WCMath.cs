@@ -208,8 +208,7 @@ namespace WorldClock {
 		/// -0.25.
 		/// </summary>
 		private double frac(double value) {
-			var integers = (int)value;
-			return value - integers;
+			return value - (int)value;
 		}
 
 		// Modulo of a by b, taken from the fractional part of a / b.

@@ -376,9 +376,7 @@ namespace WorldClock
         /// </summary>
         private double frac(double value)
         {
-            int int_p = (int)value;
-            double frac_p = value - int_p;
-            return frac_p;
+            return value - (int)value;
         }
 
         /// <summary>
@@ -387,9 +385,7 @@ namespace WorldClock
         /// </summary>
         private double floatMod(double a, double b)
         {
-            double frac_p = frac(a / b);
-            double ret_p = b * frac_p;
-            return ret_p;
+            return b * frac(a / b);
         }
         public int GetMoonPhaseI()
         {
