@@ -77,31 +77,31 @@ namespace WorldClock {
 
 		//-- Arc tangent two arg function (old method)
 		public double atan2(double arg1, double arg2) {
-			double arg3;
+			double angle;
 			// Argument order is (y, x). The sum test catches x = 0 and any x too small to change
 			// y, where y/x would blow up, and returns ±π/2. (0, 0) gives π/2.
 			if(arg1+arg2==arg1) {
-				if(arg1>=0.0E0) arg3= (PIO2);
-				else            arg3=-(PIO2);
-				return arg3;
+				if(arg1>=0.0E0) angle= (PIO2);
+				else            angle=-(PIO2);
+				return angle;
 			}
-			arg3=atan(arg1/arg2);
+			angle=atan(arg1/arg2);
 			// For x < 0 the result is shifted by π into the left half-plane, so the range is -π to
 			// π. y = 0 with x < 0 gives π.
 			if(arg2<0.0E0) {
-				if(arg3<=0.0E0) arg3=arg3+2.0*PIO2;
-				else            arg3=arg3-2.0*PIO2;
+				if(angle<=0.0E0) angle=angle+2.0*PIO2;
+				else            angle=angle-2.0*PIO2;
 			}
-			return arg3;
+			return angle;
 		}
 
 		//-- Mathematical arc sin function (old method)
 		public double asin(double arg) {
 			double x;
-			int flag = 0;
+			int negative = 0;
 
 			// Works on |arg| and negates at the end. After this, values above 1 return NaN.
-			if (arg<0.0) { arg=-arg; flag++; }
+			if (arg<0.0) { arg=-arg; negative++; }
 			if (arg>1.0) return(Double.NaN);
 
 			x=Math.Sqrt(1.0-arg*arg);
@@ -110,7 +110,7 @@ namespace WorldClock {
 			if (arg > 0.7) x=PIO2-atan(x/arg);
 			else x=atan(arg/x);
 
-			if (flag > 0) x=-x;
+			if (negative > 0) x=-x;
 			return (x);
 		}
 
@@ -322,17 +322,16 @@ namespace WorldClock {
 			var moonpy = coseb * Math.Sin(l_moon);
 			var sineb = Math.Sin(b_moon);
 			// Rotates the ecliptic vector into equatorial axes with cos ε = 0.917482062 and sin ε
-			// = 0.397777156. Despite the names, moonpz holds the equatorial y component and
-			// moonpz1 the z component.
-			var moonpz = 0.917482062 * moonpy - 0.397777156 * sineb;
-			var moonpz1 = (0.397777156 * moonpy + 0.917482062 * sineb);
+			// = 0.397777156, giving the equatorial y and z components.
+			var moonEqY = 0.917482062 * moonpy - 0.397777156 * sineb;
+			var moonEqZ = (0.397777156 * moonpy + 0.917482062 * sineb);
 			// For a unit vector √(1 - z²) equals √(x² + y²), the cosine of the declination, so
 			// atan(z/d2) gives the declination.
-			var d2 = Math.Sqrt(1 - moonpz1 * moonpz1);
-			moonDEC = 180.0 / Math.PI * atan(moonpz1 / d2);
+			var d2 = Math.Sqrt(1 - moonEqZ * moonEqZ);
+			moonDEC = 180.0 / Math.PI * atan(moonEqZ / d2);
 			// Half-angle form of the right ascension, 2·atan(y/(x + ρ)), scaled straight to hours
 			// (2·12/π = 24/π). It lies between -12 and 12 hours with no quadrant test.
-			var alpha = 24.0 / Math.PI * atan(moonpz / (moonpx + d2));
+			var alpha = 24.0 / Math.PI * atan(moonEqY / (moonpx + d2));
 			// Sidereal time (0..24 h) minus right ascension, times 15 degrees per hour, spans
 			// -180..540. The two checks below bring it into 0..360.
 			moonGHA = 15.0 * (lmst(jd - 2400000.5, 0.0) - alpha);
