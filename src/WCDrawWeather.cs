@@ -174,7 +174,7 @@ namespace WorldClock {
       }
 
       //Start with the current conditions section.
-      WCMain.wcWeatherHandler.DownloadWeather(WCMain.wcSettings.WeatherCityCode, null, 10, (WCMain.wcSettings.WeatherUnits != 0));
+      WCMain.wcWeatherHandler.DownloadWeather(WCMain.wcSettings.WeatherCityCode, null, WCWeatherHandler.MAX_FORECAST_DAYS, (WCMain.wcSettings.WeatherUnits != 0));
 
       // Without parsed data both passes return Rectangle.Empty, so positioning uses a 0 x 0 size
       // and WeatherPanelRect ends up empty. The frame and dividers above are still drawn from the
