@@ -393,7 +393,7 @@ namespace WorldClock {
 
           desr.Offset(0, scale(2));
           py = g.MeasureString(toPrint, font);
-          float fontSize = (float)font.Size;
+          float fontSize = font.Size;
           RectangleF rectF = desr;
           rectF.Inflate(-1f, -1f);
           // Shrinks the speed text by one point until it fits inside the icon less scale(12), but
