@@ -144,8 +144,6 @@ namespace WorldClock {
         PanelOutlineColor = WCMain.wcSettings.WeatherOutlineColor;
         PanelFontColor = WCMain.wcSettings.WeatherFontColor;
         PanelFontShadowColor = WCMain.wcSettings.WeatherFontShadowColor;
-        Color PanelShadowColor = Color.FromArgb(WCMain.wcSettings.WeatherOpacity, PanelFontColor);
-        Color PanelHighlightColor = Color.FromArgb(WCMain.wcSettings.WeatherOpacity, PanelFontShadowColor);
       }
       else {
         fontName = WCMain.wcSettings.PanelFontName;
@@ -154,8 +152,6 @@ namespace WorldClock {
         PanelOutlineColor = WCMain.wcSettings.PanelOutlineColor;
         PanelFontColor = WCMain.wcSettings.PanelFontColor;
         PanelFontShadowColor = WCMain.wcSettings.PanelFontShadowColor;
-        Color PanelShadowColor = Color.FromArgb(WCMain.wcSettings.PanelOpacity, PanelFontColor);
-        Color PanelHighlightColor = Color.FromArgb(WCMain.wcSettings.PanelOpacity, PanelFontShadowColor);
       }
 
       //Do all the things for non-calc rect mode.
