@@ -121,7 +121,7 @@ namespace WorldClock {
 
       // Measuring from 0,0 keeps the returned size independent of position. When drawing, x and y
       // are held at or above the minimum margins because the current conditions icon is drawn that
-      // far up and left of the panel corner (see 171).
+      // far up and left of the panel corner (see the icon below).
       if (calcRect) { x = y = 0; }
       else {
         if (x < weatherPanelMinX) { x = weatherPanelMinX; }
@@ -189,7 +189,7 @@ namespace WorldClock {
               using (Image img = Image.FromStream(stream))
               using (Bitmap bmp = new Bitmap(img)) {
                 // The icon sits weatherPanelMinX left of and weatherPanelMinY above the panel
-                // origin, overlapping its top-left corner. The clamp at 114 keeps this at 0 or
+                // origin, overlapping its top-left corner. The clamp at the top keeps this at 0 or
                 // more.
                 g.DrawImage(bmp, new Rectangle(x - weatherPanelMinX, y - weatherPanelMinY, currentConditionsIconSize, currentConditionsIconSize));
               }
@@ -351,8 +351,8 @@ namespace WorldClock {
           if (String.IsNullOrEmpty(display) || display.Equals("CALM", StringComparison.InvariantCultureIgnoreCase) || (Int32.Parse(display) == 0)) {
             display = "CALM";
           }
-          // Measures with the regular font at nrmFontSize left over from 203, not the font the
-          // drawing pass uses for the speed.
+          // Measures with the regular font at nrmFontSize left over from the feels-like line,
+          // not the font the drawing pass uses for the speed.
           py = g.MeasureString(display, font);
           py.Width += scale(4);
           if (py.Width > desrr.Width) {
@@ -629,7 +629,7 @@ namespace WorldClock {
           //Draw the NF temps.
           Rectangle qpr = pr;
           qpr.X = x + weatherColumnXPos[0];
-          // The same widening as 480, for the "Lo:" prefix.
+          // The same widening as in the Hi row, for the "Lo:" prefix.
           qpr.Width = (ac.Width > weatherColumnWidth ? (int)ac.Width : weatherColumnWidth) + 1;
           WH.DrawShadowText(g, display, qpr, font, PanelFontColor, PanelFontShadowColor,
             StringAlignment.Center, StringAlignment.Center, false);
