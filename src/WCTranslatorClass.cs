@@ -13,7 +13,7 @@ namespace WorldClock
         /// The reply is a nested array whose first element lists the translated segments, each
         /// an array beginning with the translated text. On any failure the text comes back as is.
         /// </summary>
-        public static string GoogleTranslate2(string text)
+        public static string GoogleTranslate(string text)
         {
             try
             {

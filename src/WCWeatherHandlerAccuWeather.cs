@@ -1143,7 +1143,7 @@ namespace WorldClock
                                             // received.
                                             if (alDataJson.Root[i].Area[j].LanguageCode.Equals("fr-CA", StringComparison.InvariantCultureIgnoreCase))
                                             {
-                                                t = WCTranslatorClass.GoogleTranslate2(alDataJson.Root[i].Area[j].Text);
+                                                t = WCTranslatorClass.GoogleTranslate(alDataJson.Root[i].Area[j].Text);
                                             }
                                         }
                                         msg += "Alert Area: " + alDataJson.Root[i].Area[j].Name + Environment.NewLine +
