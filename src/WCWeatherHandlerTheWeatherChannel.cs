@@ -195,7 +195,7 @@ namespace WorldClock
                 if (!string.IsNullOrEmpty(ccData))
                 {
                     // Get the dynamic JSON data in to String
-                    var pList = JObject.Parse(ccData.ToString());
+                    var pList = JObject.Parse(ccData);
                     // The first property's name is a parameter string, e.g.
                     // "geocode:58.3,-134.4;language:en-US;units:x", which gives Latitude 58.3,
                     // Longitude -134.4, Language "en-US" and Units "x".
