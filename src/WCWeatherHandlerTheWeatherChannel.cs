@@ -428,10 +428,9 @@ namespace WorldClock
                 // Handle the current conditions
                 if (ccJson != null)
                 {
-                    var ccJ = ccJson;
-                    SetLISunrise(ccJ.sunriseTimeLocal.ToString(f24));
-                    SetLISunset(ccJ.sunsetTimeLocal.ToString(f24));
-                    var lastUpdated = ccJ.validTimeLocal.ToString("MMMM dd, yyyy  " + f24);
+                    SetLISunrise(ccJson.sunriseTimeLocal.ToString(f24));
+                    SetLISunset(ccJson.sunsetTimeLocal.ToString(f24));
+                    var lastUpdated = ccJson.validTimeLocal.ToString("MMMM dd, yyyy  " + f24);
                     SetCCLastUpdate(lastUpdated);
                     SetFCLastUpdate(lastUpdated);
                     SetCCObservationStation("N/A");
@@ -457,43 +456,42 @@ namespace WorldClock
                     else
                         SetUS("mph");
 
-                    SetCCTemperature(ccJ.temperature.ToString());
-                    SetCCFeelsLike(ccJ.temperatureFeelsLike.ToString());
-                    SetCCWindSpeed(ccJ.windSpeed.ToString());
-                    SetCCVisibility(ccJ.visibility.ToString());
-                    SetCCHumidity(ccJ.relativeHumidity.ToString());
-                    SetCCConditions(ccJ.wxPhraseLong);
-                    SetCCIcon(ccJ.iconCode.ToString());
-                    SetCCWindHeadingC(ccJ.windDirectionCardinal);
-                    SetCCWindHeadingD(ccJ.windDirection.ToString(), false);
-                    SetCCPressure(ccJ.pressureAltimeter.ToString());
-                    SetCCPressureState(ccJ.pressureTendencyTrend);
-                    SetCCDewpoint(ccJ.temperatureDewPoint.ToString());
-                    SetCCUVIndex(ccJ.uvIndex.ToString());
-                    SetCCUVIndexText(ccJ.uvDescription);
+                    SetCCTemperature(ccJson.temperature.ToString());
+                    SetCCFeelsLike(ccJson.temperatureFeelsLike.ToString());
+                    SetCCWindSpeed(ccJson.windSpeed.ToString());
+                    SetCCVisibility(ccJson.visibility.ToString());
+                    SetCCHumidity(ccJson.relativeHumidity.ToString());
+                    SetCCConditions(ccJson.wxPhraseLong);
+                    SetCCIcon(ccJson.iconCode.ToString());
+                    SetCCWindHeadingC(ccJson.windDirectionCardinal);
+                    SetCCWindHeadingD(ccJson.windDirection.ToString(), false);
+                    SetCCPressure(ccJson.pressureAltimeter.ToString());
+                    SetCCPressureState(ccJson.pressureTendencyTrend);
+                    SetCCDewpoint(ccJson.temperatureDewPoint.ToString());
+                    SetCCUVIndex(ccJson.uvIndex.ToString());
+                    SetCCUVIndexText(ccJson.uvDescription);
                 }
 
                 // Handle the forecasts
                 if (fcJson != null)
                 {
-                    var fcJ = fcJson;
                     int i;
                     // The daypart arrays hold two entries per day, day then night, so the day
                     // count is the length / 2. For example, 30 entries give 15 days, but the loop
                     // stops at 10.
-                    for (i = 0; i < fcJ.daypart[0].iconCode.Length / 2; i++)
+                    for (i = 0; i < fcJson.daypart[0].iconCode.Length / 2; i++)
                     {
                         if (i > 9)
                             break; // We're only handling 10 days right now
 
-                        SetFCDOW(fcJ.dayOfWeek[i], i);
-                        SetFCDate((fcJ.validTimeLocal[i].HasValue ? fcJ.validTimeLocal[i].Value.ToString("MMM dd") : "N/A"), i);
-                        SetFCTempMin(fcJ.temperatureMin[i].ToString(), i);
-                        SetFCTempMax(fcJ.temperatureMax[i].ToString(), i);
-                        SetFCSunrise((fcJ.sunriseTimeLocal[i].HasValue ? fcJ.sunriseTimeLocal[i].Value.ToString(f24) : "N/A"), i);
-                        SetFCSunset((fcJ.sunsetTimeLocal[i].HasValue ? fcJ.sunsetTimeLocal[i].Value.ToString(f24) : "N/A"), i);
+                        SetFCDOW(fcJson.dayOfWeek[i], i);
+                        SetFCDate((fcJson.validTimeLocal[i].HasValue ? fcJson.validTimeLocal[i].Value.ToString("MMM dd") : "N/A"), i);
+                        SetFCTempMin(fcJson.temperatureMin[i].ToString(), i);
+                        SetFCTempMax(fcJson.temperatureMax[i].ToString(), i);
+                        SetFCSunrise((fcJson.sunriseTimeLocal[i].HasValue ? fcJson.sunriseTimeLocal[i].Value.ToString(f24) : "N/A"), i);
+                        SetFCSunset((fcJson.sunsetTimeLocal[i].HasValue ? fcJson.sunsetTimeLocal[i].Value.ToString(f24) : "N/A"), i);
 
-                        var dayPart = fcJ.daypart[0];
+                        var dayPart = fcJson.daypart[0];
                         // Day d uses index 2d for day and 2d+1 for night; for example, day 3 uses
                         // indices 6 and 7.
                         int iDay = i * 2;
