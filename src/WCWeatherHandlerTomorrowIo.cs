@@ -449,8 +449,7 @@ namespace WorldClock
                         json = "{\"Root\":" + json + "}";
                         string jsonToCache = JToken.Parse(json).ToString(Newtonsoft.Json.Formatting.Indented);
                         File.WriteAllText(cacheFileName, jsonToCache);
-                        WCTomorrowIoFCJsonClass root = JsonConvert.DeserializeObject<WCTomorrowIoFCJsonClass>(json, jsonSerializerSettings);
-                        wCTomorrowIoFCJson = root;
+                        wCTomorrowIoFCJson = JsonConvert.DeserializeObject<WCTomorrowIoFCJsonClass>(json, jsonSerializerSettings);
                     }
                     else
                     {
