@@ -590,9 +590,8 @@ namespace WorldClock
                     // than any time taken from the forecast reply.
                     SetFCLastUpdate(GetCCLastUpdate());
                     SetCCObservationStation("N/A");
-                    DateTime dtTomorrowIoSunrise, dtTomorrowIoSunset;
+                    DateTime dtTomorrowIoSunset;
 
-                    dtTomorrowIoSunrise = fcRoot.data.timelines[0].intervals[0].values.sunriseTime;
                     dtTomorrowIoSunset = fcRoot.data.timelines[0].intervals[0].values.sunsetTime;
                     // Night icons are chosen only between today's sunset and tomorrow's sunrise;
                     // this reads intervals[1], so a daily forecast with a single interval throws
