@@ -11,8 +11,8 @@ namespace WorldClock
     public class WCWeatherHandlerTomorrowIo : WCWeatherHandler
     {
         /// <summary>
-        /// errorReported is set on the first failure balloon and is never cleared within the shown
-        /// code, so at most one error balloon per handler instance is shown.
+        /// errorReported is set on the first failure balloon and is never cleared within this
+        /// class, so at most one error balloon per handler instance is shown.
         /// </summary>
         bool errorReported = false;
         /// <summary>
