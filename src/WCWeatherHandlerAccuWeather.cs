@@ -1183,9 +1183,8 @@ namespace WorldClock
                     {
                         SetSource("AccuWeather");
                         SetSourceLink("https://www.accuweather.com");
-                        var c = ccdetailsClass.Root;
-                        SetCCLastUpdate(c.LocalObservationDateTime.ToString("MMMM dd, yyyy  " + timeformat));
-                        SetFCLastUpdate(c.LocalObservationDateTime.ToString("MMMM dd, yyyy  " + timeformat));
+                        SetCCLastUpdate(ccdetailsClass.Root.LocalObservationDateTime.ToString("MMMM dd, yyyy  " + timeformat));
+                        SetFCLastUpdate(ccdetailsClass.Root.LocalObservationDateTime.ToString("MMMM dd, yyyy  " + timeformat));
                         SetCCObservationStation("N/A");
                         if (string.IsNullOrEmpty(worldclockId))
                         {
