@@ -122,7 +122,7 @@ namespace WorldClock {
 
     public virtual void NameSearch(string strSearch) { }
     public virtual string IPSearch(string strSearch) { return string.Empty; }
-    public virtual void DownloadWeather(string localid, string wcid, int numDays, bool useMetric) { }
+    public virtual void DownloadWeather(string weatherId, string worldclockId, int numDays, bool useMetric) { }
 
     #region Private Helpers
 
