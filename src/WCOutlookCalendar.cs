@@ -287,16 +287,16 @@ namespace WorldClock
                 using (HttpResponseMessage httpResponse = await httpClient.SendAsync(message))
                     ByteResponse = await httpResponse.Content.ReadAsByteArrayAsync();
                 string response = Encoding.UTF8.GetString(ByteResponse, 0, ByteResponse.Length);
-                JObject charlie = JObject.Parse(response.ToString());
-                if (charlie["error"] == null)
+                JObject jsonResponse = JObject.Parse(response);
+                if (jsonResponse["error"] == null)
                 {
                     return response;
                 }
                 else
                 {
                     throw new Exception("Error: Request failed." + Environment.NewLine +
-                                        ((charlie["error"])["code"])?.ToString() + Environment.NewLine +
-                                        ((charlie["error"])["message"])?.ToString());
+                                        ((jsonResponse["error"])["code"])?.ToString() + Environment.NewLine +
+                                        ((jsonResponse["error"])["message"])?.ToString());
                 }
             }
             catch (Exception ex)
@@ -569,16 +569,16 @@ namespace WorldClock
                 using (HttpResponseMessage httpResponse = httpClient.SendAsync(message).Result)
                     ByteResponse = httpResponse.Content.ReadAsByteArrayAsync().Result;
                 string response = Encoding.UTF8.GetString(ByteResponse, 0, ByteResponse.Length);
-                JObject charlie = JObject.Parse(response);
-                if (charlie["error"] == null)
+                JObject jsonResponse = JObject.Parse(response);
+                if (jsonResponse["error"] == null)
                 {
                     return response;
                 }
                 else
                 {
                     throw new Exception("Error: Request failed." + Environment.NewLine +
-                                        ((charlie["error"])["code"])?.ToString() + Environment.NewLine +
-                                        ((charlie["error"])["message"])?.ToString());
+                                        ((jsonResponse["error"])["code"])?.ToString() + Environment.NewLine +
+                                        ((jsonResponse["error"])["message"])?.ToString());
                 }
             }
             catch (Exception ex)
