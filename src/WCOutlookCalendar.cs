@@ -491,9 +491,7 @@ namespace WorldClock
 
         public async Task<(WCOutlookCalendarJsonClass.EventList, string)> GetAllEventsPageAsync(string NextLink)
         {
-            var p = await InternalGetPagedEventsAsync(new Uri(NextLink));
-
-            return (p.Item1, p.Item2);
+            return await InternalGetPagedEventsAsync(new Uri(NextLink));
         }
         // *************************************** End of Async Methods
 
