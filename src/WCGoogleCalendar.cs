@@ -94,12 +94,12 @@ namespace WorldClock
             // Create uri to google auth api, redirecting back to our overridden listener.
             string redirectUri = string.Format("http://localhost:{0}/", port);
             const string authUri = "https://accounts.google.com/o/oauth2/v2/auth";
-            string state = randomDatabase64Url(32);
-            string authCode_verifier = randomDatabase64Url(32);
-            byte[] tmpDebytes = Encoding.ASCII.GetBytes(authCode_verifier);
+            string state = randomDataBase64Url(32);
+            string codeVerifier = randomDataBase64Url(32);
+            byte[] codeVerifierBytes = Encoding.ASCII.GetBytes(codeVerifier);
 
-            SHA256Managed dehash = new SHA256Managed();
-            string codeEndpoint = base64UrlEncodeNoPadding(dehash.ComputeHash(tmpDebytes));
+            SHA256Managed sha256 = new SHA256Managed();
+            string codeChallenge = base64UrlEncodeNoPadding(sha256.ComputeHash(codeVerifierBytes));
 
             string authRequestUrl = authUri +
                                     "?response_type=code" +
@@ -107,7 +107,7 @@ namespace WorldClock
                                     "&redirect_uri=" + Uri.EscapeDataString(redirectUri) +
                                     "&client_id=" + GoogleOAuthData.ClientId +
                                     "&state=" + state +
-                                    "&code_challenge=" + codeEndpoint +
+                                    "&code_challenge=" + codeChallenge +
                                     "&code_challenge_method=S256" +
                                     "&login_hint=" + GoogleOAuthData.GoogleAccount;
 
@@ -167,7 +167,7 @@ namespace WorldClock
             String postData = "code=" + authCode +
                               "&redirect_uri=" + Uri.EscapeDataString(redirectUri) +
                               "&client_id=" + GoogleOAuthData.ClientId +
-                              "&code_verifier=" + authCode_verifier +
+                              "&code_verifier=" + codeVerifier +
                               "&client_secret=" + GoogleOAuthData.ClientSecret +
                               "&scope=" +
                               "&grant_type=authorization_code";
@@ -230,7 +230,7 @@ namespace WorldClock
         }
 
         // Returns URI-safe data with a given input length.
-        private static string randomDatabase64Url(uint length)
+        private static string randomDataBase64Url(uint length)
         {
             RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider();
             byte[] bytes = new byte[length];
