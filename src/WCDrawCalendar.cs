@@ -176,7 +176,7 @@ namespace WorldClock
       int c;
       int r;
       float wdWidth;
-      float wdHeight; 
+      float columnWidth; 
       float x; 
       float ya; 
       float cHeightMonthYear;
@@ -239,15 +239,14 @@ namespace WorldClock
         // eighth of that. For example, a text width of 20 gives 204 and columns of 26 (25.5
         // rounded).
         wdWidth = (float)Math.Round((rt.Width * 10.0) + 4);
-        // wdHeight is used as the column width of a cell and not as a height.
-        wdHeight = (float)Math.Round(wdWidth / 8.0);
+        columnWidth = (float)Math.Round(wdWidth / 8.0);
       }
       else
       {
         // Without week numbers, nine widths plus 4 are split into seven columns. For example, a
         // text width of 20 gives 184 and columns of 26 (26.3 rounded).
         wdWidth = (float)Math.Round((rt.Width * 9.0f) + 4);
-        wdHeight = (float)Math.Round(wdWidth / 7.0);
+        columnWidth = (float)Math.Round(wdWidth / 7.0);
       }
 
       // In the measuring pass every month is laid out at the origin, so only its width and height
@@ -323,8 +322,8 @@ namespace WorldClock
           }
           sd = g.MeasureString(s, font);
           rt = rd;
-          rt.Offset(wdHeight * c, 0);
-          rt.Width = wdHeight;
+          rt.Offset(columnWidth * c, 0);
+          rt.Width = columnWidth;
 
           WH.DrawShadowText(g, s, rt, WCMain.wcSettings.CalendarShowWeekNumbers && c == 0 ? fontI : font, textColor, shadowColor, StringAlignment.Center, StringAlignment.Center, false);
           c++;
@@ -380,7 +379,7 @@ namespace WorldClock
               Font weekNumFont = fontI;
               sd = g.MeasureString(s, weekNumFont);
               ddr = dy;
-              ddr.Width = wdHeight;
+              ddr.Width = columnWidth;
               WH.DrawShadowText(g, s, ddr, weekNumFont, colorTextWT, colorTextWS, StringAlignment.Center, StringAlignment.Center, false);
               bNewWeek = true;
             }
@@ -413,8 +412,8 @@ namespace WorldClock
             }
 
             rt = dy;
-            rt.Offset(wdHeight * c, 0);
-            rt.Width = wdHeight;
+            rt.Offset(columnWidth * c, 0);
+            rt.Width = columnWidth;
 
             if (WCMain.wcSettings.CalendarHolidaysRectangleEnabled && !string.IsNullOrEmpty(s.Trim()))
             {
