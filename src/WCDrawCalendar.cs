@@ -772,8 +772,8 @@ namespace WorldClock
     /// </summary>
     private static int getMonthBegin(int Y, int M, bool WeekBeginsMonday)
     {
-      DateTime NBD = new DateTime(Y, M, 1);
-      int result = ((int)NBD.DayOfWeek) + 1;
+      DateTime firstDay = new DateTime(Y, M, 1);
+      int result = ((int)firstDay.DayOfWeek) + 1;
       if (WeekBeginsMonday)
       {
         if (result == 1)
@@ -805,19 +805,19 @@ namespace WorldClock
     /// </summary>
     private static string removeSpaces(string s)
     {
-      string[] s2 = s.Split(' ');
-      string s3 = "";
-      for (int i = 0; i < s2.Length; i++)
+      string[] parts = s.Split(' ');
+      string result = "";
+      for (int i = 0; i < parts.Length; i++)
       {
-        s3 += s2[i];
+        result += parts[i];
       }
 
-      if (s3.Equals(""))
+      if (result.Equals(""))
       {
-        s3 = "0";
+        result = "0";
       }
 
-      return s3;
+      return result;
     }
   }
 }
