@@ -42,8 +42,7 @@ namespace WorldClock
     private static int sHeight;
 
     /// <summary>
-    /// This is used only by code outside what is shown here. It scales a design-time value by DPI
-    /// and by the calendar scale factor.
+    /// Scales a design-time value by DPI and by the calendar scale factor.
     /// </summary>
     private static int scale(int value)
     {
