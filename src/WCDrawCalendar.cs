@@ -14,13 +14,13 @@ namespace WorldClock
     public static List<RectangleF> HolidayRectangles = new List<RectangleF>();
     public static List<string> HolidayNames = new List<string>();
 
-    public static RectangleF[] CalendarMonthRects = new RectangleF[6];
+    public static RectangleF[] CalendarMonthRects = new RectangleF[MAXMONTHS];
 
-    private static RectangleF[] monthR = new RectangleF[6];
-    private static float[] monthX = new float[6];
-    private static float[] monthY = new float[6];
-    private static float[] monthW = new float[6];
-    private static float[] monthH = new float[6];
+    private static RectangleF[] monthR = new RectangleF[MAXMONTHS];
+    private static float[] monthX = new float[MAXMONTHS];
+    private static float[] monthY = new float[MAXMONTHS];
+    private static float[] monthW = new float[MAXMONTHS];
+    private static float[] monthH = new float[MAXMONTHS];
     private const int MAXMONTHS = 6;
 
     private static Color colorTextT;
