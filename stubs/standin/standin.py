@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""WorldClock's HTTPS stand-in (a replacement for the outside web services; PLAN.md decision 5).
+"""WorldClock's HTTPS stand-in (a replacement for the outside web services).
 
 An HTTP proxy on 127.0.0.1 that answers the web services the program calls, so the program reaches
 them unchanged through http_proxy/https_proxy:

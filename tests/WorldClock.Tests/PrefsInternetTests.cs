@@ -9,7 +9,7 @@ using static WorldClock.Tests.FormHelpers;
 
 namespace WorldClock.Tests
 {
-    // The Preferences' internet jobs, through the HTTPS and SMTP stand-ins (stubs/standin/run).
+    // The Preferences' internet settings and services, through the HTTPS and SMTP stand-ins (stubs/standin/run).
     public class PrefsInternetTests
     {
         private static void Handler(Form form, string name, EventArgs e = null)
