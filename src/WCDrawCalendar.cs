@@ -375,11 +375,10 @@ namespace WorldClock
               dt = new DateTime(y, m, int.Parse(removeSpaces(dMonth[d])));
               w = GetIso8601WeekOfYear(dt);
               s = w.ToString();
-              Font weekNumFont = fontI;
-              sd = g.MeasureString(s, weekNumFont);
+              sd = g.MeasureString(s, fontI);
               ddr = dy;
               ddr.Width = columnWidth;
-              WH.DrawShadowText(g, s, ddr, weekNumFont, colorTextWT, colorTextWS, StringAlignment.Center, StringAlignment.Center, false);
+              WH.DrawShadowText(g, s, ddr, fontI, colorTextWT, colorTextWS, StringAlignment.Center, StringAlignment.Center, false);
               bNewWeek = true;
             }
             s = dMonth[d];
