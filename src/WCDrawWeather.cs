@@ -309,7 +309,7 @@ namespace WorldClock {
 
         //Draw the wind icon.
         display = WCMain.wcWeatherHandler.GetCCWindHeadingIcon(WCMain.wcSettings.WeatherWindIconStyle == 1);
-        if (String.IsNullOrWhiteSpace(display) && (display == null || !display.ToLowerInvariant().Equals("calm"))) {
+        if (String.IsNullOrWhiteSpace(display)) {
           display = "N";
         }
         Rectangle desr = new Rectangle(r.Right - windIconSize - scale(16), r.Top + scale(10), windIconSize, windIconSize);
